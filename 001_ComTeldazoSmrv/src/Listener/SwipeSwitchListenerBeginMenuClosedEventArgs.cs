@@ -1,0 +1,20 @@
+namespace Com.Teldazo.Smrv.Listener {
+
+
+	// Metadata.xml XPath interface reference: path="/api/package[@name='com.teldazo.smrv.listener']/interface[@name='SwipeSwitchListener']/method[@name='beginMenuClosed' and count(parameter)=1 and parameter[1][@type='com.teldazo.smrv.SwipeMenuLayout']]"
+	public class BeginMenuClosedEventArgs : global::System.EventArgs {
+
+		/// <summary>
+		/// Carries the layout whose menu began closing; it may be null if Java passed null.
+		/// </summary>
+		public BeginMenuClosedEventArgs (global::Com.Teldazo.Smrv.SwipeMenuLayout p0)
+		{
+			this.p0 = p0;
+		}
+
+		global::Com.Teldazo.Smrv.SwipeMenuLayout p0;
+		public global::Com.Teldazo.Smrv.SwipeMenuLayout P0 {
+			get { return p0; }
+		}
+	}
+}

@@ -1,0 +1,921 @@
+using System;
+using Drasatix.Mobil.Common.Remote.Requests;
+using Drasatix.Mobil.Common.Remote.Responses;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using System.Collections.Generic;
+using System.Net;
+using Drasatix.Mobil.ClientCommon.IO;
+using Drasatix.Mobil.Common.Network.Responses;
+using Drasatix.Mobil.Common.Network.Utils;
+using Drasatix.Mobil.ClientCommon.Platform;
+using System.Linq;
+using System.IdentityModel.Tokens.Jwt;
+using Drasatix.Mobil.Common.Remote;
+using Drasatix.Mobil.Common.Models;
+using Drasatix.Mobil.ClientCommon.Models;
+
+namespace Drasatix.Mobil.ClientCommon.Network
+{
+    public partial class APIHandler
+    {
+        protected UserInformation UserInformation;
+        protected PlatformConnectivityChecker ConnectivityChecker;
+        protected string BaseURL;
+        protected static HttpClient HttpClient;
+
+        public APIHandler(string baseURL, UserInformation userInformation, PlatformConnectivityChecker connectivityChecker)
+        {
+            BaseURL = baseURL;
+            UserInformation = userInformation;
+            ConnectivityChecker = connectivityChecker;
+        }
+
+        public HttpClientHandler GetInsecureHandler()
+        {
+            HttpClientHandler handler = new HttpClientHandler();
+            handler.ServerCertificateCustomValidationCallback = (message, cert, chain, errors) =>
+            {
+                if (cert.Issuer.Equals("CN=localhost") && message.RequestUri != null && message.RequestUri.IsLoopback)
+                    return true;
+                return errors == System.Net.Security.SslPolicyErrors.None;
+            };
+            return handler;
+        }
+
+        private HttpClient GetTeleradyolojiClient()
+        {
+            HttpClient client = null;
+
+            client = new HttpClient();
+
+            client.BaseAddress = new Uri("https://radiology.example/viewerbackend/viewerapi/");
+            client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+            client.DefaultRequestHeaders.Add("Referer", "https://radiology.example/viewer/");
+            if (UserInformation.UserToken != null && UserInformation.UserToken.AccessToken != null)
+            {
+                client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue(UserInformation.UserToken.TokenType, UserInformation.UserToken.AccessToken);
+            }
+            return client;
+        }
+
+        private HttpClient GetHttpClient()
+        {
+
+            if (HttpClient == null)
+            {
+                HttpClient = new HttpClient();
+                HttpClient.BaseAddress = new Uri(BaseURL);
+            }
+            return HttpClient;
+        }
+
+        private HttpContent CreateNewHttpContent(object content)
+        {
+            HttpContent httpContent = new StringContent(JsonConvert.SerializeObject(content),
+                        Encoding.UTF8, "application/json");
+
+            return httpContent;
+        }
+
+        private HttpRequestMessage CreateNewHttpRequestMessage(HttpMethod method, string uriSuffix, Common.Remote.DrasatixToken token = null)
+        {
+
+            HttpRequestMessage requestMessage = new HttpRequestMessage(method, uriSuffix);
+
+            if (token != null)
+            {
+                requestMessage.Headers.Authorization = new AuthenticationHeaderValue(token.TokenType,
+                        token.AccessToken);
+            }
+
+            return requestMessage;
+        }
+
+        private Task<HttpResponseMessage> PostAsync(string uriSuffix, object content, Common.Remote.DrasatixToken token = null)
+        {
+            if (token != null)
+            {
+                TimeSpan span = DateTime.UtcNow - UserInformation.LastSigninTime;
+                {
+                    //Await Auto login process before request
+                    if (span.TotalSeconds > token.ExpiresIn)
+                    {
+                        AutoLogin().Wait();
+                        HttpClient client = GetHttpClient();
+                        HttpRequestMessage requestMessage = CreateNewHttpRequestMessage(HttpMethod.Post, uriSuffix, UserInformation.UserToken);
+                        requestMessage.Content = CreateNewHttpContent(content);
+
+                        return client.SendAsync(requestMessage);
+                    }
+
+                }
+            }
+
+            HttpClient client2 = GetHttpClient();
+            var requestMessage2 = CreateNewHttpRequestMessage(HttpMethod.Post, uriSuffix, token);
+            requestMessage2.Content = CreateNewHttpContent(content);
+            return client2.SendAsync(requestMessage2);
+
+        }
+
+        private Task<HttpResponseMessage> GetAsync(string uriSuffix, Common.Remote.DrasatixToken token = null)
+        {
+            if (token != null)
+            {
+                //Await Auto login process before request
+                if ((DateTime.UtcNow - UserInformation.LastSigninTime).TotalSeconds > token.ExpiresIn)
+                {
+                    AutoLogin().Wait();
+
+                    HttpClient client = GetHttpClient();
+                    HttpRequestMessage requestMessage = CreateNewHttpRequestMessage(HttpMethod.Get, uriSuffix, UserInformation.UserToken);
+
+                    return client.SendAsync(requestMessage);
+                }
+            }
+
+            {
+                HttpClient client = GetHttpClient();
+                HttpRequestMessage requestMessage = CreateNewHttpRequestMessage(HttpMethod.Get, uriSuffix, token);
+                return client.SendAsync(requestMessage);
+            }
+        }
+
+        private T CreateHttpResponseMessageResponse<T, R>(HttpResponseMessage responseMessage, out R response) where R : Common.Network.Responses.Response, new()
+        {
+            response = new R();
+
+            if (responseMessage.StatusCode == HttpStatusCode.OK)
+            {
+                var stringContent = responseMessage.Content.ReadAsStringAsync().Result;
+                var t = JsonConvert.DeserializeObject<T>(stringContent);
+
+                if (responseMessage.StatusCode == HttpStatusCode.OK)
+                {
+                    response.Status = ResponseStatus.Ok;
+                }
+                return t;
+            }
+            else
+            {
+                response.Status = ResponseStatus.Unknown;
+
+                switch (responseMessage.StatusCode)
+                {
+                    case HttpStatusCode.BadRequest:
+                        response.Status = ResponseStatus.BadRequest;
+                        response.Message = "BadRequest";
+                        break;
+                    case HttpStatusCode.Unauthorized:
+                        response.Status = ResponseStatus.Unauthorized;
+                        response.Message = "Unauthorized";
+                        break;
+                    case HttpStatusCode.NotFound:
+                        response.Status = ResponseStatus.NotFound;
+                        response.Message = "NotFound";
+                        break;
+                    case HttpStatusCode.InternalServerError:
+                        response.Status = ResponseStatus.ServerError;
+                        response.Message = "ServerError";
+                        break;
+                    default:
+                        break;
+                }
+
+                return default(T);
+            }
+        }
+
+        private ResponseType CreateExceptionResponse<ResponseType>(Exception exception) where ResponseType : Common.Network.Responses.Response, new()
+        {
+            var response = new ResponseType();
+            response.Status = ResponseStatus.Unknown;
+            response.Exception = exception;
+            response.Message = exception.Message;
+
+            if (exception.InnerException != null)
+            {
+                WebException innerException = null;
+                var innerException2 = exception;
+                do
+                {
+                    if (innerException2 is WebException)
+                    {
+                        innerException = innerException2 as WebException;
+                        break;
+                    }
+
+                    innerException2 = innerException2.InnerException;
+                }
+                while (innerException2 != null);
+
+
+
+                if (innerException != null)
+                {
+
+                    switch (innerException.Status)
+                    {
+                        case WebExceptionStatus.ConnectFailure:
+                            response.Status = ResponseStatus.NoConnection;
+                            response.Message = "Uygulamayı kullanamabilmek için internet bağlantınızın aktif olması gerekmektedir.";
+                            break;
+                        default:
+                            break;
+                    }
+
+                    response.WebExceptionStatus = innerException.Status;
+                }
+                else if (exception.InnerException is TaskCanceledException)
+                {
+                    response.Status = ResponseStatus.TimedOut;
+                    response.Message = "Bir hata oluştu. Lütfen tekrar deneyiniz.";
+                }
+            }
+            return response;
+        }
+
+        private bool CheckConnection(Common.Network.Responses.Response response)
+        {
+            response.Status = ResponseStatus.NoConnection;
+            response.Message = "Lütfen internet bağlantınızı kontrol ediniz.";
+            return ConnectivityChecker.IsConnectionAvailable();
+        }
+
+        public async Task<LoginResponse> NewLoginSSO(string code, string state)
+        {
+            if (String.IsNullOrEmpty(code) || String.IsNullOrEmpty(state))
+            {
+                LoginResponse unauthorizedRespo2nse = new LoginResponse();
+                unauthorizedRespo2nse.Status = ResponseStatus.Unauthorized;
+                unauthorizedRespo2nse.Message = "E-Posta Adresi veya Şifre yanlış. Lütfen kontrol ediniz.";
+                return unauthorizedRespo2nse;
+            }
+
+            string url = "https://radiology.example/commonbackend/common/PostAccessToken?code=" + code + "&state=" + state + "&suffix=viewer&redirectBaseUri=https://radiology.example/viewer";
+            HttpClient httpClient = new HttpClient();
+            httpClient.DefaultRequestHeaders.Accept.Clear();
+            httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+            var response = httpClient.PostAsync(url,null).Result;
+            if (response.IsSuccessStatusCode)
+            {
+                string jsonRes = response.Content.ReadAsStringAsync().Result;
+                TokenParent parent = JsonConvert.DeserializeObject<TokenParent>(jsonRes);
+                DrasatixToken drasatixToken = new DrasatixToken();
+                drasatixToken.AccessToken = parent.Token.AccessToken;
+                drasatixToken.ExpiresIn = 60;
+                drasatixToken.TokenType = "Bearer";
+                UserInformation.Username = parent.Email;
+                UserInformation.Password = parent.Email;
+                UserInformation.UserToken = drasatixToken;
+                UserInformation.FirstSigninTime = DateTime.UtcNow;
+                UserInformation.KeepSignin = false;
+                UserInformation.LastSigninTime = DateTime.UtcNow;
+                UserInformation.Save();
+                testString.SetUserName(parent.Email);
+
+                LoginResponse successResponse = new LoginResponse();
+                successResponse.Status = ResponseStatus.Ok;
+                successResponse.Token = drasatixToken;
+                return successResponse;
+            }
+
+            LoginResponse respo2nse = new LoginResponse();
+            respo2nse.Status = ResponseStatus.Unauthorized;
+            respo2nse.Message = "E-Posta Adresi veya Şifre yanlış. Lütfen kontrol ediniz.";
+            return respo2nse;
+        }
+
+        public async Task<LoginResponse> Login(string username, string password, bool keepSignin)
+        {
+            LoginResponse baseResponse = new LoginResponse();
+
+            if (!CheckConnection(baseResponse))
+            {
+                return baseResponse;
+            }
+
+
+            HttpClient httpClient = new HttpClient();
+            httpClient.BaseAddress = new Uri(DrasatixConstants.URLConstants.LoginAPIBaseURL);
+
+            httpClient.DefaultRequestHeaders.Accept.Clear();
+            httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+            httpClient.DefaultRequestHeaders.Authorization = new BasicAuthenticationHeaderValue(DrasatixConstants.URLConstants.LoginAppUsername, DrasatixConstants.URLConstants.LoginAppPassword);
+
+            var dict = new Dictionary<string, string>();
+            dict.Add("username", username);
+            dict.Add("password", password);
+            dict.Add("grant_type", "password");
+            var req = new FormUrlEncodedContent(dict);
+
+            var T = await httpClient
+                                    .PostAsync("connect/token", req)
+                                    .ContinueWith((response) =>
+                                     {
+                                         try
+                                         {
+                                             if (response.Result.StatusCode == HttpStatusCode.OK)
+                                             {
+                                                 var stringContent = response.Result.Content.ReadAsStringAsync().Result;
+                                                 var t = JsonConvert.DeserializeObject<DrasatixToken>(stringContent);
+
+
+                                                 var handler = new JwtSecurityTokenHandler();
+                                                 var tokenS = handler.ReadJwtToken(t.AccessToken);
+                                                 
+
+                                                 var rolenClaim = tokenS.Claims.Where(x => x.Type == "role" && x.Value == "TRUXRole").FirstOrDefault();
+                                                 if (rolenClaim != null)
+                                                 {
+                                                     UserInformation.Username = username;
+                                                     UserInformation.Password = password;
+                                                     UserInformation.UserToken = t;
+                                                     UserInformation.FirstSigninTime = DateTime.UtcNow;
+                                                     UserInformation.KeepSignin = keepSignin;
+                                                     UserInformation.LastSigninTime = DateTime.UtcNow;
+                                                     UserInformation.Save();
+
+                                                     testString.SetUserName(username);
+
+                                                     LoginResponse successResponse = new LoginResponse();
+                                                     successResponse.Status = ResponseStatus.Ok;
+                                                     successResponse.Token = t;
+
+                                                     return successResponse;
+                                                 }
+
+                                                 LoginResponse unauthorizedRespo2nse = new LoginResponse();
+                                                 unauthorizedRespo2nse.Status = ResponseStatus.Unauthorized;
+                                                 unauthorizedRespo2nse.Message = "Bu uygulamayı kullanmaya yetkiniz bulunmamaktadır.";
+                                                 return unauthorizedRespo2nse;
+                                             }
+                                             else if (response.Result.StatusCode == HttpStatusCode.Unauthorized)
+                                             {
+
+                                                 LoginResponse respo2nse = new LoginResponse();
+                                                 respo2nse.Status = ResponseStatus.Unauthorized;
+                                                 respo2nse.Message = "E-Posta Adresi veya Şifre yanlış. Lütfen kontrol ediniz.";
+                                                 return respo2nse;
+
+                                             }
+                                             else if (response.Result.StatusCode == HttpStatusCode.BadRequest)
+                                             {
+
+                                                 var stringContent = response.Result.Content.ReadAsStringAsync().Result;
+                                                 var t = JsonConvert.DeserializeObject<DrasatixLoginErrorResponse>(stringContent);
+                                                 if (t.Error == "invalid_grant")
+                                                 {
+                                                     LoginResponse respo2nse = new LoginResponse();
+                                                     respo2nse.Status = ResponseStatus.Unauthorized;
+                                                     respo2nse.Message = "E-Posta Adresi veya Şifre yanlış. Lütfen kontrol ediniz.";
+                                                     return respo2nse;
+                                                 }
+                                                 else if (t.Error == "invalid_client")
+                                                 {
+                                                     LoginResponse respo2nse = new LoginResponse();
+                                                     respo2nse.Status = ResponseStatus.Unauthorized;
+                                                     respo2nse.Message = "Uygulama Hatası. Lütfen Teleradyoloji ekibi ile görüşünüz. KOD:001";
+                                                     return respo2nse;
+                                                 }
+                                                 else
+                                                 {
+                                                     LoginResponse respo2nse = new LoginResponse();
+                                                     respo2nse.Status = ResponseStatus.Unauthorized;
+                                                     respo2nse.Message = "Sunucu Hatası. Lütfen Teleradyoloji ekibi ile görüşünüz. KOD:002 " + t.Error;
+                                                     return respo2nse;
+
+                                                 }
+
+
+
+                                             }
+                                             else if (response.Result.StatusCode == HttpStatusCode.InternalServerError)
+                                             {
+
+                                                 LoginResponse respo2nse = new LoginResponse();
+                                                 respo2nse.Status = ResponseStatus.ServerError;
+                                                 respo2nse.Message = "Sunucu Hatası. Lütfen Teleradyoloji ekibi ile görüşünüz.";
+                                                 return respo2nse;
+
+                                             }
+                                             else
+                                             {
+
+                                                 LoginResponse respo2nse = new LoginResponse();
+                                                 respo2nse.Status = ResponseStatus.Unknown;
+                                                 respo2nse.Message = "Bilinmeyen Hata. Lütfen daha sonra tekrar deneyiniz. KOD:003";
+                                                 return respo2nse;
+                                             }
+                                         }
+                                         catch (Exception e)
+                                         {
+                                             LoginResponse baseResponse2 = new LoginResponse();
+                                             baseResponse2.Status = ResponseStatus.Unknown;
+                                             baseResponse2.Message = "Bilinmeyen Hata. Lütfen daha sonra tekrar deneyiniz. KOD:005";
+                                             return baseResponse2;
+                                         }
+
+                                     });
+
+            return T;
+        }
+
+        public async Task<GetPoolsResponse> GetPools()
+        {
+            GetPoolsResponse baseResponse = new GetPoolsResponse();
+
+            if (!CheckConnection(baseResponse))
+            {
+                return baseResponse;
+            }
+
+            return await Task.Run(() =>
+            {
+               
+                try
+                {
+                    var postTask = GetAsync("GetPool", UserInformation.UserToken);
+                    postTask.Wait();
+
+                    var resp = postTask;
+                    GetPoolsResponse response;
+                    var t = CreateHttpResponseMessageResponse<List<Pool>, GetPoolsResponse>(resp.Result, out response);
+                    response.Pools = t;
+
+                    return response;
+                }
+                catch (Exception e)
+                {
+                    var response = CreateExceptionResponse<GetPoolsResponse>(e);
+                    return response;
+                }
+
+
+            });
+        }
+
+        public async Task<GetWorkListResponse> GetWorklists()
+        {
+            GetWorkListResponse baseResponse = new GetWorkListResponse();
+
+            if (!CheckConnection(baseResponse))
+            {
+                return baseResponse;
+            }
+
+            return await Task.Run(() =>
+            {
+
+                try
+                {
+                    var postTask = GetAsync("GetWorklist", UserInformation.UserToken);
+                    postTask.Wait();
+
+                    var resp = postTask;
+                    GetWorkListResponse response;
+                    var t = CreateHttpResponseMessageResponse<List<Worklist>, GetWorkListResponse>(resp.Result,
+                        out response);
+
+                    response.Worklists = t;
+
+                    return response;
+                }
+                catch (Exception e)
+                {
+                    var response = CreateExceptionResponse<GetWorkListResponse>(e);
+                    return response;
+                }
+
+
+            });
+        }
+        public async Task<GetOrdersResponse> GetOrderList(AdvancedSearchParameters advancedSearch)
+        {
+            GetOrdersResponse baseResponse = new GetOrdersResponse();
+
+            if (!CheckConnection(baseResponse))
+            {
+                return baseResponse;
+            }
+
+            return await Task.Run(() =>
+            {
+
+                try
+                {
+                    GetOrdersResponse response2 = new GetOrdersResponse();
+
+                    response2.Orders = new List<Order>();
+
+                    if (!string.IsNullOrEmpty(advancedSearch.PatientName))
+                    {
+                        var parts = advancedSearch.PatientName.Split(" ", StringSplitOptions.RemoveEmptyEntries);
+                        if (parts.Length == 1)
+                        {
+                            var responses = CreateExceptionResponse<GetOrdersResponse>(new Exception("İsim arama için soyisim zorunldur."));
+                            return responses;
+                        }
+                        else if (parts.Length > 1)
+                        {
+                            advancedSearch.PatientSurname = parts.Last();
+                            IEnumerable<string> selectedList = parts.Take(parts.Length - 1);
+                            advancedSearch.PatientName = String.Join(" ", selectedList);
+                        }
+                    }
+
+                    if (advancedSearch.Modality == null)
+                        advancedSearch.Modality = new List<string>();
+
+                    var str = JsonConvert.SerializeObject(advancedSearch);
+                    HttpClient httpClient = GetTeleradyolojiClient();
+                    var response = httpClient.GetAsync("GetOrderList?parameter=" + System.Net.WebUtility.UrlEncode(str)).Result;
+                    if (response.IsSuccessStatusCode)
+                    {
+                        string responseString = response.Content.ReadAsStringAsync().Result;
+
+                        GetOrderListResponse responses = JsonConvert.DeserializeObject<GetOrderListResponse>(responseString);
+
+                        if (!responses.Status)
+                        {
+                            var failedResponse = CreateExceptionResponse<GetOrdersResponse>(new Exception(responses.Message));
+                            return failedResponse;
+                        }
+
+                        foreach (GetOrderListOrderSummary order in responses.OrderList)
+                        {
+                            DateTime d;
+                            DateTime.TryParse(order.PerformedDate, out d);
+                            response2.Orders.Add(new Order()
+                            {
+                                ID = order.Id,
+                                InstitutionName = order.RequestingDepartment,
+                                Modality = order.Modality,
+                                PatientID = order.PatientId,
+                                PatientName = order.PatientName,
+                                PatientTCKN = order.OtherPatientId,
+                                StateName = order.StateName,
+                                PerformedDate = d,
+                                RequestedProcedureDescription = order.RequestedProcedureDesciption,
+                                StudyID = order.StudyId ?? 0,
+                                ActiveWorkFlowTaskId = (order.ActiveWorkFlowTaskId ?? 0).ToString()
+                            });
+                        }
+                    }
+                    else
+                    {
+                        var responses = CreateExceptionResponse<GetOrdersResponse>(new Exception("Geçersiz istek."));
+                        return responses;
+                    }
+
+               
+
+                    return response2;
+                }
+                catch (Exception e)
+                {
+                    var response = CreateExceptionResponse<GetOrdersResponse>(e);
+                    return response;
+                }
+
+
+            });
+        }
+
+        public async Task<GetOrderDetailsResponse> GetOrderDetails(string patientId, string orderId)
+        {
+            GetOrderDetailsResponse baseResponse = new GetOrderDetailsResponse();
+
+            if (!CheckConnection(baseResponse))
+            {
+                return baseResponse;
+            }
+
+            return await Task.Run(() =>
+            {
+                try
+                {
+
+                    HttpClient httpClient = GetTeleradyolojiClient();
+
+                    patientId = System.Net.WebUtility.UrlEncode(patientId);
+                    orderId = System.Net.WebUtility.UrlEncode(orderId);
+
+
+                    var response = httpClient.GetAsync("GetOrderDetailsMobile?workflowId=" + orderId).Result;
+
+                    var success = response.IsSuccessStatusCode;
+                    string responseString = response.Content.ReadAsStringAsync().Result;
+
+                    GetOrderDetailsTeleradyolojiResponse responses = JsonConvert.DeserializeObject<GetOrderDetailsTeleradyolojiResponse>(responseString);
+
+                    var succ = responses.Status;
+                    DateTime rd, sd;
+                    DateTime.TryParse(responses.OrderDetail.RequestDate, out rd);
+                    DateTime.TryParse(responses.OrderDetail.ScheduleDate, out sd);
+
+                    var response2 = new GetOrderDetailsResponse();
+                    response2.Details = new OrderDetail()
+                    {
+                        InstitutionName = responses.OrderDetail.AssignedUserName,
+                        PatientComplaints = responses.OrderDetail.PatientComplaints,
+                        PatientDateOfBirth = null,
+                        PatientHistory = responses.OrderDetail.PatientHistory,
+                        PatientICD10 = responses.OrderDetail.ICD10s,
+                        Prediagnosis = "-",
+                        RequestDate = rd,
+                        RequestingDepartment = responses.OrderDetail.RequestingPhysician,
+                        ScheduleDate = sd,
+                        UpdatedDate = null,
+                        PatientGender = "-"
+                    };
+
+                    response2.Thumbnails = new List<OrderThumbnail>();
+                    foreach (var item in responses.OrderThumbnailList)
+                    {
+                        response2.Thumbnails.Add(new OrderThumbnail()
+                        {
+                            Image = item.Image,
+                            ImageCount = item.ImageCount,
+                            Modality = item.Modality,
+                            SeriesDescription = item.SeriesDescription
+                        });
+                    }
+
+                    return response2;
+                }
+                catch (Exception e)
+                {
+                    var response = CreateExceptionResponse<GetOrderDetailsResponse>(e);
+                    return response;
+                }
+
+
+            });
+        }
+
+        public async Task<GetReportResponse> GetReport(string workflowId)
+        {
+            GetReportResponse baseResponse = new GetReportResponse();
+
+            if (!CheckConnection(baseResponse))
+            {
+                return baseResponse;
+            }
+
+            return await Task.Run(async () =>
+            {
+                try
+                {
+
+                    HttpClient httpClient = GetTeleradyolojiClient();
+
+                    var response = await httpClient.GetAsync("GetReportForMobile?workflowId=" + System.Net.WebUtility.UrlEncode(workflowId));
+
+                    if (!response.IsSuccessStatusCode)
+                    {
+                        return CreateExceptionResponse<GetReportResponse>(new Exception("Rapor getirilemedi."));
+                    }
+                    var responseString = await response.Content.ReadAsStringAsync();
+
+                    GetNewReportResponse responses = JsonConvert.DeserializeObject<GetNewReportResponse>(responseString);
+
+                    if (!responses.Status)
+                    {
+                        return CreateExceptionResponse<GetReportResponse>(new Exception(responses.Message));
+                    }
+
+                    var response2 = new GetReportResponse()
+                    {
+                        Report = new OrderReport()
+                        {
+                            ApprovedText = responses.ResponseValue
+                        }
+                    };
+
+                    return response2;
+                }
+                catch (Exception e)
+                {
+                    var response = CreateExceptionResponse<GetReportResponse>(e);
+                    return response;
+                }
+            });
+        }
+
+        public async Task<LoadStudyResponse> LoadStudy(string orderId , int studyId)
+        {
+            LoadStudyResponse baseResponse = new LoadStudyResponse();
+
+            if (!CheckConnection(baseResponse))
+            {
+                return baseResponse;
+            }
+
+            return await Task.Run(async () =>
+            {
+                try
+                {
+
+                    HttpClient httpClient = GetTeleradyolojiClient();
+                    string suffix =String.Format( "LoadWorkItem?workflowid={0}&studyid={1}", System.Net.WebUtility.UrlEncode(orderId),studyId);
+
+                    var response = await httpClient.GetAsync(suffix);
+                    if (!response.IsSuccessStatusCode)
+                    {
+                        return CreateExceptionResponse<LoadStudyResponse>(new Exception("Görüntü getirilemedi."));
+                    }
+
+                    var responseString = response.Content.ReadAsStringAsync().Result;
+
+                    LoadWorkItemResponse responses = JsonConvert.DeserializeObject<LoadWorkItemResponse>(responseString);
+
+                    if (!responses.Status)
+                    {
+                        return CreateExceptionResponse<LoadStudyResponse>(new Exception("Görüntü getirilemedi."));
+                    }
+
+                    var response2 = new LoadStudyResponse();
+
+                    response2.DicomSource = new List<DicomStudy>();
+
+                    foreach (var item in responses.WorkItem.Patient.Studies)
+                    {
+                        DateTime std;
+                        DateTime.TryParse(item.StudyDate, out std);
+
+                        var mainOrder = responses.WorkItem.PrimaryOrder;
+
+                        var dicomStudy = new DicomStudy()
+                        {
+                            ID = item.Id,
+                            StudyInstanceUID = item.StudyInstanceUID,
+                            StudyDatetime = std,
+                            AccessionNumber = item.AccessionNumber,
+                            Patient = new Drasatix.Mobil.Common.Models.Patient()
+                            {
+                                ID = responses.WorkItem.Patient.Id,
+                                Name = responses.WorkItem.Patient.Name,
+                                PatientTCKN = responses.WorkItem.Patient.TCKN,
+                            },
+                            ModalitiesInStudy = item.ModalitiesInStudy,
+                            ImageSize = 0,
+                            RetrieveLocationUIDList = null,
+                            StudyDescription = item.Description,
+                            SeriesList = new List<DicomSeries>(),
+                            OrderList = new List<Common.Models.Order>()
+                            {
+                                new Common.Models.Order()
+                                {
+                                    InstitutionName = item.HospitalName,
+                                    PatientName = mainOrder.PatientName,
+                                    ActiveWorkFlowTaskId = (mainOrder.ActiveWorkFlowTaskId ?? 0).ToString(),
+                                    ID = responses.WorkItem.WorkFlowId,
+                                    Modality = mainOrder.Modality,
+                                     PatientTCKN = mainOrder.OtherPatientId
+                                }
+                            }
+                        };
+
+                        if (item.Series != null)
+                        {
+                            dicomStudy.ImageSize = item.Series.Count;
+                        }
+                        else
+                        {
+                            item.Series = new List<LoadWorkSeriesItem>();
+                        }
+
+                        if (item.WadoAddress != null)
+                        {
+                            dicomStudy.RetrieveLocationUIDList = new List<string>() { item.WadoAddress };
+                        }
+                        foreach (var serie in item.Series)
+                        {
+                            var dicomSerie = new DicomSeries()
+                            {
+                                ID = serie.Id,
+                                SeriesIntanceUID = serie.SeriesInstanceUID,
+                                SeriesNumber = serie.SeriesNumber,
+                                Modality = serie.Modality,
+                                SeriesDescription = serie.Description,
+                                ThumbnailImage = serie.ThumbnailImage,
+                                Instances = new List<DicomInstance>()
+                            };
+
+                            foreach (var instance in serie.Instances)
+                            {
+                                dicomSerie.Instances.Add(new DicomInstance()
+                                {
+                                    FrameCount = instance.FrameCount ?? 0,
+                                    ID = instance.Id,
+                                    InstanceNumber = instance.InstanceNumber,
+                                    SOPInstanceUID = instance.SopInstanceUID
+                                });
+                            }
+
+                            dicomStudy.SeriesList.Add(dicomSerie);
+                        }
+
+                        response2.DicomSource.Add(dicomStudy);
+                    }
+
+                    return response2;
+                }
+                catch (Exception e)
+                {
+                    var response = CreateExceptionResponse<LoadStudyResponse>(e);
+                    return response;
+                }
+            });
+        }
+
+        public async Task<DicomResponse> DownloadDicomAsync(DicomDownloadItem item)
+        {
+            HttpClient httpClient = GetTeleradyolojiClient();
+            try
+            {
+                var cult = new System.Globalization.CultureInfo("en-US");
+                var url = item.URL.ToLower(cult).Replace("getstudyinstances", "getstudyinstancesasjson").Replace("requesttype=wado","requesttype=WADO");
+
+                var response = await httpClient.GetAsync(url);
+                if ((int)response.StatusCode == 200)
+                {
+                    var responseString = response.Content.ReadAsStringAsync().Result;
+                    return new DicomResponse()
+                    {
+                        Data = responseString,
+                        Item = item
+                    };
+                }
+                else
+                {
+                    return new DicomResponse()
+                    {
+                        Data = null
+                    };
+                }
+            }
+            catch (Exception ex)
+            {
+                return new DicomResponse()
+                {
+                    Data = null
+                };
+            }
+        }
+
+        public async Task<HttpResponseMessage> DownloadDicomAsync(string url)
+        {
+
+            if (UserInformation.UserToken != null)
+            {
+                if ((DateTime.UtcNow - UserInformation.LastSigninTime).TotalSeconds > UserInformation.UserToken.ExpiresIn)
+                {
+                    //Await Auto login process before request
+                    AutoLogin().Wait();
+
+                    HttpClient httpClient2 = new HttpClient();
+                    httpClient2.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue(UserInformation.UserToken.TokenType, UserInformation.UserToken.AccessToken);
+
+                    var response2 = await httpClient2.GetAsync(url);
+                    return response2;
+                }
+            }
+
+            HttpClient httpClient = new HttpClient();
+            httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue(UserInformation.UserToken.TokenType, UserInformation.UserToken.AccessToken);
+
+            var response = await httpClient.GetAsync(url);
+            return response;
+        }
+
+        public async Task<Common.Network.Responses.Response> SendCrashes(List<CrashLog> crashes)
+        {
+            return await Task.Run(() =>
+            {
+                try
+                {
+                    var postTask = PostAsync("PostMobileCrashLog", crashes, UserInformation.UserToken);
+                    postTask.Wait();
+
+                    var resp = postTask;
+                    ApiResponse response;
+                    var t = CreateHttpResponseMessageResponse<bool, ApiResponse>(resp.Result, out response);
+                    response.Result = t;
+                    return response;
+                }
+                catch (Exception e)
+                {
+                    var response = CreateExceptionResponse<ApiResponse>(e);
+                    return response;
+                }
+
+            });
+        }
+    }
+}

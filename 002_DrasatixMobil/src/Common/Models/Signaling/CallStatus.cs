@@ -1,0 +1,33 @@
+using System.Linq;
+
+namespace Drasatix.Mobil.Common.Models.Signaling
+{
+    /// <summary>
+    /// Members are listed in the order a call moves through, but values are implicit, so the zero
+    /// default reads as WaitingForResponseFromCallee.
+    /// </summary>
+    public enum CallStatus
+    {
+        /*
+         * Caller is waiting for Callee to respond 
+         */
+        WaitingForResponseFromCallee,
+        /*
+         * Callee has established a peer to peer connection with Caller 
+         */
+        Initiating,
+        /*
+         * Callee has rejected call from Caller
+         */
+        Rejected,
+        /*
+         * Caller has received connection changed states for both Caller and Callee
+         */
+        Established,
+        /*
+         * Either Caller or Callee has hanged up and disconnected
+         */
+        HangedUp
+
+    }
+}
