@@ -86,6 +86,7 @@ namespace Drasatix.Mobil
             CloseTeleconButton = FindViewById(Resource.Id.button_close_telecon);
             MinimizeTeleconButton = FindViewById(Resource.Id.button_minimize_telecon);
             ShareScreenButton = FindViewById(Resource.Id.button_share_screen);
+            WebViewTelecon = FindViewById<SXKWebView>(Resource.Id.webview_telecon);
 
             RecyclerViewSpecialities = FindViewById<RecyclerView>(Resource.Id.recyclerView_specialities);
 
@@ -169,7 +170,7 @@ namespace Drasatix.Mobil
         public async void EchoClient()
         {
             socket = new ClientWebSocket();
-            Uri connectionUri = new Uri("wss://viewer-backend.example/viewerbackend/viewerapi/?username=" + testString.GetUserName());
+            Uri connectionUri = new Uri(DrasatixConstants.URLConstants.TeleconsultationSocketURL + testString.GetUserName());
             await socket.ConnectAsync(connectionUri, CancellationToken.None);
 
             Console.WriteLine(socket.State.ToString());

@@ -49,7 +49,7 @@ namespace Drasatix.Mobil
             WebViewLoginSSO.Settings.DomStorageEnabled = true;
             WebViewLoginSSO.SetWebChromeClient(new WebChromeClient());
             WebViewLoginSSO.Visibility = Android.Views.ViewStates.Visible;
-            WebViewLoginSSO.LoadUrl("https://radiology-portal.example/viewer/#/LoginSSO");
+            WebViewLoginSSO.LoadUrl(DrasatixConstants.URLConstants.LoginSSOURL);
 
             ButtonSSO.Click += ButtonSSO_Click; ;
 
@@ -69,7 +69,7 @@ namespace Drasatix.Mobil
             WebViewLoginSSO.ClearHistory();
             WebViewLoginSSO.ClearMatches();
             WebViewLoginSSO.ClearSslPreferences();
-            WebViewLoginSSO.LoadUrl("https://radiology-portal.example/viewer/#/LoginSSO");
+            WebViewLoginSSO.LoadUrl(DrasatixConstants.URLConstants.LoginSSOURL);
             LoginVM.SendLoginSSOMessage();
         }
 

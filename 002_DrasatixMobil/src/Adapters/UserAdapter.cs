@@ -36,7 +36,7 @@ namespace Drasatix.Mobil.Adapters
 
             // Only Available and Busy set the text. Other statuses keep whatever a reused holder
             // showed before.
-            if (user.Status == UserStatus.Available)
+            if (user.Status == UserStatus.Online)
             {
                 typedHolder.State.Text = "Çevrimiçi";
                 typedHolder.State.SetTextColor(Color.Green);

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using OpenTK.Graphics.ES30;
+using BeginMode = OpenTK.Graphics.ES30.PrimitiveType;
 using Drasatix.Mobil.ClientCommon.MVVM.ViewModels;
 using Drasatix.Mobil.ClientCommon.GLES.Shaders;
 using Drasatix.Mobil.ClientCommon.GLES.Textures;

@@ -7,7 +7,7 @@ using Drasatix.Mobil.ClientCommon.Network;
 using Drasatix.Mobil.ClientCommon.Platform;
 using Drasatix.Mobil.Common.Models;                                                                   
 
-using Drasatix.Mobil.Common.Models.Enums;
+using Drasatix.Mobil.Common.Network.Responses;
 
 namespace Drasatix.Mobil.ClientCommon.Managers
 {
@@ -107,7 +107,7 @@ namespace Drasatix.Mobil.ClientCommon.Managers
                 {
                     // Files are deleted only after the server reports success; on failure they
                     // stay and are resent on the next start.
-                    if (task.Result.Status == ResponseStatus.Success)
+                    if (task.Result.Status == ResponseStatus.Ok)
                     {
                         DeleteCrashes();
                     }

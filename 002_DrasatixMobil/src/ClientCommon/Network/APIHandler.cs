@@ -17,6 +17,7 @@ using System.IdentityModel.Tokens.Jwt;
 using Drasatix.Mobil.Common.Remote;
 using Drasatix.Mobil.Common.Models;
 using Drasatix.Mobil.ClientCommon.Models;
+using DrasatixAndroid.Model;
 
 namespace Drasatix.Mobil.ClientCommon.Network
 {
@@ -52,9 +53,9 @@ namespace Drasatix.Mobil.ClientCommon.Network
 
             client = new HttpClient();
 
-            client.BaseAddress = new Uri("https://radiology.example/viewerbackend/viewerapi/");
+            client.BaseAddress = new Uri(DrasatixConstants.URLConstants.ViewerAPIBaseURL);
             client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-            client.DefaultRequestHeaders.Add("Referer", "https://radiology.example/viewer/");
+            client.DefaultRequestHeaders.Add("Referer", DrasatixConstants.URLConstants.ViewerURL + "/");
             if (UserInformation.UserToken != null && UserInformation.UserToken.AccessToken != null)
             {
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue(UserInformation.UserToken.TokenType, UserInformation.UserToken.AccessToken);
@@ -256,7 +257,7 @@ namespace Drasatix.Mobil.ClientCommon.Network
                 return unauthorizedRespo2nse;
             }
 
-            string url = "https://radiology.example/commonbackend/common/PostAccessToken?code=" + code + "&state=" + state + "&suffix=viewer&redirectBaseUri=https://radiology.example/viewer";
+            string url = DrasatixConstants.URLConstants.PostAccessTokenURL + "?code=" + code + "&state=" + state + "&suffix=viewer&redirectBaseUri=" + DrasatixConstants.URLConstants.ViewerURL;
             HttpClient httpClient = new HttpClient();
             httpClient.DefaultRequestHeaders.Accept.Clear();
             httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));

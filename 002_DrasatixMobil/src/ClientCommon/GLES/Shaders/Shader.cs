@@ -1,4 +1,5 @@
 using OpenTK.Graphics.ES30;
+using ProgramParameter = OpenTK.Graphics.ES30.GetProgramParameterName;
 using System;
 
 namespace Drasatix.Mobil.ClientCommon.GLES.Shaders

@@ -1,4 +1,5 @@
 using OpenTK.Graphics.ES30;
+using TextureTarget2D = OpenTK.Graphics.ES30.TextureTarget2d;
 
 namespace Drasatix.Mobil.ClientCommon.GLES.Textures
 {
@@ -26,7 +27,7 @@ namespace Drasatix.Mobil.ClientCommon.GLES.Textures
             // Integer formats can't be filtered, so Nearest is used. The storage is immutable with
             // one level and no mipmaps.
             GL.TexStorage2D(TextureTarget2D.Texture2D, 1, SizedInternalFormat.R16i, Image.Width, Image.Height);
-            GL.TexSubImage2D(TextureTarget.Texture2D, 0, 0, 0, Image.Width, Image.Height, PixelFormat.RedInteger, PixelType.Short, Image.Data);
+            GL.TexSubImage2D(TextureTarget2D.Texture2D, 0, 0, 0, Image.Width, Image.Height, PixelFormat.RedInteger, PixelType.Short, Image.Data);
         }
     }
 }

@@ -1,4 +1,6 @@
 using OpenTK.Graphics.ES30;
+using TextureTarget2D = OpenTK.Graphics.ES30.TextureTarget2d;
+using PixelInternalFormat = OpenTK.Graphics.ES30.TextureComponentCount;
 
 namespace Drasatix.Mobil.ClientCommon.GLES.Textures
 {
@@ -21,7 +23,7 @@ namespace Drasatix.Mobil.ClientCommon.GLES.Textures
             GL.PixelStore(PixelStoreParameter.UnpackRowLength, Image.Width);
 
             // Data must hold width*height*3 bytes in RGB order.
-            GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgb, Image.Width, Image.Height, 0, PixelFormat.Rgb, PixelType.UnsignedByte, Image.Data);
+            GL.TexImage2D(TextureTarget2D.Texture2D, 0, PixelInternalFormat.Rgb, Image.Width, Image.Height, 0, PixelFormat.Rgb, PixelType.UnsignedByte, Image.Data);
         }
     }
 }

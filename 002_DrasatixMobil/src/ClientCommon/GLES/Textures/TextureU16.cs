@@ -1,4 +1,5 @@
 using OpenTK.Graphics.ES30;
+using TextureTarget2D = OpenTK.Graphics.ES30.TextureTarget2d;
 
 namespace Drasatix.Mobil.ClientCommon.GLES.Textures
 {
@@ -20,7 +21,7 @@ namespace Drasatix.Mobil.ClientCommon.GLES.Textures
             GL.PixelStore(PixelStoreParameter.UnpackAlignment, 2);
             GL.PixelStore(PixelStoreParameter.UnpackRowLength, Image.Width);
             GL.TexStorage2D(TextureTarget2D.Texture2D, 1, SizedInternalFormat.R16ui, Image.Width, Image.Height);
-            GL.TexSubImage2D(TextureTarget.Texture2D, 0, 0, 0, Image.Width, Image.Height, PixelFormat.RedInteger, PixelType.UnsignedShort, Image.Data);
+            GL.TexSubImage2D(TextureTarget2D.Texture2D, 0, 0, 0, Image.Width, Image.Height, PixelFormat.RedInteger, PixelType.UnsignedShort, Image.Data);
         }
     }
 }

@@ -1,4 +1,5 @@
 using OpenTK.Graphics.ES30;
+using TextureTarget2D = OpenTK.Graphics.ES30.TextureTarget2d;
 
 namespace Drasatix.Mobil.ClientCommon.GLES.Textures
 {
@@ -19,7 +20,7 @@ namespace Drasatix.Mobil.ClientCommon.GLES.Textures
             GL.PixelStore(PixelStoreParameter.UnpackRowLength, Image.Width);
             // R8 is normalized, so shaders read 255 as 1.0.
             GL.TexStorage2D(TextureTarget2D.Texture2D, 1, SizedInternalFormat.R8, Image.Width, Image.Height);
-            GL.TexSubImage2D(TextureTarget.Texture2D, 0, 0, 0, Image.Width, Image.Height, PixelFormat.Red, PixelType.UnsignedByte, Image.Data);
+            GL.TexSubImage2D(TextureTarget2D.Texture2D, 0, 0, 0, Image.Width, Image.Height, PixelFormat.Red, PixelType.UnsignedByte, Image.Data);
 
         }
     }

@@ -11,7 +11,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Views;
-using Drasatix.Mobil.ClientCommon.MVVM.Views;
 using Drasatix.Mobil.ClientCommon.Platform;
 using Drasatix.Mobil.ClientCommon.Network;
 using Drasatix.Mobil.ClientCommon.IO;

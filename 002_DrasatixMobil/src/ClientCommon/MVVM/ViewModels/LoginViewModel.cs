@@ -15,7 +15,6 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
 {
     using ClientCommon.Network;
     using ClientCommon.Platform;
-    using Common.Network.Requests;
     using Common.Network.Responses;
     using Common.Remote;
 
@@ -160,7 +159,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
 
                     var response = task.Result;
 
-                    if (response.Status == LoginStatus.OK)
+                    if (response.Status == ResponseStatus.Ok)
                         NavigationService.NavigateTo("ContainerViewModel", false, false);
                     else
                         MessageDisplayer.UIMessage = new UIMessage { Level = MessageLevel.Error, Message = response.Message };
@@ -190,7 +189,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
 
                 var response = task.Result;
 
-                if (response.Status == LoginStatus.OK)
+                if (response.Status == ResponseStatus.Ok)
                     NavigationService.NavigateTo("ContainerViewModel", true, false);
                 else
                     MessageDisplayer.UIMessage = new UIMessage { Level = MessageLevel.Error, Message = response.Message };

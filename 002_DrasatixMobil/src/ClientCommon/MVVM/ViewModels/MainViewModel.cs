@@ -430,7 +430,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
             IsInProgress = IsPoolInProgress || IsWorklistInProgress;
             APIHandler.GetPools().ContinueWith(response =>
             {
-                if (response.Result.Status == ResponseStatus.Success)
+                if (response.Result.Status == ResponseStatus.Ok)
                 {
                     Pools = response.Result.Pools;
                 }
@@ -449,7 +449,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
             IsInProgress = IsPoolInProgress || IsWorklistInProgress;
             APIHandler.GetWorklists().ContinueWith(response => 
             {
-                if (response.Result.Status == ResponseStatus.Success)
+                if (response.Result.Status == ResponseStatus.Ok)
                 {
                     // Only worklists with ID 10, 11, 12 or 17 are kept; all others from the server
                     // never reach the picker, so a search can name only these.
@@ -534,7 +534,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
             // changes are raised from there, so views must marshal to the UI thread.
             APIHandler.GetOrderList(searchParams).ContinueWith(response =>
             {
-                if(response.Result.Status == ResponseStatus.Success)
+                if(response.Result.Status == ResponseStatus.Ok)
                 {
                     // Orders is refilled in place rather than replaced, so bindings that hold the
                     // collection keep working; NotifyChanged then refreshes them once.
@@ -641,7 +641,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
             IsGettingOrderDetailsInProgress = true;
             APIHandler.GetOrderDetails(SelectedWorkFlow.PatientID, SelectedWorkFlow.ID).ContinueWith(response =>
             {
-                if (response.Result.Status == ResponseStatus.Success)
+                if (response.Result.Status == ResponseStatus.Ok)
                 {
                     // Details and thumbnails are stored on the shared Order object, so they stay
                     // with it for later openings until the list is refilled.
@@ -671,7 +671,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                 IsGettingOrderReportInProgress = true;
                 APIHandler.GetReport(SelectedWorkFlow.ID).ContinueWith(response =>
                 {
-                    if (response.Result.Status == ResponseStatus.Success)
+                    if (response.Result.Status == ResponseStatus.Ok)
                     {
                         SelectedWorkFlow.Report = response.Result.Report;
 

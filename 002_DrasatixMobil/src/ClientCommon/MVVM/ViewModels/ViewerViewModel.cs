@@ -8,11 +8,8 @@ using Drasatix.Mobil.ClientCommon.MVVM.Utils;
 using Drasatix.Mobil.Common.Models;
 using Drasatix.Mobil.ClientCommon.Platform;
 using Drasatix.Mobil.ClientCommon.IO;
-using Drasatix.Mobil.Common.HubMessages;
 using Drasatix.Mobil.Common.Network.Responses;
 using Drasatix.Mobil.Common.Models.Signaling;
-using Drasatix.Mobil.Common.Models.Enums;
-using static Drasatix.Mobil.ClientCommon.Channels.VideoPeerChannel;
 
 namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
 {
@@ -234,7 +231,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
             {
                 // Reading Result rethrows if the request task faulted, and IsLoadingInProgress
                 // then stays true.
-                if (response.Result.Status == Common.Models.Enums.ResponseStatus.Success)
+                if (response.Result.Status == ResponseStatus.Ok)
                 {
                     #region Set values
                     ClientUtilities.CopyListToObservableCollection(response.Result.DicomSource, Studies);
@@ -350,7 +347,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                 IsGettingOrderReportInProgress = true;
                 APIHandler.GetReport(order.ID).ContinueWith(response =>
                 {
-                    if (response.Result.Status == Common.Models.Enums.ResponseStatus.Success)
+                    if (response.Result.Status == ResponseStatus.Ok)
                     {
                         order.Report = response.Result.Report;
                         // When the server gives no format, it is guessed from the text; if the

@@ -27,7 +27,11 @@ namespace Drasatix.Mobil.Common.Models.Signaling
         /*
          * Either Caller or Callee has hanged up and disconnected
          */
-        HangedUp
+        HangedUp,
+        /*
+         * Callee is told that Caller is waiting for its answer
+         */
+        Ringing
 
     }
 }

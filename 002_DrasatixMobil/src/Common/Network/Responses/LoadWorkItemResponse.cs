@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using System.Collections.Generic;
+using DrasatixAndroid.Model;
 
 namespace Drasatix.Mobil.Common.Network.Responses
 {

@@ -1,0 +1,7 @@
+namespace Drasatix.Mobil.ClientCommon.Platform
+{
+    public abstract class PlatformConnectivityChecker
+    {
+        public abstract bool IsConnectionAvailable();
+    }
+}

@@ -1,0 +1,32 @@
+// The app's fork of MVVM Light's Android layer: runs actions on the UI thread (the main looper).
+using System;
+using Android.OS;
+
+namespace GalaSoft.MvvmLight.Threading
+{
+    public static class DispatcherHelper
+    {
+        private static Handler UIHandler;
+
+        /// <summary>Binds the helper to the main looper; called once when the application starts.</summary>
+        public static void Initialize()
+        {
+            if (UIHandler == null)
+            {
+                UIHandler = new Handler(Looper.MainLooper);
+            }
+        }
+
+        /// <summary>Runs the action now on the UI thread, otherwise posts it there (in order).</summary>
+        public static void CheckBeginInvokeOnUI(Action action)
+        {
+            if (Looper.MyLooper() == Looper.MainLooper)
+            {
+                action();
+                return;
+            }
+            Initialize();
+            UIHandler.Post(action);
+        }
+    }
+}

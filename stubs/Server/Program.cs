@@ -1,0 +1,56 @@
+// Stands in for the service's backend: starts the replacement server on 127.0.0.1.
+using System;
+using System.Collections.Concurrent;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http.Json;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
+
+namespace Server
+{
+    public static class Program
+    {
+        /// <summary>Crash logs posted by the app, oldest first, for tests to read.</summary>
+        public static readonly ConcurrentQueue<CrashLog> CrashLogs = new ConcurrentQueue<CrashLog>();
+
+        /// <summary>Usage: Server [port] (default 5080), or Server --urls URL.</summary>
+        public static void Main(string[] args)
+        {
+            int urls = Array.IndexOf(args, "--urls");
+            Build(urls >= 0 ? args[urls + 1] : "http://127.0.0.1:" + (args.Length > 0 ? args[0] : "5080")).Run();
+        }
+
+        /// <summary>The server on http://127.0.0.1:port, not yet started.</summary>
+        public static WebApplication Build(int port) => Build("http://127.0.0.1:" + port);
+
+        /// <summary>The server on http://127.0.0.1:port, started; stop it with StopAsync or DisposeAsync.</summary>
+        public static async Task<WebApplication> StartAsync(int port)
+        {
+            WebApplication app = Build(port);
+            await app.StartAsync();
+            return app;
+        }
+
+        private static WebApplication Build(string url)
+        {
+            WebApplicationBuilder builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
+            builder.WebHost.UseUrls(url);
+            builder.Logging.SetMinimumLevel(LogLevel.Warning);
+            builder.Services.Configure<JsonOptions>(options =>
+            {
+                options.SerializerOptions.PropertyNamingPolicy = null;
+                options.SerializerOptions.PropertyNameCaseInsensitive = true;
+                options.SerializerOptions.Encoder = Data.Json.Encoder;
+            });
+            WebApplication app = builder.Build();
+            app.UseWebSockets();
+            var data = Data.Load();
+            new Api(data).Map(app);
+            new Hub(data, app.Lifetime.ApplicationStopping).Map(app, "/signaling/signalr");
+            new ConsultSocket(data, app.Lifetime.ApplicationStopping).Map(app, "/viewerbackend/viewerapi/");
+            return app;
+        }
+    }
+}
