@@ -129,18 +129,24 @@ namespace Server
 
         /// <summary>
         /// Checks user and password (form, or query for a plain navigation) and sends the browser to
-        /// /viewer/#/loginsso?code=C&amp;state=S; the code stays valid for PostAccessToken.
+        /// /viewer/#/loginsso?code=C&amp;state=S; the code of a right sign-on stays valid for
+        /// PostAccessToken, that of a wrong one is refused there.
         /// </summary>
         private async Task<IResult> SignOn(HttpContext context)
         {
             IQueryCollection query = context.Request.Query;
             IFormCollection form = context.Request.HasFormContentType ? await context.Request.ReadFormAsync() : null;
             string Field(string name) => form != null ? form[name].ToString() : query[name].ToString();
-            User user = Data.UserNamed(Field("username"));
-            if (user == null || user.Password != Field("password"))
+            if (string.IsNullOrEmpty(Field("username")))
             {
                 return SignOnPage("E-posta adresi veya şifre yanlış.");
             }
+            User user = Data.UserNamed(Field("username"));
+            if (user != null && user.Password != Field("password"))
+            {
+                user = null;
+            }
+            // A refused sign-on still goes back with a code, one that PostAccessToken turns down.
             string state = string.IsNullOrEmpty(Field("state")) ? NewId() : Field("state");
             string code = NewId();
             Codes[code] = (user, state);
@@ -153,6 +159,10 @@ namespace Server
             if (code == null || !Codes.TryGetValue(code, out var grant) || grant.State != context.Request.Query["state"])
             {
                 return Error("invalid_grant");
+            }
+            if (grant.User == null)
+            {
+                return Results.Unauthorized();
             }
             string token = Tokens.Issue(grant.User, Math.Max(60, grant.User.TokenLifetime));
             return Results.Json(new { token = new { idToken = token, accessToken = token, refreshToken = NewId() }, email = grant.User.UserName });

@@ -1,4 +1,4 @@
-// Stands in for Android.Opengl.GLSurfaceView and the Khronos types its renderer names; the GL context and thread belong to the viewer's work.
+// Stands in for Android.Opengl.GLSurfaceView and the Khronos types its renderer names; the GL context is Mesa's, through EglSurface.
 using Android.Content;
 using Android.Util;
 using Android.Views;
@@ -13,7 +13,10 @@ namespace Android.Opengl
         Continuously = 1,
     }
 
-    /// <summary>Keeps the renderer and the surface's settings; it does not yet make a GL context or run a GL thread.</summary>
+    /// <summary>
+    /// SetRenderer starts the GL thread on a pbuffer the size of the view. As a hidden SurfaceView
+    /// has no surface, frames are drawn only while the view is shown.
+    /// </summary>
     public class GLSurfaceView : SurfaceView
     {
         public GLSurfaceView(Context context) : this(context, null)
@@ -43,7 +46,21 @@ namespace Android.Opengl
 
         public bool PreserveEGLContextOnPause { get; set; }
 
-        public Rendermode RenderMode { get; set; } = Rendermode.Continuously;
+        private Rendermode renderMode = Rendermode.Continuously;
+        public Rendermode RenderMode
+        {
+            get { return renderMode; }
+            set
+            {
+                renderMode = value;
+                if (Egl != null)
+                {
+                    Egl.Continuous = value == Rendermode.Continuously;
+                }
+            }
+        }
+
+        private EglSurface Egl;
 
         public void SetEGLContextClientVersion(int version)
         {
@@ -62,16 +79,39 @@ namespace Android.Opengl
                 throw new Java.Lang.Exception("java.lang.IllegalStateException: setRenderer has already been called for this instance.");
             }
             Renderer = renderer;
+            Egl = new EglSurface(ClientVersion == 0 ? 2 : ClientVersion, ConfigBits ?? new[] { 8, 8, 8, 0, 16, 0 },
+                () => renderer.OnSurfaceCreated(null, null),
+                (width, height) => renderer.OnSurfaceChanged(null, width, height),
+                () =>
+                {
+                    if (IsShown)
+                    {
+                        renderer.OnDrawFrame(null);
+                    }
+                });
+            Egl.Continuous = renderMode == Rendermode.Continuously;
+            Egl.SetSize(Width, Height);
+            Egl.Start();
         }
 
         public void OnResume()
         {
             Resumed = true;
+            Egl?.SetSize(Width, Height);
+            Egl?.Resume();
         }
 
         public void OnPause()
         {
             Resumed = false;
+            Egl?.Pause();
+        }
+
+        /// <summary>The device's capture: the surface as it is drawn now, at the view's size.</summary>
+        internal void SavePng(string path)
+        {
+            Egl.SetSize(Width, Height);
+            Egl.SavePng(path);
         }
     }
 }

@@ -307,7 +307,7 @@ namespace Android.Views
 
         public virtual bool DispatchTouchEvent(MotionEvent e)
         {
-            return TouchHandler != null ? TouchHandler(e) : OnTouchEvent(e);
+            return (TouchHandler != null && TouchHandler(e)) || OnTouchEvent(e);
         }
 
         /// <summary>On release a focusable view that has no focus takes it; otherwise the touch is a click.</summary>
