@@ -5,6 +5,8 @@ using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Drasatix.Mobil.ClientCommon.IO;
+using Drasatix.Mobil.ClientCommon.MVVM.ViewModels;
+using Drasatix.Mobil.Common.Network.Utils;
 using Drasatix.Mobil.ClientCommon.Network;
 using Drasatix.Mobil.ClientCommon.Platform;
 using Drasatix.Mobil.Common.Network.Responses;
@@ -74,6 +76,20 @@ namespace Drasatix.Mobil.Tests.Server
             Assert.Equal(ResponseStatus.Unauthorized, response.Status);
             Assert.Equal("Bu uygulamayı kullanmaya yetkiniz bulunmamaktadır.", response.Message);
             Assert.Same(before, user.UserToken);
+        }
+
+        [Fact]
+        public async Task SignOnScreenRefusesATokenWithoutTheRole()
+        {
+            var client = new HttpClient();
+            client.DefaultRequestHeaders.Authorization = new BasicAuthenticationHeaderValue(DrasatixConstants.URLConstants.LoginAppUsername, DrasatixConstants.URLConstants.LoginAppPassword);
+            var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "username", Seed.Clinician }, { "password", Seed.ClinicianPassword }, { "grant_type", "password" } });
+            var token = Newtonsoft.Json.JsonConvert.DeserializeObject<DrasatixToken>(await (await client.PostAsync(DrasatixConstants.URLConstants.LoginAPIBaseURL + "connect/token", form)).Content.ReadAsStringAsync());
+            App.Phone.TakeOutput();
+
+            App.Resolve<LoginViewModel>().TokenReceieved(token.AccessToken);
+
+            App.Phone.WaitFor("toast error: Bu uygulamayı kullanmaya yetkiniz bulunmamaktadır.", AppFixture.Patience);
         }
 
         [Fact]
