@@ -7,7 +7,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Android.App;
 using Android.Opengl;
-using Android.OS;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Webkit;
@@ -237,16 +236,15 @@ namespace Device
             }
         }
 
-        /// <summary>One finger down, ten moves 16 ms apart, up; a tap when start and end are the same point.</summary>
+        /// <summary>One finger down, ten moves, up; a tap when start and end are the same point.</summary>
         static void Gesture(View view, float x1, float y1, float x2, float y2)
         {
-            long time = Looper.Now;
-            Touch(view, MotionEventActions.Down, 0, time, Tuple.Create(0, x1, y1));
+            Touch(view, MotionEventActions.Down, 0, Tuple.Create(0, x1, y1));
             for (int step = 1; step <= 10 && (x1 != x2 || y1 != y2); step++)
             {
-                Touch(view, MotionEventActions.Move, 0, time + step * 16, Tuple.Create(0, x1 + (x2 - x1) * step / 10, y1 + (y2 - y1) * step / 10));
+                Touch(view, MotionEventActions.Move, 0, Tuple.Create(0, x1 + (x2 - x1) * step / 10, y1 + (y2 - y1) * step / 10));
             }
-            Touch(view, MotionEventActions.Up, 0, time + 176, Tuple.Create(0, x2, y2));
+            Touch(view, MotionEventActions.Up, 0, Tuple.Create(0, x2, y2));
         }
 
         /// <summary>Two fingers about the centre move apart (factor above 1) or together.</summary>
@@ -255,21 +253,20 @@ namespace Device
             float x = view.Width / 2f;
             float y = view.Height / 2f;
             float start = view.Width / 8f;
-            long time = Looper.Now;
             Func<float, Tuple<int, float, float>[]> fingers = half => new[] { Tuple.Create(0, x - half, y), Tuple.Create(1, x + half, y) };
-            Touch(view, MotionEventActions.Down, 0, time, fingers(start)[0]);
-            Touch(view, MotionEventActions.PointerDown, 1, time + 16, fingers(start));
+            Touch(view, MotionEventActions.Down, 0, fingers(start)[0]);
+            Touch(view, MotionEventActions.PointerDown, 1, fingers(start));
             for (int step = 1; step <= 10; step++)
             {
-                Touch(view, MotionEventActions.Move, 0, time + 16 + step * 16, fingers(start + (start * factor - start) * step / 10));
+                Touch(view, MotionEventActions.Move, 0, fingers(start + (start * factor - start) * step / 10));
             }
-            Touch(view, MotionEventActions.PointerUp, 1, time + 192, fingers(start * factor));
-            Touch(view, MotionEventActions.Up, 0, time + 208, fingers(start * factor)[0]);
+            Touch(view, MotionEventActions.PointerUp, 1, fingers(start * factor));
+            Touch(view, MotionEventActions.Up, 0, fingers(start * factor)[0]);
         }
 
-        static void Touch(View view, MotionEventActions action, int index, long time, params Tuple<int, float, float>[] pointers)
+        static void Touch(View view, MotionEventActions action, int index, params Tuple<int, float, float>[] pointers)
         {
-            view.DispatchTouchEvent(new MotionEvent(action, index, time, view, pointers));
+            view.DispatchTouchEvent(new MotionEvent(action, index, view, pointers));
         }
 
         static void AnswerDialog(string button)
@@ -375,6 +372,7 @@ namespace Device
                     break;
                 case TextView label:
                     detail.Append(label.Text.Length > 0 ? Quote(label.Text) : view.Hint != null ? " (" + view.Hint + ")" : "");
+                    detail.Append(label.TextColor.HasValue ? " color " + label.TextColor.Value : "");
                     break;
                 case ImageView image when image.Image != null:
                     detail.Append(" image ").Append(image.Image);

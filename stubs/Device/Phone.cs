@@ -63,12 +63,6 @@ namespace Device
             get { return !ActivityThread.Dead; }
         }
 
-        /// <summary>Lines shown since Start or the previous Run/WaitFor/TakeOutput: events and command answers.</summary>
-        public string TakeOutput()
-        {
-            return Take();
-        }
-
         public string Run(string command)
         {
             string[] words = command.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
@@ -104,7 +98,7 @@ namespace Device
                 });
             }
             Settle();
-            return Take();
+            return TakeOutput();
         }
 
         /// <summary>Polls the screen and the shown lines until the text appears; TimeoutException (with the last screen) if it does not.</summary>
@@ -114,7 +108,7 @@ namespace Device
             string events = "";
             while (true)
             {
-                events += Take();
+                events += TakeOutput();
                 string screen = "";
                 if (Running)
                 {
@@ -146,7 +140,8 @@ namespace Device
             get { lock (output) { return output.Count; } }
         }
 
-        string Take()
+        /// <summary>Lines shown since Start or the previous Run/WaitFor/TakeOutput: events and command answers.</summary>
+        public string TakeOutput()
         {
             lock (output)
             {

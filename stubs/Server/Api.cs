@@ -48,7 +48,7 @@ namespace Server
     public class Api
     {
         /// <summary>The app's client credentials (DrasatixConstants.URLConstants.LoginAppUsername/Password).</summary>
-        public const string ClientId = "drasatix.mobile", ClientSecret = "drasatix-secret";
+        private const string ClientId = "drasatix.mobile", ClientSecret = "drasatix-secret";
 
         private const string ViewerApi = "/viewerbackend/viewerapi/";
         private readonly Data Data;
@@ -90,7 +90,7 @@ namespace Server
 
         private static string NewId() => Convert.ToHexString(RandomNumberGenerator.GetBytes(16)).ToLowerInvariant();
 
-        private static string Origin(HttpContext context) => context.Request.Scheme + "://" + context.Request.Host;
+        public static string Origin(HttpContext context) => context.Request.Scheme + "://" + context.Request.Host;
 
         private static IResult Error(string error) => Results.Json(new { error }, statusCode: 400);
 
@@ -295,7 +295,7 @@ namespace Server
 
         private IResult LoadWorkItem(HttpContext context, User user)
         {
-            Order order = Data.Orders.FirstOrDefault(o => o.Id == context.Request.Query["workflowid"]);
+            Order order = OrderOf(context);
             Study study = order == null ? null : Data.Studies.FirstOrDefault(s => s.Id.ToString() == context.Request.Query["studyid"] && s.PatientId == order.PatientId);
             if (study == null)
             {

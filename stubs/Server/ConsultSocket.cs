@@ -69,7 +69,7 @@ namespace Server
             {
                 await Send(other, new { ResponseType = "onNewUserLogin", Username = name, Expertises = Expertises(name) });
             }
-            string origin = context.Request.Scheme + "://" + context.Request.Host;
+            string origin = Api.Origin(context);
             try
             {
                 for (string text = await Receive(me.Socket); text != null; text = await Receive(me.Socket))

@@ -189,7 +189,7 @@ namespace Server
             JsonNode invocation = JsonNode.Parse(data);
             string id = invocation["I"]?.ToString();
             JsonNode argument = invocation["A"]?.AsArray().FirstOrDefault();
-            string origin = context.Request.Scheme + "://" + context.Request.Host;
+            string origin = Api.Origin(context);
             lock (Gate)
             {
                 switch (invocation["M"]?.ToString())

@@ -29,7 +29,7 @@ namespace Server
         /// One frame, rows top to bottom, little-endian: 16-bit W·H·2, 8-bit W·H, RGB W·H·3. Grey
         /// levels are spread over the series' window so the image shows at its default window.
         /// </summary>
-        public static byte[] Pixels(Series s, int n)
+        private static byte[] Pixels(Series s, int n)
         {
             bool rgb = s.PhotometricInterpretation == "RGB";
             int bytes = rgb ? 3 : s.BitsAllocated / 8;
@@ -64,7 +64,6 @@ namespace Server
         public static object Json(Series s, int n) => new
         {
             ID = s.SopInstanceUID(n),
-            SeriesID = s.SeriesInstanceUID,
             Width = s.Columns,
             Height = s.Rows,
             Data = Pixels(s, n),

@@ -15,15 +15,11 @@ namespace Server
         /// <summary>Crash logs posted by the app, oldest first, for tests to read.</summary>
         public static readonly ConcurrentQueue<CrashLog> CrashLogs = new ConcurrentQueue<CrashLog>();
 
-        /// <summary>Usage: Server [port] (default 5080), or Server --urls URL.</summary>
+        /// <summary>Usage: Server [port] (default 5080).</summary>
         public static void Main(string[] args)
         {
-            int urls = Array.IndexOf(args, "--urls");
-            Build(urls >= 0 ? args[urls + 1] : "http://127.0.0.1:" + (args.Length > 0 ? args[0] : "5080")).Run();
+            Build(args.Length > 0 ? int.Parse(args[0]) : 5080).Run();
         }
-
-        /// <summary>The server on http://127.0.0.1:port, not yet started.</summary>
-        public static WebApplication Build(int port) => Build("http://127.0.0.1:" + port);
 
         /// <summary>The server on http://127.0.0.1:port, started; stop it with StopAsync or DisposeAsync.</summary>
         public static async Task<WebApplication> StartAsync(int port)
@@ -33,15 +29,14 @@ namespace Server
             return app;
         }
 
-        private static WebApplication Build(string url)
+        private static WebApplication Build(int port)
         {
             WebApplicationBuilder builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
-            builder.WebHost.UseUrls(url);
+            builder.WebHost.UseUrls("http://127.0.0.1:" + port);
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
             builder.Services.Configure<JsonOptions>(options =>
             {
                 options.SerializerOptions.PropertyNamingPolicy = null;
-                options.SerializerOptions.PropertyNameCaseInsensitive = true;
                 options.SerializerOptions.Encoder = Data.Json.Encoder;
             });
             WebApplication app = builder.Build();

@@ -13,7 +13,7 @@ namespace Server
         private static readonly byte[] Key = RandomNumberGenerator.GetBytes(32);
 
         /// <summary>
-        /// A JWT with sub, email, name, role (array) and exp = now + lifetime seconds, rounded up so
+        /// A JWT with sub, role (array) and exp = now + lifetime seconds, rounded up so
         /// the token never ends before the client's own expires_in count does.
         /// </summary>
         public static string Issue(User user, int lifetime)
@@ -21,12 +21,8 @@ namespace Server
             long now = (long)Math.Ceiling(DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0);
             var payload = new Dictionary<string, object>
             {
-                ["iss"] = "drasatix-server",
                 ["sub"] = user.Id.ToString(),
-                ["email"] = user.UserName,
-                ["name"] = user.FullName,
                 ["role"] = user.Roles,
-                ["iat"] = now,
                 ["exp"] = now + lifetime
             };
             string body = Encode(Encoding.UTF8.GetBytes("{\"alg\":\"HS256\",\"typ\":\"JWT\"}")) + "." + Encode(JsonSerializer.SerializeToUtf8Bytes(payload));

@@ -12,11 +12,11 @@ namespace Drasatix.Mobil
         /// </summary>
         public static class URLConstants
         {
-            public static readonly string Server = Environment.GetEnvironmentVariable("DRASATIX_SERVER")?.TrimEnd('/');
+            private static readonly string Server = Environment.GetEnvironmentVariable("DRASATIX_SERVER")?.TrimEnd('/');
 
-            public static readonly string APIHost = Server ?? "https://radiology.example";
-            public static readonly string PortalHost = Server ?? "https://radiology-portal.example";
-            public static readonly string WebSocketHost = Server == null ? "wss://viewer-backend.example" : "ws" + Server.Substring(Server.IndexOf(':'));
+            private static readonly string APIHost = Server ?? "https://radiology.example";
+            private static readonly string PortalHost = Server ?? "https://radiology-portal.example";
+            private static readonly string WebSocketHost = Server == null ? "wss://viewer-backend.example" : "ws" + Server.Substring(Server.IndexOf(':'));
 
             public static readonly string APIBaseURL = APIHost + "/commonbackend/common/";
             public static readonly string LoginAPIBaseURL = APIHost + "/identity/";
@@ -26,7 +26,7 @@ namespace Drasatix.Mobil
 
             public static readonly string ViewerAPIBaseURL = APIHost + "/viewerbackend/viewerapi/";
             public static readonly string ViewerURL = APIHost + "/viewer";
-            public static readonly string PostAccessTokenURL = APIHost + "/commonbackend/common/PostAccessToken";
+            public static readonly string PostAccessTokenURL = APIBaseURL + "PostAccessToken";
             public static readonly string LoginSSOURL = PortalHost + "/viewer/#/LoginSSO";
             public static readonly string TeleconsultationSocketURL = WebSocketHost + "/viewerbackend/viewerapi/?username=";
 

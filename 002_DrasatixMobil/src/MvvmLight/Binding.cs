@@ -18,8 +18,8 @@ namespace GalaSoft.MvvmLight.Helpers
     /// <summary>
     /// Follows INotifyPropertyChanged on every object along the source chain (a change of a link
     /// re-subscribes the links after it) and writes the converted value to the target on the UI
-    /// thread. TwoWay also follows the target: EditText.TextChanged for Text,
-    /// CompoundButton.CheckedChange for Checked, or the target owner's PropertyChanged.
+    /// thread. TwoWay also follows the target where it is an EditText's Text (TextChanged) or a
+    /// CompoundButton's Checked (CheckedChange).
     /// </summary>
     internal sealed class Binding<TS, TT> : IBinding
     {
@@ -135,7 +135,7 @@ namespace GalaSoft.MvvmLight.Helpers
                 return;
             }
 
-            TT converted = Converter != null ? Converter(value) : ToTarget(value);
+            TT converted = Converter != null ? Converter(value) : (TT)(object)value;
             if (Mode == BindingMode.TwoWay && Target.TryGetValue(out object current) && Equals(current, converted))
             {
                 return;
@@ -144,29 +144,12 @@ namespace GalaSoft.MvvmLight.Helpers
             Updating = true;
             try
             {
-                Target.TrySetValue(converted);
+                Target.SetValue(converted);
             }
             finally
             {
                 Updating = false;
             }
-        }
-
-        private static TT ToTarget(TS value)
-        {
-            if (value is TT same)
-            {
-                return same;
-            }
-            if (value == null)
-            {
-                return default(TT);
-            }
-            if (typeof(TT) == typeof(string))
-            {
-                return (TT)(object)value.ToString();
-            }
-            return (TT)Convert.ChangeType(value, typeof(TT));
         }
 
         private void SubscribeTarget()
@@ -185,18 +168,6 @@ namespace GalaSoft.MvvmLight.Helpers
                 button.CheckedChange += handler;
                 DetachTarget = () => button.CheckedChange -= handler;
             }
-            else if (owner is INotifyPropertyChanged notifier)
-            {
-                PropertyChangedEventHandler handler = (s, e) =>
-                {
-                    if (e.PropertyName == name)
-                    {
-                        DispatcherHelper.CheckBeginInvokeOnUI(TargetChanged);
-                    }
-                };
-                notifier.PropertyChanged += handler;
-                DetachTarget = () => notifier.PropertyChanged -= handler;
-            }
         }
 
         /// <summary>UI thread: the view changed, so the (converted back) value goes to the source.</summary>
@@ -207,28 +178,12 @@ namespace GalaSoft.MvvmLight.Helpers
                 return;
             }
 
-            TS back;
-            if (ConverterBack != null)
-            {
-                back = ConverterBack((TT)value);
-            }
-            else if (value is TS same)
-            {
-                back = same;
-            }
-            else if (value == null && default(TS) == null)
-            {
-                back = default(TS);
-            }
-            else
-            {
-                return;
-            }
+            TS back = ConverterBack != null ? ConverterBack((TT)value) : (TS)value;
 
             Updating = true;
             try
             {
-                Source.TrySetValue(back);
+                Source.SetValue(back);
             }
             finally
             {

@@ -7,12 +7,10 @@ namespace GalaSoft.MvvmLight.Helpers
 {
     public class CachingViewHolder : RecyclerView.ViewHolder
     {
-        private readonly View Row;
         private readonly Dictionary<int, View> Views = new Dictionary<int, View>();
 
         public CachingViewHolder(View itemView) : base(itemView)
         {
-            Row = itemView;
         }
 
         /// <summary>The row's view with this id (the row itself included), looked up once.</summary>
@@ -20,7 +18,7 @@ namespace GalaSoft.MvvmLight.Helpers
         {
             if (!Views.TryGetValue(id, out View view))
             {
-                view = Row.FindViewById<T>(id);
+                view = ItemView.FindViewById<T>(id);
                 Views[id] = view;
             }
             return (T)view;

@@ -11,10 +11,7 @@ namespace GalaSoft.MvvmLight.Threading
         /// <summary>Binds the helper to the main looper; called once when the application starts.</summary>
         public static void Initialize()
         {
-            if (UIHandler == null)
-            {
-                UIHandler = new Handler(Looper.MainLooper);
-            }
+            UIHandler = new Handler(Looper.MainLooper);
         }
 
         /// <summary>Runs the action now on the UI thread, otherwise posts it there (in order).</summary>
@@ -25,7 +22,6 @@ namespace GalaSoft.MvvmLight.Threading
                 action();
                 return;
             }
-            Initialize();
             UIHandler.Post(action);
         }
     }

@@ -7,22 +7,17 @@ using System.Reflection;
 namespace GalaSoft.MvvmLight.Helpers
 {
     /// <summary>
-    /// A lambda body taken apart into a root (the innermost expression that is not a member
-    /// access, usually the captured activity or fragment) and the members read from it in turn.
+    /// A lambda body taken apart into a root (the captured activity, fragment or closure the
+    /// expression starts from) and the members read from it in turn.
     /// </summary>
     internal sealed class MemberChain
     {
-        private readonly Func<object> Root;
+        private readonly object Root;
         public readonly MemberInfo[] Members;
 
         public MemberChain(LambdaExpression lambda)
         {
             var body = lambda.Body;
-            while (body.NodeType == ExpressionType.Convert || body.NodeType == ExpressionType.ConvertChecked)
-            {
-                body = ((UnaryExpression)body).Operand;
-            }
-
             var members = new List<MemberInfo>();
             while (body is MemberExpression member)
             {
@@ -30,43 +25,29 @@ namespace GalaSoft.MvvmLight.Helpers
                 body = member.Expression;
             }
 
-            if (members.Count == 0)
+            if (members.Count == 0 || !(body is ConstantExpression constant))
             {
-                throw new ArgumentException("A binding expression must end in a property or field: " + lambda);
+                throw new ArgumentException("A binding expression must read a property or field of a captured object: " + lambda);
             }
 
             Members = members.ToArray();
-            if (body == null)
-            {
-                Root = () => null;
-            }
-            else if (body is ConstantExpression constant)
-            {
-                var value = constant.Value;
-                Root = () => value;
-            }
-            else
-            {
-                Root = Expression.Lambda<Func<object>>(Expression.Convert(body, typeof(object))).Compile();
-            }
+            Root = constant.Value;
         }
 
-        public string LastName => Members[Members.Length - 1].Name;
+        private MemberInfo Last => Members[Members.Length - 1];
+
+        public string LastName => Last.Name;
 
         /// <summary>
         /// The objects the members are read from: [0] is the root, [i] the owner of Members[i].
-        /// Shorter than Members when a link is null (a static member's owner is null too).
+        /// Shorter than Members when a link is null.
         /// </summary>
         public List<object> Owners()
         {
             var owners = new List<object>();
-            object current = Root();
-            for (int i = 0; i < Members.Length; i++)
+            object current = Root;
+            for (int i = 0; i < Members.Length && current != null; i++)
             {
-                if (current == null && !IsStatic(Members[i]))
-                {
-                    break;
-                }
                 owners.Add(current);
                 if (i < Members.Length - 1)
                 {
@@ -76,19 +57,6 @@ namespace GalaSoft.MvvmLight.Helpers
             return owners;
         }
 
-        /// <summary>False when a link before the last member is null.</summary>
-        public bool TryGetValue(out object value)
-        {
-            var owners = Owners();
-            if (owners.Count < Members.Length)
-            {
-                value = null;
-                return false;
-            }
-            value = GetValue(Members[Members.Length - 1], owners[Members.Length - 1]);
-            return true;
-        }
-
         /// <summary>The owner of the last member, or null when the chain is broken.</summary>
         public object LastOwner()
         {
@@ -96,34 +64,35 @@ namespace GalaSoft.MvvmLight.Helpers
             return owners.Count == Members.Length ? owners[Members.Length - 1] : null;
         }
 
-        public bool TrySetValue(object value)
+        /// <summary>False when a link before the last member is null.</summary>
+        public bool TryGetValue(out object value)
         {
-            var owners = Owners();
-            if (owners.Count < Members.Length)
+            object owner = LastOwner();
+            value = owner != null ? GetValue(Last, owner) : null;
+            return owner != null;
+        }
+
+        /// <summary>Does nothing when a link before the last member is null.</summary>
+        public void SetValue(object value)
+        {
+            object owner = LastOwner();
+            if (owner == null)
             {
-                return false;
+                return;
             }
-            var last = Members[Members.Length - 1];
-            var owner = owners[Members.Length - 1];
-            if (last is PropertyInfo property)
+            if (Last is PropertyInfo property)
             {
                 property.SetValue(owner, value);
             }
             else
             {
-                ((FieldInfo)last).SetValue(owner, value);
+                ((FieldInfo)Last).SetValue(owner, value);
             }
-            return true;
         }
 
         private static object GetValue(MemberInfo member, object owner)
         {
             return member is PropertyInfo property ? property.GetValue(owner) : ((FieldInfo)member).GetValue(owner);
-        }
-
-        private static bool IsStatic(MemberInfo member)
-        {
-            return member is PropertyInfo property ? property.GetMethod.IsStatic : ((FieldInfo)member).IsStatic;
         }
     }
 }

@@ -74,11 +74,6 @@ namespace Android.App
             get { return GetType().GetCustomAttribute<ActivityAttribute>() ?? new ActivityAttribute(); }
         }
 
-        internal bool NoHistory
-        {
-            get { return Attribute.NoHistory; }
-        }
-
         internal Size WindowSize
         {
             get { return ActivityThread.Screen(RequestedOrientation); }

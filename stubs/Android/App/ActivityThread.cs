@@ -33,7 +33,7 @@ namespace Android.App
     internal static class ActivityThread
     {
         static readonly object printGate = new object();
-        static readonly List<KeyValuePair<Activity, KeyValuePair<string[], int>>> asks = new List<KeyValuePair<Activity, KeyValuePair<string[], int>>>();
+        static readonly List<(Activity Activity, string[] Permissions, int RequestCode)> asks = new List<(Activity Activity, string[] Permissions, int RequestCode)>();
         static Activity announced;
 
         internal static Action<string> Output;
@@ -109,7 +109,7 @@ namespace Android.App
             if (previous != null && Stack.Contains(previous))
             {
                 Bring(previous, LifeState.Stopped);
-                if (previous.NoHistory)
+                if (previous.Attribute.NoHistory)
                 {
                     Remove(previous);
                 }
@@ -209,7 +209,7 @@ namespace Android.App
 
         internal static void RequestPermissions(Activity activity, string[] permissions, int requestCode)
         {
-            var ask = new KeyValuePair<Activity, KeyValuePair<string[], int>>(activity, new KeyValuePair<string[], int>(permissions, requestCode));
+            var ask = (activity, permissions, requestCode);
             if (permissions.All(Granted.Contains))
             {
                 Looper.MainLooper.Post(() => Deliver(ask), 0);
@@ -225,17 +225,16 @@ namespace Android.App
         /// <summary>The system's permission prompt is an activity of its own: the asking activity pauses under it.</summary>
         static void ShowAsk()
         {
-            var ask = asks[0];
-            Print("permission request: " + string.Join(", ", ask.Value.Key.Where(p => !Granted.Contains(p))) + " (allow / deny)");
-            if (ask.Key.State == LifeState.Resumed)
+            Print("permission request: " + PendingAsk + " (allow / deny)");
+            if (asks[0].Activity.State == LifeState.Resumed)
             {
-                Bring(ask.Key, LifeState.Paused);
+                Bring(asks[0].Activity, LifeState.Paused);
             }
         }
 
         internal static string PendingAsk
         {
-            get { return asks.Count == 0 ? null : string.Join(", ", asks[0].Value.Key.Where(p => !Granted.Contains(p))); }
+            get { return asks.Count == 0 ? null : string.Join(", ", asks[0].Permissions.Where(p => !Granted.Contains(p))); }
         }
 
         internal static bool Answer(bool allow)
@@ -248,7 +247,7 @@ namespace Android.App
             asks.RemoveAt(0);
             if (allow)
             {
-                Granted.UnionWith(ask.Value.Key);
+                Granted.UnionWith(ask.Permissions);
             }
             Deliver(ask);
             if (asks.Count > 0)
@@ -262,13 +261,12 @@ namespace Android.App
             return true;
         }
 
-        static void Deliver(KeyValuePair<Activity, KeyValuePair<string[], int>> ask)
+        static void Deliver((Activity Activity, string[] Permissions, int RequestCode) ask)
         {
-            if (ask.Key.State != LifeState.Destroyed)
+            if (ask.Activity.State != LifeState.Destroyed)
             {
-                string[] permissions = ask.Value.Key;
-                Permission[] results = permissions.Select(p => Granted.Contains(p) ? Permission.Granted : Permission.Denied).ToArray();
-                ask.Key.OnRequestPermissionsResult(ask.Value.Value, permissions, results);
+                Permission[] results = ask.Permissions.Select(p => Granted.Contains(p) ? Permission.Granted : Permission.Denied).ToArray();
+                ask.Activity.OnRequestPermissionsResult(ask.RequestCode, ask.Permissions, results);
             }
         }
 
@@ -294,7 +292,7 @@ namespace Android.App
             throw new ProcessEndedException(reason);
         }
 
-        /// <summary>What the UI thread did not catch goes to AndroidEnvironment's handlers and, unhandled, ends the app.</summary>
+        /// <summary>What the UI thread did not catch goes to AndroidEnvironment's handlers, then ends the app.</summary>
         static void Uncaught(Exception exception)
         {
             while (exception is TargetInvocationException && exception.InnerException != null)
@@ -307,10 +305,7 @@ namespace Android.App
             }
             try
             {
-                if (AndroidEnvironment.Raise(exception))
-                {
-                    return;
-                }
+                AndroidEnvironment.Raise(exception);
             }
             catch (Exception handlerFailure)
             {

@@ -14,8 +14,6 @@ namespace Android.App
         internal const int Negative = -2;
         internal const int Neutral = -3;
 
-        FrameLayout window;
-
         internal AlertDialog(Context context)
         {
             Owner = context as Activity;
@@ -40,10 +38,7 @@ namespace Android.App
         internal Dictionary<int, KeyValuePair<string, EventHandler<DialogClickEventArgs>>> Buttons { get; } = new Dictionary<int, KeyValuePair<string, EventHandler<DialogClickEventArgs>>>();
 
         /// <summary>The dialog's window frame, holding the custom view while the dialog shows.</summary>
-        internal FrameLayout Window
-        {
-            get { return window; }
-        }
+        internal FrameLayout Window { get; private set; }
 
         public void Show()
         {
@@ -52,15 +47,15 @@ namespace Android.App
                 throw new Java.Lang.Exception("android.view.WindowManager$BadTokenException: Unable to add window -- token is not valid; is your activity running?");
             }
             ActivityThread.CheckThread("Dialog.Show");
-            if (window == null)
+            if (Window == null)
             {
-                window = new FrameLayout(Owner, null);
+                Window = new FrameLayout(Owner, null);
                 if (CustomView != null)
                 {
-                    window.AddView(CustomView);
+                    Window.AddView(CustomView);
                 }
             }
-            window.WindowOwner = Owner;
+            Window.WindowOwner = Owner;
             if (!Owner.Dialogs.Contains(this))
             {
                 Owner.Dialogs.Add(this);
@@ -72,9 +67,9 @@ namespace Android.App
         {
             ActivityThread.CheckThread("Dialog.Hide");
             Owner?.Dialogs.Remove(this);
-            if (window != null)
+            if (Window != null)
             {
-                window.WindowOwner = null;
+                Window.WindowOwner = null;
             }
         }
 

@@ -112,7 +112,6 @@ namespace Android.Content.PM
     [Flags]
     public enum ConfigChanges
     {
-        Orientation = 0x80,
         ScreenSize = 0x400,
     }
 }

@@ -16,8 +16,8 @@ namespace Android.Content.Res
 
     public sealed class Resources : Java.Lang.Object
     {
-        // Framework layouts behind Android.Resource.Layout: a single TextView with id text1.
-        const string FrameworkTextItem = "<TextView xmlns:android=\"http://schemas.android.com/apk/res/android\" android:id=\"@android:id/text1\" />";
+        // Framework layouts behind Android.Resource.Layout: a single TextView.
+        const string FrameworkTextItem = "<TextView />";
 
         readonly Assembly app;
         readonly Dictionary<int, KeyValuePair<string, string>> names = new Dictionary<int, KeyValuePair<string, string>>();

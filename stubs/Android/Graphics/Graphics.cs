@@ -58,7 +58,6 @@ namespace Android.Graphics
         {
             Fill,
             Stroke,
-            FillAndStroke,
         }
 
         public Color Color { get; set; }

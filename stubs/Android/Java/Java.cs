@@ -158,10 +158,8 @@ namespace Java.IO
 
 namespace Java.Text
 {
+    /// <summary>Only the type of a field of the swipe library.</summary>
     public class NumberFormat : Java.Lang.Object
     {
-        protected NumberFormat(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
     }
 }

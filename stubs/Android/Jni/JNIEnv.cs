@@ -60,9 +60,10 @@ namespace Android.Runtime
             JavaVm.DeleteRef(jobject);
         }
 
+        /// <summary>Classes live as long as the process, so the class handle needs no reference of its own.</summary>
         public static IntPtr GetObjectClass(IntPtr jobject)
         {
-            return JavaVm.NewLocalRef(JavaVm.Resolve(JavaVm.ClassHandle(JavaVm.ClassNameOf(JavaVm.Resolve(jobject)))));
+            return JavaVm.ClassHandle(JavaVm.ClassNameOf(JavaVm.Resolve(jobject)));
         }
 
         public static bool IsInstanceOf(IntPtr jobject, IntPtr jclass)

@@ -5,7 +5,7 @@ using Java.Interop;
 
 namespace Java.Lang
 {
-    public partial class Object : IJavaObject, IJavaPeerable, IDisposable
+    public class Object : IJavaObject, IJavaPeerable, IDisposable
     {
         static readonly JniPeerMembers _members = new XAPeerMembers("java/lang/Object", typeof(Object));
 
@@ -18,10 +18,7 @@ namespace Java.Lang
 
         public Object()
         {
-            if (handle == IntPtr.Zero)
-            {
-                handle = JavaVm.Add(this);
-            }
+            handle = JavaVm.Add(this);
         }
 
         public Object(IntPtr handle, JniHandleOwnership transfer)

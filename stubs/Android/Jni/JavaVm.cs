@@ -572,7 +572,7 @@ namespace Java.Interop
             return javaMembers.GetOrAdd((type, name + "." + signature), key =>
             {
                 char[] kinds = ParameterKinds(signature);
-                char returns = Kind(signature.Substring(signature.IndexOf(')') + 1));
+                char returns = signature[signature.IndexOf(')') + 1];
                 IEnumerable<MethodBase> candidates = name == ".ctor" ? type.GetConstructors(AnyInstance) : (IEnumerable<MethodBase>)type.GetMethods(AnyInstance);
                 string csName = name == ".ctor" ? ".ctor" : char.ToUpperInvariant(name[0]) + name.Substring(1);
                 foreach (MethodBase candidate in candidates)
@@ -622,20 +622,10 @@ namespace Java.Interop
             int i = signature.IndexOf('(') + 1;
             while (signature[i] != ')')
             {
-                int start = i;
-                while (signature[i] == '[')
-                {
-                    i++;
-                }
+                kinds.Add(signature[i]);
                 i = signature[i] == 'L' ? signature.IndexOf(';', i) + 1 : i + 1;
-                kinds.Add(Kind(signature.Substring(start, i - start)));
             }
             return kinds.ToArray();
-        }
-
-        static char Kind(string type)
-        {
-            return type[0] == '[' ? 'L' : type[0];
         }
 
         static char KindOf(Type type)
@@ -652,15 +642,7 @@ namespace Java.Interop
             {
                 return 'I';
             }
-            if (type == typeof(float))
-            {
-                return 'F';
-            }
-            if (type == typeof(long))
-            {
-                return 'J';
-            }
-            return type == typeof(double) ? 'D' : 'L';
+            return type == typeof(float) ? 'F' : 'L';
         }
 
         /// <summary>Reads the argument slots of a call or constructor with the given (member id or) signature.</summary>

@@ -19,11 +19,6 @@ namespace Java.Interop
         }
 
         public IntPtr Handle { get; }
-
-        public bool IsValid
-        {
-            get { return Handle != IntPtr.Zero; }
-        }
     }
 
     /// <summary>One JNI argument slot; same layout as Android.Runtime.JValue.</summary>
@@ -76,14 +71,11 @@ namespace Java.Interop
     {
         public JniPeerMembers(string jniPeerTypeName, Type managedPeerType)
         {
-            JniPeerTypeName = jniPeerTypeName;
             ManagedPeerType = managedPeerType;
             JniPeerType = new JniType(jniPeerTypeName);
             InstanceMethods = new JniInstanceMethods();
             InstanceFields = new JniInstanceFields();
         }
-
-        public string JniPeerTypeName { get; }
 
         public Type ManagedPeerType { get; }
 

@@ -49,20 +49,8 @@ namespace Android.Runtime
     [StructLayout(LayoutKind.Explicit)]
     public struct JValue
     {
-        [FieldOffset(0)] internal bool Z;
-        [FieldOffset(0)] internal int I;
         [FieldOffset(0)] internal float F;
         [FieldOffset(0)] internal IntPtr L;
-
-        public JValue(bool value) : this()
-        {
-            Z = value;
-        }
-
-        public JValue(int value) : this()
-        {
-            I = value;
-        }
 
         public JValue(float value) : this()
         {
@@ -83,10 +71,6 @@ namespace Android.Runtime
         /// </summary>
         public static Delegate CreateDelegate(Delegate dlg)
         {
-            if (dlg == null)
-            {
-                throw new ArgumentNullException(nameof(dlg));
-            }
             return dlg;
         }
     }

@@ -24,20 +24,16 @@ namespace Android.Runtime
         }
 
         public Exception Exception { get; }
-
-        public bool Handled { get; set; }
     }
 
     public static class AndroidEnvironment
     {
         public static event EventHandler<RaiseThrowableEventArgs> UnhandledExceptionRaiser;
 
-        /// <summary>Offers an exception the UI thread did not catch to the app; true when a handler marked it handled.</summary>
-        internal static bool Raise(Exception exception)
+        /// <summary>Shows the app an exception the UI thread did not catch, before the app is ended.</summary>
+        internal static void Raise(Exception exception)
         {
-            var args = new RaiseThrowableEventArgs(exception);
-            UnhandledExceptionRaiser?.Invoke(null, args);
-            return args.Handled;
+            UnhandledExceptionRaiser?.Invoke(null, new RaiseThrowableEventArgs(exception));
         }
     }
 }
@@ -50,7 +46,6 @@ namespace Android
         {
             public const int Tabcontent = 0x01020011;
             public const int Tabs = 0x01020013;
-            public const int Text1 = 0x01020014;
         }
 
         public static class Layout

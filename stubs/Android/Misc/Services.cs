@@ -87,12 +87,6 @@ namespace Android.Text
 
     public class TextChangedEventArgs : EventArgs
     {
-        public TextChangedEventArgs(string text)
-        {
-            Text = text;
-        }
-
-        public string Text { get; }
     }
 
     public static class Html

@@ -4,17 +4,9 @@ using Android.App;
 
 namespace Android.OS
 {
+    /// <summary>The API level; the app only casts it to int.</summary>
     public enum BuildVersionCodes
     {
-        Lollipop = 21,
-        M = 23,
-        N = 24,
-        O = 26,
-        P = 28,
-        Q = 29,
-        R = 30,
-        S = 31,
-        Tiramisu = 33,
     }
 
     public static class Build

@@ -56,14 +56,6 @@ namespace Android.OS
             }
         }
 
-        internal void Remove(Action work)
-        {
-            lock (queue)
-            {
-                queue.RemoveAll(entry => entry.Value == work);
-            }
-        }
-
         /// <summary>True when nothing runs now and nothing is due within the horizon.</summary>
         internal bool IsIdle(long horizonMillis)
         {
@@ -85,46 +77,6 @@ namespace Android.OS
                 quit = true;
                 queue.Clear();
                 Monitor.PulseAll(queue);
-            }
-        }
-
-        /// <summary>Runs work on this looper's thread and waits for it; exceptions reach the caller.</summary>
-        internal void Invoke(Action work)
-        {
-            if (Thread.CurrentThread == Thread)
-            {
-                work();
-                return;
-            }
-            Exception failure = null;
-            using (var done = new ManualResetEventSlim())
-            {
-                Post(() =>
-                {
-                    try
-                    {
-                        work();
-                    }
-                    catch (Exception e)
-                    {
-                        failure = e;
-                    }
-                    finally
-                    {
-                        done.Set();
-                    }
-                }, 0);
-                while (!done.Wait(100))
-                {
-                    if (IsQuit)
-                    {
-                        return;
-                    }
-                }
-            }
-            if (failure != null)
-            {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
             }
         }
 
@@ -179,16 +131,6 @@ namespace Android.OS
             {
                 looper.Post(() => d(state), 0);
             }
-
-            public override void Send(SendOrPostCallback d, object state)
-            {
-                looper.Invoke(() => d(state));
-            }
-
-            public override SynchronizationContext CreateCopy()
-            {
-                return this;
-            }
         }
     }
 
@@ -214,11 +156,6 @@ namespace Android.OS
             }
             looper.Post(action, delayMillis);
             return true;
-        }
-
-        public void RemoveCallbacks(Action action)
-        {
-            looper.Remove(action);
         }
     }
 }

@@ -14,9 +14,9 @@ namespace Android.Opengl
 {
     /// <summary>
     /// An OpenGL ES context from Mesa drawing into a pbuffer the size of the view, owned by one GL
-    /// thread. The thread calls created once (the context is current and OpenTK's GL is bound),
-    /// changed on every new size, and draw for each frame: about 60 a second when Continuous, else
-    /// after RequestRender. Nothing is drawn while paused or before the first SetSize.
+    /// thread that lives as long as the process. The thread calls created once (the context is
+    /// current and OpenTK's GL is bound), changed on every new size, and draw for each frame, about
+    /// 60 a second. Nothing is drawn while paused or before the first SetSize.
     /// </summary>
     internal sealed class EglSurface
     {
@@ -37,8 +37,6 @@ namespace Android.Opengl
         [DllImport(Lib)] private static extern IntPtr eglCreatePbufferSurface(IntPtr display, IntPtr config, int[] attribs);
         [DllImport(Lib)] private static extern bool eglMakeCurrent(IntPtr display, IntPtr draw, IntPtr read, IntPtr context);
         [DllImport(Lib)] private static extern bool eglDestroySurface(IntPtr display, IntPtr surface);
-        [DllImport(Lib)] private static extern bool eglDestroyContext(IntPtr display, IntPtr context);
-        [DllImport(Lib)] private static extern bool eglReleaseThread();
         [DllImport(Lib)] private static extern IntPtr eglGetCurrentContext();
         [DllImport(Lib)] private static extern IntPtr eglGetProcAddress(string name);
         [DllImport(Lib)] private static extern int eglGetError();
@@ -55,11 +53,7 @@ namespace Android.Opengl
         private readonly object Gate = new object();
         private readonly Queue<Action> Jobs = new Queue<Action>();
         private readonly Stopwatch Clock = Stopwatch.StartNew();
-        private Thread GLThread;
-        private bool continuous = true;
         private bool Paused;
-        private bool Stopping;
-        private bool Requested;
         private bool SizeChanged;
         private int Width;
         private int Height;
@@ -84,16 +78,9 @@ namespace Android.Opengl
             Draw = draw;
         }
 
-        public bool Continuous
-        {
-            get { lock (Gate) { return continuous; } }
-            set { lock (Gate) { continuous = value; Monitor.PulseAll(Gate); } }
-        }
-
         public void Start()
         {
-            GLThread = new Thread(Run) { IsBackground = true, Name = "GLThread" };
-            GLThread.Start();
+            new Thread(Run) { IsBackground = true, Name = "GLThread" }.Start();
         }
 
         /// <summary>The view's size; a new size makes a new pbuffer and calls changed.</summary>
@@ -111,11 +98,6 @@ namespace Android.Opengl
             }
         }
 
-        public void RequestRender()
-        {
-            Signal(() => Requested = true);
-        }
-
         public void Pause()
         {
             Signal(() => Paused = true);
@@ -126,55 +108,25 @@ namespace Android.Opengl
             Signal(() => Paused = false);
         }
 
-        /// <summary>Ends the GL thread and frees the context; waits for it unless called on it.</summary>
-        public void Stop()
-        {
-            Signal(() => Stopping = true);
-            if (GLThread != null && Thread.CurrentThread != GLThread)
-            {
-                GLThread.Join();
-            }
-        }
-
-        /// <summary>
-        /// The surface as RGBA bytes, top row first, after one more frame is drawn (unless paused).
-        /// Runs on the GL thread; empty before the first size or after Stop.
-        /// </summary>
-        public byte[] ReadPixels(out int width, out int height)
-        {
-            if (Thread.CurrentThread == GLThread)
-            {
-                return Read(out width, out height);
-            }
-            byte[] pixels = new byte[0];
-            int w = 0, h = 0;
-            using (var done = new ManualResetEventSlim())
-            {
-                lock (Gate)
-                {
-                    if (GLThread == null || Stopping)
-                    {
-                        width = height = 0;
-                        return pixels;
-                    }
-                    Jobs.Enqueue(() => { pixels = Read(out w, out h); done.Set(); });
-                    Monitor.PulseAll(Gate);
-                }
-                done.Wait();
-            }
-            width = w;
-            height = h;
-            return pixels;
-        }
-
+        /// <summary>Saves the surface as a PNG after one more frame is drawn (unless paused); an empty image before the first size.</summary>
         public void SavePng(string path)
         {
-            var pixels = ReadPixels(out var width, out var height);
-            File.WriteAllBytes(path, EncodePng(pixels, width, height));
+            byte[] png = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                Signal(() => Jobs.Enqueue(() =>
+                {
+                    byte[] pixels = Read(out int width, out int height);
+                    png = EncodePng(pixels, width, height);
+                    done.Set();
+                }));
+                done.Wait();
+            }
+            File.WriteAllBytes(path, png);
         }
 
         /// <summary>An 8-bit RGBA PNG of top-down rows, without row filters.</summary>
-        internal static byte[] EncodePng(byte[] rgba, int width, int height)
+        private static byte[] EncodePng(byte[] rgba, int width, int height)
         {
             var png = new MemoryStream();
             png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
@@ -268,8 +220,7 @@ namespace Android.Opengl
             Context = eglCreateContext(display, Config, IntPtr.Zero, new[] { EGL_CONTEXT_CLIENT_VERSION, ClientVersion, EGL_NONE });
             Check(Context != IntPtr.Zero, "eglCreateContext");
 
-            bool stop;
-            do
+            while (true)
             {
                 bool resize, frame;
                 int width, height;
@@ -281,26 +232,23 @@ namespace Android.Opengl
                     {
                         Monitor.Wait(Gate, wait);
                     }
-                    stop = Stopping;
                     resize = SizeChanged;
                     width = Width;
                     height = Height;
                     jobs = Jobs.ToArray();
-                    bool due = continuous ? Clock.ElapsedMilliseconds >= NextFrame : Requested;
-                    frame = !Paused && width > 0 && (due || jobs.Length > 0);
+                    frame = !Paused && width > 0 && (Clock.ElapsedMilliseconds >= NextFrame || jobs.Length > 0);
                     SizeChanged = false;
-                    Requested = false;
                     Jobs.Clear();
                     if (frame)
                     {
                         NextFrame = Clock.ElapsedMilliseconds + FrameMilliseconds;
                     }
                 }
-                if (!stop && resize)
+                if (resize)
                 {
                     Resize(width, height);
                 }
-                if (!stop && frame)
+                if (frame)
                 {
                     Draw();
                 }
@@ -309,22 +257,12 @@ namespace Android.Opengl
                     job();
                 }
             }
-            while (!stop);
-
-            TKContext?.Dispose();
-            eglMakeCurrent(display, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero);
-            if (Surface != IntPtr.Zero)
-            {
-                eglDestroySurface(display, Surface);
-            }
-            eglDestroyContext(display, Context);
-            eglReleaseThread();
         }
 
         /// <summary>Milliseconds until there is work (0 now, Infinite until signalled); under Gate.</summary>
         private int WaitTime()
         {
-            if (Stopping || SizeChanged || Jobs.Count > 0)
+            if (SizeChanged || Jobs.Count > 0)
             {
                 return 0;
             }
@@ -332,11 +270,7 @@ namespace Android.Opengl
             {
                 return Timeout.Infinite;
             }
-            if (continuous)
-            {
-                return (int)Math.Max(0, NextFrame - Clock.ElapsedMilliseconds);
-            }
-            return Requested ? 0 : Timeout.Infinite;
+            return (int)Math.Max(0, NextFrame - Clock.ElapsedMilliseconds);
         }
 
         private void Resize(int width, int height)

@@ -9,7 +9,6 @@ namespace Android.Opengl
 {
     public enum Rendermode
     {
-        WhenDirty = 0,
         Continuously = 1,
     }
 
@@ -36,29 +35,15 @@ namespace Android.Opengl
             void OnSurfaceCreated(IGL10 gl, EGLConfig config);
         }
 
-        internal IRenderer Renderer { get; private set; }
-
         internal int ClientVersion { get; private set; }
 
         internal int[] ConfigBits { get; private set; }
 
-        internal bool Resumed { get; private set; }
-
+        /// <summary>The context is kept while paused either way.</summary>
         public bool PreserveEGLContextOnPause { get; set; }
 
-        private Rendermode renderMode = Rendermode.Continuously;
-        public Rendermode RenderMode
-        {
-            get { return renderMode; }
-            set
-            {
-                renderMode = value;
-                if (Egl != null)
-                {
-                    Egl.Continuous = value == Rendermode.Continuously;
-                }
-            }
-        }
+        /// <summary>Frames are drawn continuously, the only mode the app asks for.</summary>
+        public Rendermode RenderMode { get; set; } = Rendermode.Continuously;
 
         private EglSurface Egl;
 
@@ -74,11 +59,10 @@ namespace Android.Opengl
 
         public void SetRenderer(IRenderer renderer)
         {
-            if (Renderer != null)
+            if (Egl != null)
             {
                 throw new Java.Lang.Exception("java.lang.IllegalStateException: setRenderer has already been called for this instance.");
             }
-            Renderer = renderer;
             Egl = new EglSurface(ClientVersion == 0 ? 2 : ClientVersion, ConfigBits ?? new[] { 8, 8, 8, 0, 16, 0 },
                 () => renderer.OnSurfaceCreated(null, null),
                 (width, height) => renderer.OnSurfaceChanged(null, width, height),
@@ -89,21 +73,18 @@ namespace Android.Opengl
                         renderer.OnDrawFrame(null);
                     }
                 });
-            Egl.Continuous = renderMode == Rendermode.Continuously;
             Egl.SetSize(Width, Height);
             Egl.Start();
         }
 
         public void OnResume()
         {
-            Resumed = true;
             Egl?.SetSize(Width, Height);
             Egl?.Resume();
         }
 
         public void OnPause()
         {
-            Resumed = false;
             Egl?.Pause();
         }
 

@@ -32,11 +32,8 @@ namespace JavaSide.Smrv
         const string LayoutFractionArguments = "(Lcom/teldazo/smrv/SwipeMenuLayout;F)V";
         const int FrameMillis = 16;
 
-        internal const float DefaultAutoOpenPercent = 0.5f;
-        internal const int DefaultScrollerDuration = 250;
-
-        protected float mAutoOpenPercent = DefaultAutoOpenPercent;
-        protected int mScrollerDuration = DefaultScrollerDuration;
+        protected float mAutoOpenPercent = 0.5f;
+        protected int mScrollerDuration = 250;
         protected Swiper mBeginSwiper;
         protected Swiper mEndSwiper;
         protected Swiper mCurrentSwiper;
@@ -247,7 +244,7 @@ namespace JavaSide.Smrv
             if (Switch(begin, open))
             {
                 mScroller.AbortAnimation();
-                ScrollAlong(open ? -mCurrentSwiper.GetDirection() * mCurrentSwiper.MenuSize : 0);
+                ScrollAlong(open ? mCurrentSwiper.OpenPosition : 0);
             }
         }
 
@@ -357,8 +354,8 @@ namespace JavaSide.Smrv
             {
                 return;
             }
-            bool open = mCurrentSwiper.Shown(Scroll) > 0 && mCurrentSwiper.Shown(Scroll) >= mCurrentSwiper.MenuSize * mAutoOpenPercent;
-            Call(this, open ? "smoothOpenMenu.(I)V" : "smoothCloseMenu.(I)V", mScrollerDuration);
+            float shown = mCurrentSwiper.Fraction(Scroll);
+            Call(this, shown > 0 && shown >= mAutoOpenPercent ? "smoothOpenMenu.(I)V" : "smoothCloseMenu.(I)V", mScrollerDuration);
         }
 
         /// <summary>A tap that ends on the content view while a menu is open closes the menu.</summary>

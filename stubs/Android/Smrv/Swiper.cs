@@ -55,7 +55,8 @@ namespace JavaSide.Smrv
             get { return horizontal ? GetMenuWidth() : GetMenuHeight(); }
         }
 
-        int OpenPosition
+        /// <summary>The scroll position at which this side's menu is fully shown.</summary>
+        internal int OpenPosition
         {
             get { return -direction * MenuSize; }
         }

@@ -66,7 +66,7 @@ namespace Android.Views
             {
                 ((ViewGroup)view).AddView(Create(child));
             }
-            view.FinishInflate();
+            view.FinishInflateHook?.Invoke();
             return view;
         }
 
@@ -84,10 +84,7 @@ namespace Android.Views
                     view.Context = context;
                     return view;
                 }
-                ConstructorInfo withAttrs = type.GetConstructor(new[] { typeof(Context), typeof(IAttributeSet) });
-                return withAttrs != null
-                    ? (View)withAttrs.Invoke(new object[] { context, attrs })
-                    : (View)Activator.CreateInstance(type, context);
+                return (View)Activator.CreateInstance(type, context, attrs);
             }
             catch (TargetInvocationException e)
             {

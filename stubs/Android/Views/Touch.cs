@@ -1,6 +1,5 @@
-// Stands in for Android.Views touch input (MotionEvent, VelocityTracker, ScaleGestureDetector, ViewConfiguration), SurfaceView, interpolators and the input method manager.
+// Stands in for Android.Views touch input (MotionEvent, ScaleGestureDetector, ViewConfiguration), SurfaceView, the VelocityTracker and interpolator types, and the input method manager.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Android.App;
 using Android.Content;
@@ -29,19 +28,16 @@ namespace Android.Views
         readonly float offsetY;
 
         /// <summary>A touch on a view: pointers as (id, x, y) in the view's coordinates; the view's screen position gives the raw ones.</summary>
-        internal MotionEvent(MotionEventActions action, int actionIndex, long eventTime, View view, params Tuple<int, float, float>[] pointers)
+        internal MotionEvent(MotionEventActions action, int actionIndex, View view, params Tuple<int, float, float>[] pointers)
         {
             ActionMasked = action;
             ActionIndex = actionIndex;
-            EventTime = eventTime;
             ids = pointers.Select(p => p.Item1).ToArray();
             xs = pointers.Select(p => p.Item2).ToArray();
             ys = pointers.Select(p => p.Item3).ToArray();
             offsetX = view.ScreenX;
             offsetY = view.ScreenY;
         }
-
-        internal long EventTime { get; }
 
         public MotionEventActions ActionMasked { get; }
 
@@ -99,53 +95,9 @@ namespace Android.Views
         }
     }
 
+    /// <summary>Only the type of a field of the swipe library; the Java side does no fling.</summary>
     public sealed class VelocityTracker : Java.Lang.Object
     {
-        const long Horizon = 100;
-        readonly List<Tuple<long, float, float>> samples = new List<Tuple<long, float, float>>();
-
-        VelocityTracker()
-        {
-        }
-
-        public float XVelocity { get; private set; }
-
-        public float YVelocity { get; private set; }
-
-        public static VelocityTracker Obtain()
-        {
-            return new VelocityTracker();
-        }
-
-        public void AddMovement(MotionEvent e)
-        {
-            if (e.ActionMasked == MotionEventActions.Down)
-            {
-                samples.Clear();
-            }
-            samples.Add(Tuple.Create(e.EventTime, e.GetX(), e.GetY()));
-            samples.RemoveAll(s => s.Item1 < e.EventTime - Horizon);
-        }
-
-        /// <summary>Pixels per the given units (1000: per second) over the last 100 ms of movement, capped at maxVelocity.</summary>
-        public void ComputeCurrentVelocity(int units, float maxVelocity)
-        {
-            XVelocity = YVelocity = 0;
-            if (samples.Count < 2)
-            {
-                return;
-            }
-            var first = samples[0];
-            var last = samples[samples.Count - 1];
-            float elapsed = Math.Max(1, last.Item1 - first.Item1);
-            XVelocity = Math.Clamp((last.Item2 - first.Item2) * units / elapsed, -maxVelocity, maxVelocity);
-            YVelocity = Math.Clamp((last.Item3 - first.Item3) * units / elapsed, -maxVelocity, maxVelocity);
-        }
-
-        public void Recycle()
-        {
-            samples.Clear();
-        }
     }
 
     /// <summary>Touch thresholds of the device, in pixels for its density.</summary>
@@ -231,10 +183,6 @@ namespace Android.Views
 
     public class SurfaceView : View
     {
-        public SurfaceView(Context context) : this(context, null)
-        {
-        }
-
         public SurfaceView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             WillNotDraw = true;
@@ -246,7 +194,6 @@ namespace Android.Views.Animations
 {
     public interface IInterpolator : Android.Runtime.IJavaObject
     {
-        float GetInterpolation(float input);
     }
 }
 
@@ -255,8 +202,6 @@ namespace Android.Views.InputMethods
     public enum HideSoftInputFlags
     {
         None = 0,
-        ImplicitOnly = 1,
-        NotAlways = 2,
     }
 
     public class InputMethodManager : Java.Lang.Object

@@ -22,11 +22,7 @@ namespace Android.Views
 
     public enum FocusSearchDirection
     {
-        Backward = 1,
         Forward = 2,
-        Left = 17,
-        Up = 33,
-        Right = 66,
         Down = 130,
     }
 
@@ -46,10 +42,6 @@ namespace Android.Views
         public View(Context context, IAttributeSet attrs)
         {
             Context = context;
-        }
-
-        public View(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs)
-        {
         }
 
         protected View(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
@@ -80,7 +72,7 @@ namespace Android.Views
         /// <summary>Set by the Java-side swipe layout: it takes the view's touch events instead of OnTouchEvent.</summary>
         internal Func<MotionEvent, bool> TouchHandler;
 
-        /// <summary>Called with OnFinishInflate once the inflater has added the view's XML children.</summary>
+        /// <summary>Called once the inflater has added the view's XML children.</summary>
         internal Action FinishInflateHook;
 
         public Context Context { get; internal set; }
@@ -330,17 +322,6 @@ namespace Android.Views
             return true;
         }
 
-        protected virtual void OnFinishInflate()
-        {
-            // Views that need their XML children override this; the Java side is told through FinishInflateHook.
-        }
-
-        internal void FinishInflate()
-        {
-            OnFinishInflate();
-            FinishInflateHook?.Invoke();
-        }
-
         internal void CheckThread(string what)
         {
             if (IsAttached)
@@ -353,10 +334,6 @@ namespace Android.Views
     public class ViewGroup : View
     {
         readonly List<View> children = new List<View>();
-
-        public ViewGroup(Context context) : this(context, null)
-        {
-        }
 
         public ViewGroup(Context context, IAttributeSet attrs) : base(context, attrs)
         {
@@ -431,7 +408,6 @@ namespace Android.Views
         public class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public const int WrapContent = -2;
 
             public int Width;
             public int Height;

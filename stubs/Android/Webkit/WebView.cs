@@ -1,6 +1,5 @@
 // Stands in for Android.Webkit: a WebView that renders nothing but fetches its pages over HTTP and offers redirects and navigations to its WebViewClient.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -15,7 +14,6 @@ namespace Android.Webkit
 {
     public enum CacheModes
     {
-        Default = -1,
         NoCache = 2,
     }
 
@@ -27,11 +25,11 @@ namespace Android.Webkit
 
         public bool JavaScriptCanOpenWindowsAutomatically { get; set; }
 
-        public bool MediaPlaybackRequiresUserGesture { get; set; } = true;
+        public bool MediaPlaybackRequiresUserGesture { get; set; }
 
-        public bool LoadsImagesAutomatically { get; set; } = true;
+        public bool LoadsImagesAutomatically { get; set; }
 
-        public CacheModes CacheMode { get; set; } = CacheModes.Default;
+        public CacheModes CacheMode { get; set; }
     }
 
     public interface IWebResourceRequest : Android.Runtime.IJavaObject
@@ -118,8 +116,6 @@ namespace Android.Webkit
 
         internal string PageText { get; private set; }
 
-        internal List<string> History { get; } = new List<string>();
-
         public void SetWebViewClient(WebViewClient client)
         {
             this.client = client;
@@ -143,7 +139,6 @@ namespace Android.Webkit
                 return;
             }
             Status = "loading";
-            History.Add(url);
             Task.Run(() => Fetch(url, load));
         }
 
@@ -230,7 +225,7 @@ namespace Android.Webkit
 
         public void ClearHistory()
         {
-            History.Clear();
+            // The device has no back or forward in a page, so no list of visited pages is kept.
         }
 
         public void ClearMatches()

@@ -33,15 +33,12 @@ namespace Android.Widget
 
         public class ItemClickEventArgs : EventArgs
         {
-            public ItemClickEventArgs(AdapterView parent, View view, int position, long id)
+            public ItemClickEventArgs(View view, int position, long id)
             {
-                Parent = parent;
                 View = view;
                 Position = position;
                 Id = id;
             }
-
-            public AdapterView Parent { get; }
 
             public View View { get; }
 
@@ -139,7 +136,7 @@ namespace Android.Widget
 
         internal void PerformItemClick(int position)
         {
-            ItemClick?.Invoke(this, new ItemClickEventArgs(this, GetChildAt(position), position, adapter.GetItemId(position)));
+            ItemClick?.Invoke(this, new ItemClickEventArgs(GetChildAt(position), position, adapter.GetItemId(position)));
         }
     }
 }

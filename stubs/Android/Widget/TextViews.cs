@@ -24,23 +24,13 @@ namespace Android.Widget
         {
         }
 
-        public TextView(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs)
-        {
-        }
-
-        public TextView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : this(context, attrs)
-        {
-        }
-
         protected TextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
         public enum BufferType
         {
-            Normal,
-            Spannable,
-            Editable,
+            Spannable = 1,
         }
 
         public event EventHandler<TextChangedEventArgs> TextChanged;
@@ -54,7 +44,7 @@ namespace Android.Widget
             {
                 CheckThread("TextView.Text");
                 text = value ?? "";
-                TextChanged?.Invoke(this, new TextChangedEventArgs(text));
+                TextChanged?.Invoke(this, new TextChangedEventArgs());
                 AfterTextChanged();
             }
         }
@@ -288,7 +278,7 @@ namespace Android.Widget
             {
                 replacing = false;
             }
-            ItemClick?.Invoke(this, new AdapterView.ItemClickEventArgs(null, row, position, adapter.GetItemId(position)));
+            ItemClick?.Invoke(this, new AdapterView.ItemClickEventArgs(row, position, adapter.GetItemId(position)));
             DismissDropDown();
         }
     }

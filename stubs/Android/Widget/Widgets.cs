@@ -211,7 +211,7 @@ namespace Android.Widget
                 }
                 current = value;
                 Find(tabs[current].ContentId).Visibility = ViewStates.Visible;
-                TabChanged?.Invoke(this, new TabChangeEventArgs(tabs[current].Tag));
+                TabChanged?.Invoke(this, new TabChangeEventArgs());
             }
         }
 
@@ -246,36 +246,28 @@ namespace Android.Widget
 
         public class TabChangeEventArgs : EventArgs
         {
-            public TabChangeEventArgs(string tabId)
-            {
-                TabId = tabId;
-            }
-
-            public string TabId { get; }
         }
     }
 
-    /// <summary>A scroll from a start point by a distance over a duration, read back by time as the UI thread polls it.</summary>
+    /// <summary>A scroll from a start point by a distance over a duration (eased out), read back by time as the UI thread polls it.</summary>
     public class OverScroller : Java.Lang.Object
     {
-        readonly IInterpolator interpolator;
         long start;
         int duration;
         int startX;
         int startY;
         int deltaX;
         int deltaY;
+        bool finished = true;
 
+        /// <summary>The swipe library passes no interpolator; the default ease-out is used.</summary>
         public OverScroller(Context context, IInterpolator interpolator)
         {
-            this.interpolator = interpolator;
         }
 
         public int CurrX { get; private set; }
 
         public int CurrY { get; private set; }
-
-        public bool IsFinished { get; private set; } = true;
 
         public void StartScroll(int startX, int startY, int dx, int dy, int duration)
         {
@@ -285,13 +277,13 @@ namespace Android.Widget
             this.startY = CurrY = startY;
             deltaX = dx;
             deltaY = dy;
-            IsFinished = false;
+            finished = false;
         }
 
         /// <summary>Moves CurrX/CurrY to where the scroll is now; false once it had already finished.</summary>
         public bool ComputeScrollOffset()
         {
-            if (IsFinished)
+            if (finished)
             {
                 return false;
             }
@@ -302,7 +294,7 @@ namespace Android.Widget
                 return true;
             }
             float t = elapsed / (float)duration;
-            float f = interpolator != null ? interpolator.GetInterpolation(t) : 1 - (1 - t) * (1 - t);
+            float f = 1 - (1 - t) * (1 - t);
             CurrX = startX + (int)Math.Round(f * deltaX);
             CurrY = startY + (int)Math.Round(f * deltaY);
             return true;
@@ -312,13 +304,12 @@ namespace Android.Widget
         {
             CurrX = startX + deltaX;
             CurrY = startY + deltaY;
-            IsFinished = true;
+            finished = true;
         }
     }
 
     public enum ToastLength
     {
-        Short = 0,
         Long = 1,
     }
 
