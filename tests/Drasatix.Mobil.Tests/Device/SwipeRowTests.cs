@@ -17,20 +17,32 @@ namespace Drasatix.Mobil.Tests.Device
             App = app;
         }
 
-        private static bool IsOpen(string screen, int row)
+        internal static bool IsOpen(string screen, int row)
         {
             return Regex.IsMatch(screen, @"\[" + row + @"\] SwipeHorizontalMenuLayout layoutSwipe scrolled [1-9]");
+        }
+
+        /// <summary>
+        /// Searches the first pool; after the rows show, the first row's menu opens and closes by
+        /// itself to show that rows can be swiped.
+        /// </summary>
+        internal static void SearchAndWatchTheSpotlight(AppFixture app)
+        {
+            StartTests.SignIn(app);
+            app.Phone.Run("tap fragment_main[0]");
+            app.Phone.Run("tap ButtonClear");
+            app.Phone.Run("tap AutoCompleteTextViewPool");
+            app.Phone.Run("item AutoCompleteTextViewPool 0");
+            app.Phone.Run("tap ButtonSearch");
+            app.Phone.WaitFor("[1] SwipeHorizontalMenuLayout", AppFixture.Patience);
+            AppFixture.WaitUntil(() => IsOpen(app.Phone.Run("screen"), 0), "the spotlight opens the first row");
+            AppFixture.WaitUntil(() => !IsOpen(app.Phone.Run("screen"), 0), "the spotlight closes the first row");
         }
 
         [Fact]
         public void SwipingARowOpensItsMenuAndClosesTheOpenOne()
         {
-            StartTests.SignIn(App);
-            App.Phone.Run("tap fragment_main[0]");
-            App.Phone.Run("tap AutoCompleteTextViewPool");
-            App.Phone.Run("item AutoCompleteTextViewPool 0");
-            App.Phone.Run("tap ButtonSearch");
-            App.Phone.WaitFor("[1] SwipeHorizontalMenuLayout", AppFixture.Patience);
+            SearchAndWatchTheSpotlight(App);
 
             App.Phone.Run("swipe RecyclerViewOrders[0]/layoutSwipe left");
             string first = App.Phone.Run("screen");
@@ -41,7 +53,8 @@ namespace Drasatix.Mobil.Tests.Device
             Assert.True(IsOpen(first, 0), first);
             Assert.False(IsOpen(second, 0), second);
             Assert.True(IsOpen(second, 1), second);
-            Assert.Contains("dialog", App.Phone.Run("tap RecyclerViewOrders[1]/imageButtonListDetails"));
+            App.Phone.Run("tap RecyclerViewOrders[1]/imageButtonListDetails");
+            Assert.Contains("Ali Rıza Arslan", App.Phone.WaitFor("TextViewRequestedDepartment", AppFixture.Patience));
             App.Phone.Run("dialog positive");
         }
     }
