@@ -560,6 +560,7 @@ namespace Drasatix.Mobil.ClientCommon.Network
                                 PatientName = order.PatientName,
                                 PatientTCKN = order.OtherPatientId,
                                 StateName = order.StateName,
+                                StateID = order.StateId,
                                 PerformedDate = d,
                                 RequestedProcedureDescription = order.RequestedProcedureDesciption,
                                 StudyID = order.StudyId ?? 0,
