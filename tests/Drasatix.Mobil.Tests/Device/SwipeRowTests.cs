@@ -41,7 +41,8 @@ namespace Drasatix.Mobil.Tests.Device
             Assert.True(IsOpen(first, 0), first);
             Assert.False(IsOpen(second, 0), second);
             Assert.True(IsOpen(second, 1), second);
-            Assert.Contains("dialog", App.Phone.Run("tap RecyclerViewOrders[1]/imageButtonListDetails"));
+            App.Phone.Run("tap RecyclerViewOrders[1]/imageButtonListDetails");
+            App.Phone.WaitFor("buttons: Tamam", AppFixture.Patience);
             App.Phone.Run("dialog positive");
         }
     }

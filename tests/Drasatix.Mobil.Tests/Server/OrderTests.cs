@@ -36,20 +36,20 @@ namespace Drasatix.Mobil.Tests.Server
         }
 
         /// <summary>Starts the main view model and waits until it has set both lists anew.</summary>
-        private void Start(MainViewModel main)
+        internal static void Start(AppFixture app, MainViewModel main)
         {
             var changed = new ConcurrentBag<string>();
             PropertyChangedEventHandler listen = (sender, e) => changed.Add(e.PropertyName);
             main.PropertyChanged += listen;
-            App.OnUi(main.Start);
+            app.OnUi(main.Start);
             AppFixture.WaitUntil(() => changed.Contains(nameof(main.Pools)) && changed.Contains(nameof(main.Worklists)), "pools and worklists loaded");
             main.PropertyChanged -= listen;
         }
 
         /// <summary>Clears the fields, fills them and searches, as the search tab does.</summary>
-        private void Search(MainViewModel main, Action<MainViewModel> criteria)
+        internal static void Search(AppFixture app, MainViewModel main, Action<MainViewModel> criteria)
         {
-            App.OnUi(() =>
+            app.OnUi(() =>
             {
                 main.ClearSearchParametersCommand.Execute(null);
                 criteria(main);
@@ -67,16 +67,16 @@ namespace Drasatix.Mobil.Tests.Server
         private async Task<MainViewModel> SearchPatient(string tckn)
         {
             MainViewModel main = await SignedInMain();
-            Search(main, m => m.SearchParameterTCKN = tckn);
+            Search(App, main, m => m.SearchParameterTCKN = tckn);
             return main;
         }
 
         /// <summary>The next toast shown on the phone, after the ones shown before the action.</summary>
-        private void AssertToast(string line, Action action)
+        internal static void AssertToast(AppFixture app, string line, Action action)
         {
-            App.Phone.TakeOutput();
-            App.OnUi(action);
-            App.Phone.WaitFor("toast " + line, AppFixture.Patience);
+            app.Phone.TakeOutput();
+            app.OnUi(action);
+            app.Phone.WaitFor("toast " + line, AppFixture.Patience);
         }
 
         [Fact]
@@ -84,7 +84,7 @@ namespace Drasatix.Mobil.Tests.Server
         {
             MainViewModel main = await SignedInMain();
 
-            Start(main);
+            Start(App, main);
 
             Assert.Equal(new[] { "Acil Radyoloji", "Nöroradyoloji", "Genel Radyoloji" }, main.Pools.Select(p => p.Name));
             Assert.Equal(new[] { 10, 11, 12, 17 }, main.Worklists.Select(w => w.ID));
@@ -95,10 +95,10 @@ namespace Drasatix.Mobil.Tests.Server
         public async Task SearchFindsTheOrdersMatchingEveryCriterion()
         {
             MainViewModel main = await SignedInMain();
-            Start(main);
+            Start(App, main);
 
             // Ayşe Nur Demir has an MR in pool 2 (2024) and a CT in pool 1 (2025).
-            Search(main, m =>
+            Search(App, main, m =>
             {
                 m.SearchParameterName = "Ayşe Nur Demir";
                 m.SearchParameterPool = "Acil Radyoloji";
@@ -123,7 +123,7 @@ namespace Drasatix.Mobil.Tests.Server
         {
             MainViewModel main = await SignedInMain();
 
-            AssertToast("warning: En az bir arama kriteri eklemeniz gerekir.", () =>
+            AssertToast(App, "warning: En az bir arama kriteri eklemeniz gerekir.", () =>
             {
                 main.ClearSearchParametersCommand.Execute(null);
                 main.SearchCommand.Execute(null);
@@ -168,7 +168,7 @@ namespace Drasatix.Mobil.Tests.Server
         {
             MainViewModel main = await SearchPatient(AhmetYilmaz);
 
-            AssertToast("warning: İsteme ait rapor bulunmamaktadır.", () => main.ShowReportDetails("5002"));
+            AssertToast(App, "warning: İsteme ait rapor bulunmamaktadır.", () => main.ShowReportDetails("5002"));
         }
 
         [Fact]

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Drasatix.Mobil.ClientCommon.MVVM.ViewModels;
+using Drasatix.Mobil.Common.Models;
+using Drasatix.Mobil.Tests.Server;
+using Xunit;
+
+namespace Drasatix.Mobil.Tests.Main
+{
+    /// <summary>
+    /// The main view model's sort orders and search-criteria rules against the server, signed in as
+    /// the radiologist with the pools and worklists loaded (the phone shows its toasts).
+    /// </summary>
+    [Collection("App")]
+    public class MainViewModelTests
+    {
+        private readonly AppFixture App;
+
+        public MainViewModelTests(AppFixture app)
+        {
+            App = app;
+        }
+
+        private async Task<MainViewModel> StartedMain()
+        {
+            await Seed.SignInRadiologist(App);
+            MainViewModel main = App.Resolve<MainViewModel>();
+            OrderTests.Start(App, main);
+            return main;
+        }
+
+        /// <summary>Consecutive equal keys as one: a sorted list gives each key once, in its order.</summary>
+        private static string Runs(IEnumerable<string> keys)
+        {
+            var runs = new List<string>();
+            foreach (string key in keys)
+            {
+                if (runs.Count == 0 || runs[runs.Count - 1] != key)
+                {
+                    runs.Add(key);
+                }
+            }
+            return string.Join("|", runs);
+        }
+
+        /// <summary>All nine seed orders, as the server gives them (newest first), sorted by the dialog's item.</summary>
+        [Theory]
+        [InlineData(0, "patient", "Ahmet Yılmaz|Ali Rıza Arslan|Ayşe Nur Demir|Fatma Çelik|Mehmet Kaya")]
+        [InlineData(1, "patient", "Mehmet Kaya|Fatma Çelik|Ayşe Nur Demir|Ali Rıza Arslan|Ahmet Yılmaz")]
+        [InlineData(2, "institution", "İlçe Devlet Hastanesi|Merkez Devlet Hastanesi|Şehir Hastanesi")]
+        [InlineData(3, "institution", "Şehir Hastanesi|Merkez Devlet Hastanesi|İlçe Devlet Hastanesi")]
+        [InlineData(4, "id", "5007|5006|5005|5004|5002|5003|5001|5008|5009")]
+        [InlineData(5, "id", "5009|5008|5001|5003|5002|5004|5005|5006|5007")]
+        [InlineData(6, "procedure", "Akciğer Grafisi PA|BT Abdomen|BT Beyin (kontrastsız)|BT Toraks|Karotis Doppler US|Mamografi|MR Beyin|MR Lomber Omurga|MR Sol Diz")]
+        [InlineData(7, "procedure", "MR Sol Diz|MR Lomber Omurga|MR Beyin|Mamografi|Karotis Doppler US|BT Toraks|BT Beyin (kontrastsız)|BT Abdomen|Akciğer Grafisi PA")]
+        [InlineData(8, "id", "5007|5006|5005|5004|5002|5003|5001|5008|5009")]
+        public async Task SortOrdersTheListByTheChosenItem(int item, string key, string expected)
+        {
+            MainViewModel main = await StartedMain();
+            OrderTests.Search(App, main, m => m.SearchParameterStartDate = new DateTime(2023, 1, 1).ToString("d"));
+            Func<Order, string> keyOf = key == "patient" ? o => o.PatientName
+                : key == "institution" ? o => o.InstitutionName
+                : key == "procedure" ? (Func<Order, string>)(o => o.RequestedProcedureDescription)
+                : o => o.ID;
+
+            App.OnUi(() => main.SortOrders(item));
+
+            Assert.Equal(9, main.Orders.Count);
+            Assert.Equal(expected, Runs(main.Orders.Select(keyOf)));
+            Assert.False(main.IsSortInProgress);
+        }
+
+        /// <summary>A pool or worklist name the lists don't hold (Arşiv is worklist 20, left out) is no criterion.</summary>
+        [Theory]
+        [InlineData("Bilinmeyen Havuz", "")]
+        [InlineData("", "Arşiv")]
+        public async Task UnknownPoolOrWorklistNameAloneWarnsWithoutSearching(string pool, string worklist)
+        {
+            MainViewModel main = await StartedMain();
+
+            OrderTests.AssertToast(App, "warning: En az bir arama kriteri eklemeniz gerekir.", () =>
+            {
+                main.ClearSearchParametersCommand.Execute(null);
+                main.SearchParameterPool = pool;
+                main.SearchParameterWorklist = worklist;
+                main.SearchCommand.Execute(null);
+            });
+            Assert.False(main.IsSearchInProgress);
+        }
+
+        [Fact]
+        public async Task OneWordNameIsRefusedForWantOfASurname()
+        {
+            MainViewModel main = await StartedMain();
+
+            OrderTests.AssertToast(App, "error: İsim arama için soyisim zorunldur.", () =>
+            {
+                main.ClearSearchParametersCommand.Execute(null);
+                main.SearchParameterName = "Ahmet";
+                main.SearchCommand.Execute(null);
+            });
+            AppFixture.WaitUntil(() => main.IsSearchFinished, "the search finished");
+        }
+
+        /// <summary>The dates as the date dialogs write them into the fields.</summary>
+        [Fact]
+        public async Task DateRangeBoundsTheSearch()
+        {
+            MainViewModel main = await StartedMain();
+
+            OrderTests.Search(App, main, m =>
+            {
+                m.SearchParameterStartDate = new DateTime(2024, 5, 1).ToString("d");
+                m.SearchParameterEndDate = new DateTime(2024, 7, 31).ToString("d");
+            });
+
+            Assert.Equal(new[] { "5002", "5003" }, main.Orders.Select(o => o.ID));
+        }
+    }
+}
