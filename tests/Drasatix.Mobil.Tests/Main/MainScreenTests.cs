@@ -223,7 +223,7 @@ namespace Drasatix.Mobil.Tests.Main
             string about = Menu(2);
             string licences = Menu(3);
 
-            Assert.Contains("\n  LinearLayout layout_telecon\n", call);
+            Assert.Matches(@"(?m)^ *LinearLayout layout_telecon$", call);
             Assert.Contains("LinearLayout layout_telecon gone", closed);
             Assert.Contains("browser: " + DrasatixConstants.URLConstants.TermsURL + "\n", terms);
             Assert.Contains("browser: " + DrasatixConstants.URLConstants.AboutURL + "\n", about);
