@@ -15,8 +15,9 @@ namespace Android.Opengl
     /// <summary>
     /// An OpenGL ES context from Mesa drawing into a pbuffer the size of the view, owned by one GL
     /// thread. The thread calls created once (the context is current and OpenTK's GL is bound),
-    /// changed on every new size, and draw for each frame: about 60 a second when Continuous, else
-    /// after RequestRender. Nothing is drawn while paused or before the first SetSize.
+    /// changed on every new size, and draw for each frame: about 10 a second when Continuous (a
+    /// slow display, as llvmpipe draws on the CPU), else after RequestRender; a read draws one at
+    /// once. Nothing is drawn while paused or before the first SetSize.
     /// </summary>
     internal sealed class EglSurface
     {
@@ -27,7 +28,7 @@ namespace Android.Opengl
         private const int EGL_OPENGL_ES2_BIT = 0x0004, EGL_OPENGL_ES3_BIT = 0x0040, EGL_OPENGL_ES_API = 0x30A0;
         private const int EGL_CONTEXT_CLIENT_VERSION = 0x3098, EGL_WIDTH = 0x3057, EGL_HEIGHT = 0x3056;
         private const int EGL_PLATFORM_SURFACELESS_MESA = 0x31DD;
-        private const int FrameMilliseconds = 16;
+        private const int FrameMilliseconds = 100;
 
         [DllImport(Lib)] private static extern IntPtr eglGetPlatformDisplay(int platform, IntPtr nativeDisplay, IntPtr[] attribs);
         [DllImport(Lib)] private static extern bool eglInitialize(IntPtr display, out int major, out int minor);
@@ -303,6 +304,9 @@ namespace Android.Opengl
                 if (!stop && frame)
                 {
                     Draw();
+                    // As eglSwapBuffers ends a frame: without it llvmpipe keeps binning frames
+                    // until a read, which then rasterizes them all.
+                    GL.Finish();
                 }
                 foreach (var job in jobs)
                 {
