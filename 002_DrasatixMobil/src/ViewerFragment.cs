@@ -8,11 +8,13 @@ using Android.Support.V7.Widget;
 using Android.Text;
 using Android.Views;
 using Android.Widget;
-using Autofac;
 using GalaSoft.MvvmLight.Helpers;
 using GalaSoft.MvvmLight.Views;
 using Drasatix.Mobil.Adapters;
+using Drasatix.Mobil.ClientCommon.IO;
 using Drasatix.Mobil.ClientCommon.MVVM.ViewModels;
+using Drasatix.Mobil.ClientCommon.Network;
+using Drasatix.Mobil.ClientCommon.Platform;
 using Drasatix.Mobil.Common.Models;
 using Drasatix.Mobil.GLES;
 using Drasatix.Mobil.Platform;
@@ -51,12 +53,12 @@ namespace Drasatix.Mobil
             RecyclerViewReports = view.FindViewById<RecyclerView>(Resource.Id.RecyclerViewReports);
 
             // The viewer model works on the view models of the two surfaces, so it is built here,
-            // where they exist, and handed to the container model that relays calls to it.
+            // where they exist, and handed to the container model that relays calls to it. It is
+            // made anew, not resolved: the container keeps one instance, which would stay tied to
+            // the surfaces of the first container screen after signing in again.
             IsTablet = Resources.GetBoolean(Resource.Boolean.isTablet);
-            ViewerVM = DrasatixApplication.Resolve<ViewerViewModel>(
-                new NamedParameter("LeftVM", SurfaceLayoutLeft.SurfaceView.SurfaceViewVM),
-                new NamedParameter("RightVM", SurfaceLayoutRight.SurfaceView.SurfaceViewVM),
-                new NamedParameter("TabletMode", IsTablet));
+            ViewerVM = new ViewerViewModel(DrasatixApplication.Resolve<APIHandler>(), DrasatixApplication.Resolve<PlatformMessageDisplayer>(),
+                DrasatixApplication.Resolve<CacheHandler>(), SurfaceLayoutLeft.SurfaceView.SurfaceViewVM, SurfaceLayoutRight.SurfaceView.SurfaceViewVM, IsTablet);
             DrasatixApplication.Resolve<ContainerViewModel>().ViewerVM = ViewerVM;
 
             ConfigureScreen();
@@ -127,6 +129,8 @@ namespace Drasatix.Mobil
             {
                 if (ViewerVM.Studies.Count == 0)
                 {
+                    RecyclerViewThumbnails.SetAdapter(null);
+                    RecyclerViewReports.SetAdapter(null);
                     return;
                 }
 

@@ -608,6 +608,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
             }
 
             FirstDicomSeries = series;
+            DicomImageIndex = 0;
 
             // A download starts only when a study is loaded, the series has instances, and the
             // study has at least one retrieve location. Only the first location is used.
