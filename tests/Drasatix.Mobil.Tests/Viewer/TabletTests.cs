@@ -56,7 +56,8 @@ namespace Drasatix.Mobil.Tests.Viewer
             start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Device.dll"));
             start.ArgumentList.Add("--tablet");
             start.ArgumentList.Add("--data");
-            start.ArgumentList.Add(Path.Combine(Path.GetTempPath(), "drasatix-tablet-" + Guid.NewGuid().ToString("N")));
+            string data = Path.Combine(Path.GetTempPath(), "drasatix-tablet-" + Guid.NewGuid().ToString("N"));
+            start.ArgumentList.Add(data);
             start.Environment["DRASATIX_SERVER"] = App.ServerUrl;
             string png = Path.Combine(Path.GetTempPath(), "drasatix-tablet-" + Guid.NewGuid().ToString("N") + ".png");
             using (Process tablet = Process.Start(start))
@@ -96,7 +97,9 @@ namespace Drasatix.Mobil.Tests.Viewer
                     if (!tablet.HasExited)
                     {
                         tablet.Kill();
+                        tablet.WaitForExit();
                     }
+                    Directory.Delete(data, true);
                 }
             }
         }
