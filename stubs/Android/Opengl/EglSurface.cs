@@ -16,7 +16,8 @@ namespace Android.Opengl
     /// An OpenGL ES context from Mesa drawing into a pbuffer the size of the view, owned by one GL
     /// thread that lives as long as the process. The thread calls created once (the context is
     /// current and OpenTK's GL is bound), changed on every new size, and draw for each frame, about
-    /// 60 a second. Nothing is drawn while paused or before the first SetSize.
+    /// 10 a second (a slow display, as llvmpipe draws on the CPU); a capture draws one at once.
+    /// Nothing is drawn while paused or before the first SetSize.
     /// </summary>
     internal sealed class EglSurface
     {
@@ -27,7 +28,7 @@ namespace Android.Opengl
         private const int EGL_OPENGL_ES2_BIT = 0x0004, EGL_OPENGL_ES3_BIT = 0x0040, EGL_OPENGL_ES_API = 0x30A0;
         private const int EGL_CONTEXT_CLIENT_VERSION = 0x3098, EGL_WIDTH = 0x3057, EGL_HEIGHT = 0x3056;
         private const int EGL_PLATFORM_SURFACELESS_MESA = 0x31DD;
-        private const int FrameMilliseconds = 16;
+        private const int FrameMilliseconds = 100;
 
         [DllImport(Lib)] private static extern IntPtr eglGetPlatformDisplay(int platform, IntPtr nativeDisplay, IntPtr[] attribs);
         [DllImport(Lib)] private static extern bool eglInitialize(IntPtr display, out int major, out int minor);
@@ -251,6 +252,9 @@ namespace Android.Opengl
                 if (frame)
                 {
                     Draw();
+                    // As eglSwapBuffers ends a frame: without it llvmpipe keeps binning frames
+                    // until a read, which then rasterizes them all.
+                    GL.Finish();
                 }
                 foreach (var job in jobs)
                 {
