@@ -29,7 +29,7 @@ namespace Server
         /// One frame, rows top to bottom, little-endian: 16-bit W·H·2, 8-bit W·H, RGB W·H·3. Grey
         /// levels are spread over the series' window so the image shows at its default window.
         /// </summary>
-        private static byte[] Pixels(Series s, int n)
+        public static byte[] Pixels(Series s, int n)
         {
             bool rgb = s.PhotometricInterpretation == "RGB";
             int bytes = rgb ? 3 : s.BitsAllocated / 8;

@@ -86,6 +86,7 @@ namespace Drasatix.Mobil.Tests.Viewer
         {
             Open(OrderCT, "Image # 1/5");
             AppFixture.WaitUntil(() => !Surface.IsDownLoadingInProgress, "the series is downloaded");
+            AppFixture.WaitUntil(() => Surface.DicomRenderer.Image != null, "the GL thread takes up the first image");
         }
 
         /// <summary>Turns the tool's switch on unless it is on.</summary>
