@@ -138,7 +138,7 @@ namespace Drasatix.Mobil
                     TeleconcultationList.Adapter = speciality;
                     try
                     {
-                        await socket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(string.Empty))), WebSocketMessageType.Close, true, System.Threading.CancellationToken.None); 
+                        await socket.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, string.Empty, System.Threading.CancellationToken.None);
                     }
                     catch (Exception ex)
                     {
