@@ -212,19 +212,23 @@ namespace Drasatix.Mobil.Tests.Main
         }
 
         [Fact]
-        public void MenuOpensTheCallPanelAndTheBrowserAtTheServicePages()
+        public void MenuAndButtonOpenTheCallPanelAndTheMenuTheBrowserAtTheServicePages()
         {
             StartTests.SignIn(App);
 
             Menu(0);
             string call = App.Phone.Run("screen");
             string closed = After("back");
+            App.Phone.Run("tap fragment_main[0]");
+            string button = After("tap ButtonTelecon");
+            App.Phone.Run("back");
             string terms = Menu(1);
             string about = Menu(2);
             string licences = Menu(3);
 
             Assert.Matches(@"(?m)^ *LinearLayout layout_telecon$", call);
             Assert.Contains("LinearLayout layout_telecon gone", closed);
+            Assert.Matches(@"(?m)^ *LinearLayout layout_telecon$", button);
             Assert.Contains("browser: " + DrasatixConstants.URLConstants.TermsURL + "\n", terms);
             Assert.Contains("browser: " + DrasatixConstants.URLConstants.AboutURL + "\n", about);
             Assert.Contains("browser: " + DrasatixConstants.URLConstants.LicensesAndroidURL + "\n", licences);
