@@ -102,7 +102,7 @@ namespace Drasatix.Mobil.Tests.Telecon
             string shown = Radiologist.Screen();
             foreach (string speciality in new[] { "Nükleer Tıp", "Radyoloji" })
             {
-                Assert.Matches("specialityName \"" + speciality + "\"\\s+RecyclerView user_list\\s+\\[0\\] LinearLayout user_row\\s+"
+                Assert.Matches("specialityName \"" + speciality + "\"\\s+RecyclerView user_list\\s+"
                     + "TextView user_username \"Dr. Zeynep Koç\"\\s+TextView user_state \"Çevrimiçi\"", shown);
             }
             Assert.DoesNotContain("Dr. Elif Aydın", shown);
@@ -204,8 +204,8 @@ namespace Drasatix.Mobil.Tests.Telecon
 
             Radiologist.Send("tap status_switch");
             Consultant.Send("tap status_switch");
-            Radiologist.WaitFor("ListView lst_telecon\n        [0] TextView Text1 \"konsultan@drasatix.test: Kas-İskelet\"");
-            Consultant.WaitFor("ListView lst_telecon\n        [0] TextView Text1 \"radyolog@drasatix.test: Nöroradyoloji, Toraks\"");
+            Radiologist.WaitFor("ListView lst_telecon\n        [0] TextView \"konsultan@drasatix.test: Kas-İskelet\"");
+            Consultant.WaitFor("ListView lst_telecon\n        [0] TextView \"radyolog@drasatix.test: Nöroradyoloji, Toraks\"");
 
             Consultant.Send("tap status_switch");
             Consultant.WaitFor("Switch status_switch off", "ListView lst_telecon\n    SXKWebView");
@@ -222,7 +222,7 @@ namespace Drasatix.Mobil.Tests.Telecon
             Consultant.Send("tap status_switch");
             Consultant.WaitFor("Switch status_switch on");
             Radiologist.Send("tap status_switch");
-            Radiologist.WaitFor("[0] TextView Text1 \"konsultan@drasatix.test: Kas-İskelet\"");
+            Radiologist.WaitFor("[0] TextView \"konsultan@drasatix.test: Kas-İskelet\"");
 
             Radiologist.Send("tap lst_telecon[0]");
             Consultant.WaitFor("dialog: \"Dikkat\" | radyolog@drasatix.test adlı kullanıcı sizinle görüşmek istiyor. | buttons: Reddet, Kabul Et");

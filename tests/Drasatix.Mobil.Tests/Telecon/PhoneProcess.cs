@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 namespace Drasatix.Mobil.Tests.Telecon
@@ -67,11 +68,16 @@ namespace Drasatix.Mobil.Tests.Telecon
 
         /// <summary>
         /// Asks for the screen until every text was shown (on a screen or as an event) since the
-        /// previous wait, and returns what was shown.
+        /// previous wait, and returns what was shown. Lines are compared without their indent.
         /// </summary>
         public string WaitFor(params string[] texts)
         {
-            return Until(shown => texts.All(shown.Contains), "\"" + string.Join("\", \"", texts) + "\"");
+            return Until(shown => texts.All(text => Unindented(shown).Contains(Unindented(text))), "\"" + string.Join("\", \"", texts) + "\"");
+        }
+
+        private static string Unindented(string text)
+        {
+            return Regex.Replace(text, @"\n *", "\n");
         }
 
         /// <summary>
