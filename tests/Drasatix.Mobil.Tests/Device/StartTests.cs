@@ -50,6 +50,17 @@ namespace Drasatix.Mobil.Tests.Device
             app.Phone.TakeOutput();
         }
 
+        /// <summary>Signed in, searches the first pool from an emptied search tab.</summary>
+        internal static void SearchFirstPool(AppFixture app)
+        {
+            SignIn(app);
+            app.Phone.Run("tap fragment_main[0]");
+            app.Phone.Run("tap ButtonClear");
+            app.Phone.Run("tap AutoCompleteTextViewPool");
+            app.Phone.Run("item AutoCompleteTextViewPool 0");
+            app.Phone.Run("tap ButtonSearch");
+        }
+
         [Fact]
         public void SignOnBySsoOpensTheMainScreenWithThePools()
         {

@@ -28,12 +28,7 @@ namespace Drasatix.Mobil.Tests.Device
         /// </summary>
         internal static void SearchAndWatchTheSpotlight(AppFixture app)
         {
-            StartTests.SignIn(app);
-            app.Phone.Run("tap fragment_main[0]");
-            app.Phone.Run("tap ButtonClear");
-            app.Phone.Run("tap AutoCompleteTextViewPool");
-            app.Phone.Run("item AutoCompleteTextViewPool 0");
-            app.Phone.Run("tap ButtonSearch");
+            StartTests.SearchFirstPool(app);
             app.Phone.WaitFor("[1] SwipeHorizontalMenuLayout", AppFixture.Patience);
             AppFixture.WaitUntil(() => IsOpen(app.Phone.Run("screen"), 0), "the spotlight opens the first row");
             AppFixture.WaitUntil(() => !IsOpen(app.Phone.Run("screen"), 0), "the spotlight closes the first row");

@@ -70,11 +70,7 @@ namespace Drasatix.Mobil.Tests.Viewer
             {
                 App.Phone.Run("back");
             }
-            App.Phone.Run("tap fragment_main[0]");
-            App.Phone.Run("tap ButtonClear");
-            App.Phone.Run("tap AutoCompleteTextViewPool");
-            App.Phone.Run("item AutoCompleteTextViewPool 0");
-            App.Phone.Run("tap ButtonSearch");
+            StartTests.SearchFirstPool(App);
             // A new search makes new rows, so the tap loads the order afresh.
             AppFixture.WaitUntil(() => !App.Phone.Run("screen").Contains("dialog:"), "the search ends");
             App.Phone.Run("tap RecyclerViewOrders[" + Row(App.Phone.Run("screen"), procedure) + "]/imageButtonListRemap");
