@@ -1,9 +1,11 @@
-// Binding of com.teldazo.smrv.SwipeHorizontalMenuLayout (missing from the shipped sources), mirroring SwipeVerticalMenuLayout.
 using System;
 using Android.Runtime;
 using Java.Interop;
 
 namespace Com.Teldazo.Smrv {
+	/// <summary>
+	/// The horizontal swipe layout, bound member for member like SwipeVerticalMenuLayout.
+	/// </summary>
 	[global::Android.Runtime.Register ("com/teldazo/smrv/SwipeHorizontalMenuLayout", DoNotGenerateAcw=true)]
 	public class SwipeHorizontalMenuLayout : global::Com.Teldazo.Smrv.SwipeMenuLayout {
 

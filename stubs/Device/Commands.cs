@@ -1,4 +1,4 @@
-// The device commands of shared/DESIGN.md, run on the UI thread: views found by id (a row as List[i]/id), touches and gestures, answers to dialogs and prompts, and the screen as text.
+// The device commands listed in the README, run on the UI thread: views found by id (a row as List[i]/id), touches and gestures, answers to dialogs and prompts, and the screen as text.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -34,7 +34,7 @@ namespace Drasatix.Mobil.Adapters
             var user = Users[position];
             typedHolder.Username.Text = user.UserName;
 
-            // Only Available and Busy set the text. Other statuses keep whatever a reused holder
+            // Only Online and Busy set the text. Other statuses keep whatever a reused holder
             // showed before.
             if (user.Status == UserStatus.Online)
             {

@@ -1,8 +1,10 @@
-// The app's fork of MVVM Light's Android layer: converters from view model flags to view visibility.
 using Android.Views;
 
 namespace GalaSoft.MvvmLight.Helpers
 {
+    /// <summary>
+    /// Converters from view model flags to view visibility.
+    /// </summary>
     public static class AndroidConverters
     {
         public static ViewStates BoolToGoneViewStateConverter(bool value)

@@ -1,4 +1,3 @@
-// The app's fork of MVVM Light's Android layer: the base of the app's activities (current activity, BindMVVM, MVVMView).
 using System.Collections.Generic;
 using Android.App;
 using Android.OS;
@@ -6,6 +5,9 @@ using Android.Support.V7.App;
 
 namespace GalaSoft.MvvmLight.Views
 {
+    /// <summary>
+    /// The base of the app's activities: keeps the activity in front, BindMVVM and MVVMView.
+    /// </summary>
     public class AppCompatActivityBase : AppCompatActivity
     {
         /// <summary>Activities created and not yet destroyed, oldest first (UI thread only).</summary>

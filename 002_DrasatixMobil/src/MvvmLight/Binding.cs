@@ -1,4 +1,3 @@
-// The app's fork of MVVM Light's Android layer: one expression binding between a view model member and a view (or activity/fragment) member.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

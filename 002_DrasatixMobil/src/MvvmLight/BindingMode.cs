@@ -1,6 +1,8 @@
-// The app's fork of MVVM Light's Android layer: the binding directions the views use.
 namespace GalaSoft.MvvmLight.Helpers
 {
+    /// <summary>
+    /// The binding directions the views use.
+    /// </summary>
     public enum BindingMode
     {
         /// <summary>Source to target only.</summary>

@@ -1,10 +1,12 @@
-// The app's fork of MVVM Light's Android layer: a RecyclerView row holder that remembers the views looked up in its row.
 using System.Collections.Generic;
 using Android.Support.V7.Widget;
 using Android.Views;
 
 namespace GalaSoft.MvvmLight.Helpers
 {
+    /// <summary>
+    /// A RecyclerView row holder that remembers the views looked up in its row.
+    /// </summary>
     public class CachingViewHolder : RecyclerView.ViewHolder
     {
         private readonly Dictionary<int, View> Views = new Dictionary<int, View>();

@@ -1,9 +1,11 @@
-// The app's fork of MVVM Light's Android layer: runs actions on the UI thread (the main looper).
 using System;
 using Android.OS;
 
 namespace GalaSoft.MvvmLight.Threading
 {
+    /// <summary>
+    /// Runs actions on the UI thread (the main looper).
+    /// </summary>
     public static class DispatcherHelper
     {
         private static Handler UIHandler;

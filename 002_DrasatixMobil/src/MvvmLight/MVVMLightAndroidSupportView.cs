@@ -1,4 +1,3 @@
-// The app's fork of MVVM Light's Android layer: the binding helper an activity or a support fragment binds its views with.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

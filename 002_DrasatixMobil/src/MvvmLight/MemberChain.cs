@@ -1,4 +1,3 @@
-// The app's fork of MVVM Light's Android layer: reads and writes a binding expression's member chain (e.g. () => MainVM.Orders).
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;

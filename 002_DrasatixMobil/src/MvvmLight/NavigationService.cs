@@ -1,4 +1,3 @@
-// The app's fork of MVVM Light's Android layer: navigation between the app's activities by page key.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,8 +25,7 @@ namespace GalaSoft.MvvmLight.Views
 
         /// <summary>
         /// clearHistory (after sign-in and on logout): every activity open before this call is
-        /// finished, so back can't return to them. animated picks the transition, and this device
-        /// draws none.
+        /// finished, so back can't return to them. animated is not read: every page opens the same way.
         /// </summary>
         public void NavigateTo(string pageKey, bool clearHistory, bool animated)
         {

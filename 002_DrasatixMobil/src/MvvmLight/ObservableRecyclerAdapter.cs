@@ -1,4 +1,3 @@
-// The app's fork of MVVM Light's Android layer: a RecyclerView adapter over an ObservableCollection (MVVMLightAndroidSupportView.BindList).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -45,7 +45,10 @@ namespace Drasatix.Mobil.Tests.Main
             return string.Join("|", runs);
         }
 
-        /// <summary>All nine seed orders, as the server gives them (newest first), sorted by the dialog's item.</summary>
+        /// <summary>
+        /// All nine seed orders, first put oldest first (newest first for item 5) so that no item
+        /// finds the server's order, then sorted by the dialog's item; 8 keeps the order it finds.
+        /// </summary>
         [Theory]
         [InlineData(0, "patient", "Ahmet Yılmaz|Ali Rıza Arslan|Ayşe Nur Demir|Fatma Çelik|Mehmet Kaya")]
         [InlineData(1, "patient", "Mehmet Kaya|Fatma Çelik|Ayşe Nur Demir|Ali Rıza Arslan|Ahmet Yılmaz")]
@@ -55,7 +58,7 @@ namespace Drasatix.Mobil.Tests.Main
         [InlineData(5, "id", "5009|5008|5001|5003|5002|5004|5005|5006|5007")]
         [InlineData(6, "procedure", "Akciğer Grafisi PA|BT Abdomen|BT Beyin (kontrastsız)|BT Toraks|Karotis Doppler US|Mamografi|MR Beyin|MR Lomber Omurga|MR Sol Diz")]
         [InlineData(7, "procedure", "MR Sol Diz|MR Lomber Omurga|MR Beyin|Mamografi|Karotis Doppler US|BT Toraks|BT Beyin (kontrastsız)|BT Abdomen|Akciğer Grafisi PA")]
-        [InlineData(8, "id", "5007|5006|5005|5004|5002|5003|5001|5008|5009")]
+        [InlineData(8, "id", "5009|5008|5001|5003|5002|5004|5005|5006|5007")]
         public async Task SortOrdersTheListByTheChosenItem(int item, string key, string expected)
         {
             MainViewModel main = await StartedMain();
@@ -65,6 +68,7 @@ namespace Drasatix.Mobil.Tests.Main
                 : key == "procedure" ? (Func<Order, string>)(o => o.RequestedProcedureDescription)
                 : o => o.ID;
 
+            App.OnUi(() => main.SortOrders(item == 5 ? 4 : 5));
             App.OnUi(() => main.SortOrders(item));
 
             Assert.Equal(9, main.Orders.Count);

@@ -1,8 +1,8 @@
 namespace GalaSoft.MvvmLight.Views
 {
     /// <summary>
-    /// The fork's navigation: opens the page mapped to the key. clearHistory closes the pages
-    /// opened before it, as after sign-in and on logout.
+    /// Opens the page mapped to the key. clearHistory closes the pages opened before it, as after
+    /// sign-in and on logout.
     /// </summary>
     public interface INavigationService
     {

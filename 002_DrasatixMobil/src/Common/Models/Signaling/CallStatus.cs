@@ -3,8 +3,8 @@ using System.Linq;
 namespace Drasatix.Mobil.Common.Models.Signaling
 {
     /// <summary>
-    /// Members are listed in the order a call moves through, but values are implicit, so the zero
-    /// default reads as WaitingForResponseFromCallee.
+    /// Values are implicit, so the zero default reads as WaitingForResponseFromCallee. Ringing
+    /// comes last so the others keep their values.
     /// </summary>
     public enum CallStatus
     {
