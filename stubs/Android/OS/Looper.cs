@@ -140,7 +140,7 @@ namespace Android.OS
 
         public Handler(Looper looper)
         {
-            this.looper = looper ?? throw new ArgumentNullException(nameof(looper));
+            this.looper = looper;
         }
 
         public bool Post(Action action)
