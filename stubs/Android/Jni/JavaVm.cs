@@ -25,8 +25,8 @@ namespace Java.Interop
     /// The Java side of an object whose Java class is replaced in C# (stubs/Android/Smrv). Java
     /// methods are its C# methods named like the Java method with a capital first letter, Java
     /// constructors its C# constructors, Java fields its fields under their Java names. Java
-    /// inheritance is C# inheritance. No field initializers here: Handle and Peer are set before
-    /// the Java constructor runs.
+    /// inheritance is C# inheritance. No field initializers here: Handle (and Peer, when the managed
+    /// peer made the object) is set before the Java constructor runs.
     /// </summary>
     internal abstract class JavaObject
     {
@@ -275,7 +275,11 @@ namespace Java.Interop
             foreach (Type t in javaTypes)
             {
                 JavaClassAttribute java = t.GetCustomAttribute<JavaClassAttribute>();
-                foreach (Type bound in java == null ? new List<Type>() : ManagedTypes(java.Name))
+                if (java == null)
+                {
+                    continue;
+                }
+                foreach (Type bound in ManagedTypes(java.Name))
                 {
                     // An interface is wrapped in the invoker its [Register] names; an abstract class's
                     // invoker is registered under the same Java name and comes up by itself.
