@@ -38,8 +38,8 @@ namespace Android.Graphics
         public static Color ParseColor(string colorString)
         {
             uint value;
-            if (colorString == null || colorString.Length < 7 || colorString[0] != '#' || colorString.Length > 9
-                || !uint.TryParse(colorString.Substring(1), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value))
+            if (colorString == null || (colorString.Length != 7 && colorString.Length != 9) || colorString[0] != '#'
+                || !uint.TryParse(colorString.Substring(1), NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture, out value))
             {
                 throw new Java.Lang.Exception("java.lang.IllegalArgumentException: Unknown color " + colorString);
             }
