@@ -69,7 +69,7 @@ namespace Android.Views
         /// <summary>What the last Draw recorded.</summary>
         internal Canvas Drawing { get; private set; }
 
-        /// <summary>Set by the Java-side swipe layout: it takes the view's touch events instead of OnTouchEvent.</summary>
+        /// <summary>Set by the Java-side swipe layout: it is offered the view's touch events first; those it does not take go to OnTouchEvent.</summary>
         internal Func<MotionEvent, bool> TouchHandler;
 
         /// <summary>Called once the inflater has added the view's XML children.</summary>
