@@ -4,7 +4,8 @@ using Java.Interop;
 
 namespace Com.Teldazo.Smrv {
 	/// <summary>
-	/// The horizontal swipe layout, bound member for member like SwipeVerticalMenuLayout.
+	/// The horizontal swipe layout, bound like SwipeVerticalMenuLayout: the same methods and
+	/// constructors, without that class's three protected field properties.
 	/// </summary>
 	[global::Android.Runtime.Register ("com/teldazo/smrv/SwipeHorizontalMenuLayout", DoNotGenerateAcw=true)]
 	public class SwipeHorizontalMenuLayout : global::Com.Teldazo.Smrv.SwipeMenuLayout {
