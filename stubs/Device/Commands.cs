@@ -1,4 +1,4 @@
-// The device commands listed in the README, run on the UI thread: views found by id (a row as List[i]/id), touches and gestures, answers to dialogs and prompts, and the screen as text.
+// Stands in for the phone: the device commands listed in the README, run on the UI thread: views found by id (a row as List[i]/id), touches and gestures, answers to dialogs and prompts, and the screen as text.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

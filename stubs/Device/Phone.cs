@@ -1,4 +1,4 @@
-// The phone: runs the app on the Android stand-in, takes the device commands and gives back what was shown.
+// Stands in for the phone: runs the app on the Android stand-in, takes the device commands and gives back what was shown.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// The device's command line: `dotnet run --project stubs/Device -- [--tablet] [--android 10] [--data folder]`, then one command a line on standard input.
+// Stands in for the phone: its command line, `dotnet run --project stubs/Device -- [--tablet] [--android 10] [--data folder]`, then one command a line on standard input.
 using System;
 using Device;
 
