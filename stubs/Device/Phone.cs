@@ -54,6 +54,9 @@ namespace Device
             ActivityThread.DataFolder = Directory.CreateDirectory(options.DataFolder).FullName;
             ActivityThread.Output = started.Write;
             ActivityThread.Boot(Assembly.Load("Drasatix.Mobil"));
+            // The boot (the application and its first activity) is one message on the UI thread and
+            // can outlast Settle's 3 s on a busy machine: wait for it first.
+            OnUi(() => { });
             started.Settle();
             return started;
         }
