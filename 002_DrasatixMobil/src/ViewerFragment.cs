@@ -107,7 +107,7 @@ namespace Drasatix.Mobil
             layout.OnLayoutTouched += (s, e) =>
             {
                 ViewerVM.ChangeActiveVM(layout == SurfaceLayoutLeft);
-                ShowActive(layout == SurfaceLayoutLeft);
+                ShowActive(ViewerVM.ActiveSurfaceViewVM == ViewerVM.LeftSurfaceViewVM);
             };
         }
 
