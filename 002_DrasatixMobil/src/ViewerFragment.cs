@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using Android.App;
@@ -9,7 +8,6 @@ using Android.Text;
 using Android.Views;
 using Android.Widget;
 using GalaSoft.MvvmLight.Helpers;
-using GalaSoft.MvvmLight.Views;
 using Drasatix.Mobil.Adapters;
 using Drasatix.Mobil.ClientCommon.IO;
 using Drasatix.Mobil.ClientCommon.MVVM.ViewModels;
