@@ -268,7 +268,8 @@ namespace Drasatix.Mobil.Tests.Main
 
             Assert.Contains("dialog: Çıkış yapmak istediğinizden emin misiniz?", asked);
             Assert.Contains("activity ContainerActivity", stayed);
-            Assert.True(shown.IndexOf("activity: SplashActivity") < shown.IndexOf("activity: LoginActivity"), shown);
+            int splash = shown.IndexOf("activity: SplashActivity");
+            Assert.True(splash >= 0 && splash < shown.IndexOf("activity: LoginActivity"), shown);
             var saved = new UserInformation(App.Resolve<PlatformStorage>());
             saved.Load();
             Assert.Null(saved.UserToken);
