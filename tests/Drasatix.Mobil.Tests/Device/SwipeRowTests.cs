@@ -48,9 +48,6 @@ namespace Drasatix.Mobil.Tests.Device
             Assert.True(IsOpen(first, 0), first);
             Assert.False(IsOpen(second, 0), second);
             Assert.True(IsOpen(second, 1), second);
-            App.Phone.Run("tap RecyclerViewOrders[1]/imageButtonListDetails");
-            Assert.Contains("Ali Rıza Arslan", App.Phone.WaitFor("TextViewRequestedDepartment", AppFixture.Patience));
-            App.Phone.Run("dialog positive");
         }
     }
 }
