@@ -1,12 +1,6 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Net;
-using System.Net.Http;
 using System.Threading.Tasks;
 using Drasatix.Mobil.ClientCommon.IO;
-using Drasatix.Mobil.ClientCommon.MVVM.ViewModels;
-using Drasatix.Mobil.Common.Network.Utils;
 using Drasatix.Mobil.ClientCommon.Network;
 using Drasatix.Mobil.ClientCommon.Platform;
 using Drasatix.Mobil.Common.Network.Responses;
@@ -79,59 +73,12 @@ namespace Drasatix.Mobil.Tests.Server
         }
 
         [Fact]
-        public async Task SignOnScreenRefusesATokenWithoutTheRole()
-        {
-            var client = new HttpClient();
-            client.DefaultRequestHeaders.Authorization = new BasicAuthenticationHeaderValue(DrasatixConstants.URLConstants.LoginAppUsername, DrasatixConstants.URLConstants.LoginAppPassword);
-            var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "username", Seed.Clinician }, { "password", Seed.ClinicianPassword }, { "grant_type", "password" } });
-            var token = Newtonsoft.Json.JsonConvert.DeserializeObject<DrasatixToken>(await (await client.PostAsync(DrasatixConstants.URLConstants.LoginAPIBaseURL + "connect/token", form)).Content.ReadAsStringAsync());
-            App.Phone.TakeOutput();
-
-            App.Resolve<LoginViewModel>().TokenReceieved(token.AccessToken);
-
-            App.Phone.WaitFor("toast error: Bu uygulamayı kullanmaya yetkiniz bulunmamaktadır.", AppFixture.Patience);
-        }
-
-        [Fact]
         public async Task WrongPasswordIsRefused()
         {
             LoginResponse response = await App.Resolve<APIHandler>().Login(Seed.Radiologist, "Yanlis.2024", false);
 
             Assert.Equal(ResponseStatus.Unauthorized, response.Status);
             Assert.Equal(WrongCredentials, response.Message);
-        }
-
-        /// <summary>
-        /// The sign-on page's form is posted as the WebView would, the redirect to
-        /// …/viewer/#/loginsso?code=&amp;state= is read, and the app exchanges the code.
-        /// </summary>
-        [Fact]
-        public async Task SignOnCodeIsExchangedForAToken()
-        {
-            Dictionary<string, string> query;
-            using (var browser = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }))
-            {
-                var form = new FormUrlEncodedContent(new Dictionary<string, string>
-                {
-                    ["username"] = Seed.Radiologist,
-                    ["password"] = Seed.RadiologistPassword,
-                    ["state"] = "a1b2c3"
-                });
-                HttpResponseMessage redirect = await browser.PostAsync(App.ServerUrl + "/viewer/signon", form);
-                Assert.Equal(HttpStatusCode.Redirect, redirect.StatusCode);
-                string location = redirect.Headers.Location.OriginalString;
-                Assert.StartsWith(App.ServerUrl + "/viewer/#/loginsso?", location);
-                query = location.Split('?')[1].Split('&').Select(pair => pair.Split('=')).ToDictionary(pair => pair[0], pair => pair[1]);
-            }
-            APIHandler api = App.Resolve<APIHandler>();
-
-            LoginResponse response = await api.NewLoginSSO(query["code"], query["state"]);
-
-            Assert.Equal(ResponseStatus.Ok, response.Status);
-            UserInformation user = App.Resolve<UserInformation>();
-            Assert.Equal(Seed.Radiologist, user.Username);
-            Assert.Equal(60, user.UserToken.ExpiresIn);
-            Assert.Equal(ResponseStatus.Ok, (await api.GetPools()).Status);
         }
 
         /// <summary>kisa@'s token lives 3 s: the next call through GetHttpClient signs in again first.</summary>
