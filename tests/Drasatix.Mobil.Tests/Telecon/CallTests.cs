@@ -1,6 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
 using System.Threading;
+using Drasatix.Mobil.Tests.Viewer;
 using Xunit;
 
 namespace Drasatix.Mobil.Tests.Telecon
@@ -150,8 +151,8 @@ namespace Drasatix.Mobil.Tests.Telecon
         {
             EstablishCall();
             Radiologist.Send("tap fragment_main[0]", "tap AutoCompleteTextViewPool", "item AutoCompleteTextViewPool 0", "tap ButtonSearch");
-            string orders = Radiologist.WaitFor("\"BT Beyin (kontrastsız)\"");
-            Radiologist.Send("tap RecyclerViewOrders[" + RowOf(orders, "\"BT Beyin (kontrastsız)\"") + "]");
+            string orders = Radiologist.WaitFor("\"" + ViewerTests.OrderCT + "\"");
+            Radiologist.Send("tap RecyclerViewOrders[" + ViewerTests.Row(orders, ViewerTests.OrderCT) + "]");
             Radiologist.WaitFor("TextViewImageIndex \"Image # 1/5\"");
             // In the viewer the panel minimizes to the floating button and comes back from it.
             Radiologist.Send("tap button_minimize_telecon");
@@ -238,13 +239,6 @@ namespace Drasatix.Mobil.Tests.Telecon
             Radiologist.Send("tap status_switch");
             Consultant.WaitFor("Switch status_switch off");
             Radiologist.WaitFor("Switch status_switch off");
-        }
-
-        /// <summary>The index of the order row holding the text.</summary>
-        private static int RowOf(string screen, string text)
-        {
-            MatchCollection rows = Regex.Matches(screen.Substring(0, screen.LastIndexOf(text)), "\\[(\\d+)\\] SwipeHorizontalMenuLayout");
-            return int.Parse(rows[rows.Count - 1].Groups[1].Value);
         }
     }
 }

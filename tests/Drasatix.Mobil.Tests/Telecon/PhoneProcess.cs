@@ -22,7 +22,8 @@ namespace Drasatix.Mobil.Tests.Telecon
         private int Marks;
         private int Echoes;
 
-        public PhoneProcess()
+        /// <summary>Starts the Device program with its options (e.g. "--tablet") and a fresh data folder.</summary>
+        public PhoneProcess(params string[] options)
         {
             var start = new ProcessStartInfo("dotnet")
             {
@@ -31,6 +32,10 @@ namespace Drasatix.Mobil.Tests.Telecon
                 UseShellExecute = false
             };
             start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Device.dll"));
+            foreach (string option in options)
+            {
+                start.ArgumentList.Add(option);
+            }
             start.ArgumentList.Add("--data");
             start.ArgumentList.Add(DataFolder);
             Device = Process.Start(start);
