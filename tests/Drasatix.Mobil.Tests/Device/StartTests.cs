@@ -50,12 +50,18 @@ namespace Drasatix.Mobil.Tests.Device
             app.Phone.TakeOutput();
         }
 
-        /// <summary>Signed in, searches the first pool from an emptied search tab.</summary>
-        internal static void SearchFirstPool(AppFixture app)
+        /// <summary>Signed in, on the search tab with empty fields.</summary>
+        internal static void EmptySearchTab(AppFixture app)
         {
             SignIn(app);
             app.Phone.Run("tap fragment_main[0]");
             app.Phone.Run("tap ButtonClear");
+        }
+
+        /// <summary>Signed in, searches the first pool from an emptied search tab.</summary>
+        internal static void SearchFirstPool(AppFixture app)
+        {
+            EmptySearchTab(app);
             app.Phone.Run("tap AutoCompleteTextViewPool");
             app.Phone.Run("item AutoCompleteTextViewPool 0");
             app.Phone.Run("tap ButtonSearch");

@@ -27,18 +27,10 @@ namespace Drasatix.Mobil.Tests.Main
             get { return App.Resolve<MainViewModel>(); }
         }
 
-        /// <summary>Signed in, on the search tab with empty fields.</summary>
-        private void EmptySearchTab()
-        {
-            StartTests.SignIn(App);
-            App.Phone.Run("tap fragment_main[0]");
-            App.Phone.Run("tap ButtonClear");
-        }
-
         /// <summary>Fills the empty search tab by the commands, taps Ara and gives the screen once the result is in.</summary>
         private string Search(params string[] form)
         {
-            EmptySearchTab();
+            StartTests.EmptySearchTab(App);
             foreach (string command in form)
             {
                 App.Phone.Run(command);
@@ -83,7 +75,7 @@ namespace Drasatix.Mobil.Tests.Main
         [Fact]
         public void SearchFormTakesSuggestionsModalityTokensAndOrderedDates()
         {
-            EmptySearchTab();
+            StartTests.EmptySearchTab(App);
 
             Assert.Contains("[2] Genel Radyoloji", App.Phone.Run("tap AutoCompleteTextViewPool"));
             App.Phone.Run("item AutoCompleteTextViewPool 2");
