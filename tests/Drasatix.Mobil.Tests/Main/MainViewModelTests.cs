@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Drasatix.Mobil.ClientCommon.MVVM.ViewModels;
@@ -10,12 +12,14 @@ using Xunit;
 namespace Drasatix.Mobil.Tests.Main
 {
     /// <summary>
-    /// The main view model's sort orders and search-criteria rules against the server, signed in as
-    /// the radiologist with the pools and worklists loaded (the phone shows its toasts).
+    /// The main view model's sort orders, search-criteria rules and report warning against the
+    /// server, signed in as the radiologist with the pools and worklists loaded (the phone shows
+    /// its toasts).
     /// </summary>
     [Collection("App")]
     public class MainViewModelTests
     {
+        private const string AhmetYilmaz = "10000000146";
         private readonly AppFixture App;
 
         public MainViewModelTests(AppFixture app)
@@ -23,12 +27,38 @@ namespace Drasatix.Mobil.Tests.Main
             App = app;
         }
 
+        /// <summary>Signs in, starts the main view model and waits until it has set both lists anew.</summary>
         private async Task<MainViewModel> StartedMain()
         {
             await Seed.SignInRadiologist(App);
             MainViewModel main = App.Resolve<MainViewModel>();
-            OrderTests.Start(App, main);
+            var changed = new ConcurrentBag<string>();
+            PropertyChangedEventHandler listen = (sender, e) => changed.Add(e.PropertyName);
+            main.PropertyChanged += listen;
+            App.OnUi(main.Start);
+            AppFixture.WaitUntil(() => changed.Contains(nameof(main.Pools)) && changed.Contains(nameof(main.Worklists)), "pools and worklists loaded");
+            main.PropertyChanged -= listen;
             return main;
+        }
+
+        /// <summary>Clears the fields, fills them and searches, as the search tab does.</summary>
+        private void Search(MainViewModel main, Action<MainViewModel> criteria)
+        {
+            App.OnUi(() =>
+            {
+                main.ClearSearchParametersCommand.Execute(null);
+                criteria(main);
+                main.SearchCommand.Execute(null);
+            });
+            AppFixture.WaitUntil(() => main.IsSearchFinished, "the search finished");
+        }
+
+        /// <summary>The next toast shown on the phone, after the ones shown before the action.</summary>
+        private void AssertToast(string line, Action action)
+        {
+            App.Phone.TakeOutput();
+            App.OnUi(action);
+            App.Phone.WaitFor("toast " + line, AppFixture.Patience);
         }
 
         /// <summary>Consecutive equal keys as one: a sorted list gives each key once, in its order.</summary>
@@ -62,7 +92,7 @@ namespace Drasatix.Mobil.Tests.Main
         public async Task SortOrdersTheListByTheChosenItem(int item, string key, string expected)
         {
             MainViewModel main = await StartedMain();
-            OrderTests.Search(App, main, m => m.SearchParameterStartDate = new DateTime(2023, 1, 1).ToString("d"));
+            Search(main, m => m.SearchParameterStartDate = new DateTime(2023, 1, 1).ToString("d"));
             Func<Order, string> keyOf = key == "patient" ? o => o.PatientName
                 : key == "institution" ? o => o.InstitutionName
                 : key == "procedure" ? (Func<Order, string>)(o => o.RequestedProcedureDescription)
@@ -84,7 +114,7 @@ namespace Drasatix.Mobil.Tests.Main
         {
             MainViewModel main = await StartedMain();
 
-            OrderTests.AssertToast(App, "warning: En az bir arama kriteri eklemeniz gerekir.", () =>
+            AssertToast("warning: En az bir arama kriteri eklemeniz gerekir.", () =>
             {
                 main.ClearSearchParametersCommand.Execute(null);
                 main.SearchParameterPool = pool;
@@ -99,7 +129,7 @@ namespace Drasatix.Mobil.Tests.Main
         {
             MainViewModel main = await StartedMain();
 
-            OrderTests.AssertToast(App, "error: İsim arama için soyisim zorunldur.", () =>
+            AssertToast("error: İsim arama için soyisim zorunldur.", () =>
             {
                 main.ClearSearchParametersCommand.Execute(null);
                 main.SearchParameterName = "Ahmet";
@@ -108,19 +138,54 @@ namespace Drasatix.Mobil.Tests.Main
             AppFixture.WaitUntil(() => main.IsSearchFinished, "the search finished");
         }
 
+        [Fact]
+        public async Task SearchFindsTheOrdersMatchingEveryCriterion()
+        {
+            MainViewModel main = await StartedMain();
+
+            // Ayşe Nur Demir has an MR in pool 2 (2024) and a CT in pool 1 (2025).
+            Search(main, m =>
+            {
+                m.SearchParameterName = "Ayşe Nur Demir";
+                m.SearchParameterPool = "Acil Radyoloji";
+                m.SearchParameterWorklist = "Raporlanmamış";
+                m.SearchParameterModality = "CT, MR";
+                m.SearchParameterStartDate = "2025-01-01";
+            });
+
+            Order order = Assert.Single(main.Orders);
+            Assert.Equal("5007", order.ID);
+            Assert.Equal("Ayşe Nur Demir", order.PatientName);
+            Assert.Equal("10000000214", order.PatientTCKN);
+            Assert.Equal("Şehir Hastanesi", order.InstitutionName);
+            Assert.Equal("CT", order.Modality);
+            Assert.Equal("BT Abdomen", order.RequestedProcedureDescription);
+            Assert.Equal(new DateTime(2025, 2, 2, 9, 0, 0), order.PerformedDate);
+            Assert.Equal("0", order.ActiveWorkFlowTaskId);
+        }
+
         /// <summary>The dates as the date dialogs write them into the fields.</summary>
         [Fact]
         public async Task DateRangeBoundsTheSearch()
         {
             MainViewModel main = await StartedMain();
 
-            OrderTests.Search(App, main, m =>
+            Search(main, m =>
             {
                 m.SearchParameterStartDate = new DateTime(2024, 5, 1).ToString("d");
                 m.SearchParameterEndDate = new DateTime(2024, 7, 31).ToString("d");
             });
 
             Assert.Equal(new[] { "5002", "5003" }, main.Orders.Select(o => o.ID));
+        }
+
+        [Fact]
+        public async Task OrderWithoutReportWarns()
+        {
+            MainViewModel main = await StartedMain();
+            Search(main, m => m.SearchParameterTCKN = AhmetYilmaz);
+
+            AssertToast("warning: İsteme ait rapor bulunmamaktadır.", () => main.ShowReportDetails("5002"));
         }
     }
 }
