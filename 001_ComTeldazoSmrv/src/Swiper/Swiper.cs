@@ -68,6 +68,9 @@ namespace Com.Teldazo.Smrv.Swiper
 				SetHandle (__r.Handle, JniHandleOwnership.TransferLocalRef);
 				_members.InstanceMethods.FinishCreateInstance ("(ILandroid/view/View;)V", this, __args);
 			} finally {
+				// Keeps menuView reachable until the Java constructor returns, since only its raw
+				// handle was passed.
+				GC.KeepAlive (menuView);
 			}
 		}
 
