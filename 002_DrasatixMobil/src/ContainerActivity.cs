@@ -105,7 +105,7 @@ namespace Drasatix.Mobil
             {
                 MessageLayout.Visibility = ViewStates.Visible;
                 CloseJitsi.Visibility = ViewStates.Gone;
-                TeleconcultationWebView.LoadUrl("");
+                TeleconcultationWebView.LoadUrl("about:blank");
             };
 
             TeleconcultationWebView = FindViewById<WebView>(Resource.Id.webview_teleconsultation);
@@ -130,7 +130,14 @@ namespace Drasatix.Mobil
             {
                 if (e.IsChecked)
                 {
-                    EchoClient();
+                    try
+                    {
+                        await EchoClient();
+                    }
+                    catch (Exception ex)
+                    {
+                        Console.WriteLine(ex.Message);
+                    }
                 }
                 else
                 {
@@ -167,8 +174,9 @@ namespace Drasatix.Mobil
             TeleconcultationList.Adapter = expertiseList;
         }
 
-        public async void EchoClient()
+        public async Task EchoClient()
         {
+            socket.Dispose();
             socket = new ClientWebSocket();
             Uri connectionUri = new Uri(DrasatixConstants.URLConstants.TeleconsultationSocketURL + testString.GetUserName());
             await socket.ConnectAsync(connectionUri, CancellationToken.None);
@@ -278,9 +286,20 @@ namespace Drasatix.Mobil
             var buffer = new byte[1024 * 4];
             while (socket.State == WebSocketState.Open)
             {
-                var result = await socket.ReceiveAsync(new ArraySegment<byte>(buffer),
-                    CancellationToken.None);
-                handleMessage(result, buffer);
+                // A message longer than the buffer comes in parts: they are gathered, the buffer
+                // growing as needed, and the whole message is handed on.
+                var count = 0;
+                WebSocketReceiveResult result;
+                do
+                {
+                    if (count == buffer.Length)
+                        Array.Resize(ref buffer, buffer.Length * 2);
+                    result = await socket.ReceiveAsync(new ArraySegment<byte>(buffer, count, buffer.Length - count),
+                        CancellationToken.None);
+                    count += result.Count;
+                }
+                while (!result.EndOfMessage);
+                handleMessage(new WebSocketReceiveResult(count, result.MessageType, true), buffer);
             }
 
 
@@ -427,6 +446,7 @@ namespace Drasatix.Mobil
         {
             base.OnDestroy();
 
+            socket.Dispose();
             ContainerVM.CloseConnection();
             ContainerVM.NavigatedToViewer -= NavigatedToViewer;
             ContainerVM.NavigatedToMain -= NavigatedToMain;
@@ -500,7 +520,7 @@ namespace Drasatix.Mobil
                         TeleconLayout.SetX(0);
                         TeleconLayout.SetY(0);
 
-                        WebViewTelecon.LoadUrl("");
+                        WebViewTelecon.LoadUrl("about:blank");
                     }
                 }
             }
@@ -543,11 +563,11 @@ namespace Drasatix.Mobil
             ViewerScreen.ConfigureScreen();
         }
 
-        internal class ExtendWebChromeClient : WebChromeClient
+        internal class ExtendWebChromeClient : SXKWebChromeClient
         {
             private Activity mContext;
 
-            public ExtendWebChromeClient(Activity context)
+            public ExtendWebChromeClient(Activity context) : base(context)
             {
                 mContext = context;
             }
@@ -555,10 +575,7 @@ namespace Drasatix.Mobil
             [Android.Annotation.TargetApi(Value = 21)]
             public override void OnPermissionRequest(PermissionRequest request)
             {
-                mContext.RunOnUiThread(() =>
-                {
-                    request.Grant(request.GetResources());
-                });
+                base.OnPermissionRequest(request);
             }
         }
 
@@ -567,7 +584,7 @@ namespace Drasatix.Mobil
             public override bool ShouldOverrideUrlLoading(WebView view, string url)
             {
                 view.LoadUrl(url);
-                return false;
+                return true;
             }
             public override void OnPageFinished(WebView view, string url)
             {

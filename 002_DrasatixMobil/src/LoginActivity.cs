@@ -133,9 +133,9 @@ namespace Drasatix.Mobil
 
             view.LoadUrl(val);
 
-            // Returning false lets the WebView load the request itself, after the view model has
-            // already seen the address and a load was started explicitly above.
-            return false;
+            // Returning true tells the WebView that the load started explicitly above is the only
+            // one, so the request is not sent twice.
+            return true;
         }
     }
 }

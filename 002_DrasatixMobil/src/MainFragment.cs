@@ -405,8 +405,8 @@ namespace Drasatix.Mobil
         }
 
         /// <summary>
-        /// Marshalled to the UI thread like DetailsReceived; any exception while building or
-        /// showing the report is swallowed and no dialog appears.
+        /// Marshalled to the UI thread like DetailsReceived; an exception while building or
+        /// showing the report shows an error message instead of the dialog.
         /// </summary>
         private void ReportReceived()
         {
@@ -443,7 +443,7 @@ namespace Drasatix.Mobil
                 }
                 catch
                 {
-
+                    DrasatixApplication.Resolve<PlatformMessageDisplayer>().UIMessage = new UIMessage { Level = MessageLevel.Error, Message = "Rapor getirilemedi." };
                 }
             });
         }

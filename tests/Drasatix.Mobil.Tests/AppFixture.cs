@@ -47,11 +47,17 @@ namespace Drasatix.Mobil.Tests
         [ModuleInitializer]
         internal static void PointAppAtServer()
         {
+            Port = FreePort();
+            Environment.SetEnvironmentVariable("DRASATIX_SERVER", "http://127.0.0.1:" + Port);
+        }
+
+        internal static int FreePort()
+        {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            Environment.SetEnvironmentVariable("DRASATIX_SERVER", "http://127.0.0.1:" + Port);
+            return port;
         }
 
         /// <summary>An object from the running app's container.</summary>

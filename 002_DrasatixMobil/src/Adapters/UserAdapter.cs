@@ -34,17 +34,21 @@ namespace Drasatix.Mobil.Adapters
             var user = Users[position];
             typedHolder.Username.Text = user.UserName;
 
-            // Only Online and Busy set the text. Other statuses keep whatever a reused holder
-            // showed before.
+            // Online and Busy set the text; any other status clears what a reused holder showed
+            // before.
             if (user.Status == UserStatus.Online)
             {
                 typedHolder.State.Text = "Çevrimiçi";
                 typedHolder.State.SetTextColor(Color.Green);
             }
-            if (user.Status == UserStatus.Busy)
+            else if (user.Status == UserStatus.Busy)
             {
                 typedHolder.State.Text = "Meşgul";
                 typedHolder.State.SetTextColor(Color.Orange);
+            }
+            else
+            {
+                typedHolder.State.Text = "";
             }
         }
 

@@ -472,10 +472,12 @@ namespace Drasatix.Mobil.GLES
 
         /// <summary>
         /// A pinch cancels any annotation in progress so the two fingers do not leave a stray
-        /// shape.
+        /// shape. Without an image there is nothing to scale, and the gesture is declined.
         /// </summary>
         public bool OnScaleBegin(ScaleGestureDetector detector)
         {
+            if (DicomRenderer.Image == null)
+                return false;
             DicomRenderer.OnScaleBegin();
             DicomRenderer.Image.ActiveDensity = null;
             DicomRenderer.Image.ActiveMeasurement = null;

@@ -110,11 +110,18 @@ namespace Drasatix.Mobil.UI
             Context = context;
         }
 
+        /// <summary>
+        /// The user is shown the page's origin and decides; nothing is granted unasked.
+        /// </summary>
         public override void OnPermissionRequest(PermissionRequest request)
         {
             (Context as Android.App.Activity).RunOnUiThread(() =>
             {
-                request.Grant(request.GetResources());
+                new Android.App.AlertDialog.Builder(Context)
+                    .SetMessage(request.Origin + " kamera ve mikrofonunuzu kullanmak istiyor.")
+                    .SetPositiveButton("Kabul Et", (s, e) => request.Grant(request.GetResources()))
+                    .SetNegativeButton("Reddet", (s, e) => request.Deny())
+                    .Show();
             });
         }
     }

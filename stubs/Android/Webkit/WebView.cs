@@ -60,12 +60,15 @@ namespace Android.Webkit
     {
         readonly string[] resources;
 
-        internal PermissionRequest(string[] resources)
+        internal PermissionRequest(Android.Net.Uri origin, string[] resources)
         {
+            Origin = origin;
             this.resources = resources;
         }
 
         internal string[] Granted { get; private set; }
+
+        public Android.Net.Uri Origin { get; }
 
         public string[] GetResources()
         {
@@ -75,6 +78,11 @@ namespace Android.Webkit
         public void Grant(string[] resources)
         {
             Granted = resources;
+        }
+
+        public void Deny()
+        {
+            Granted = new string[0];
         }
     }
 

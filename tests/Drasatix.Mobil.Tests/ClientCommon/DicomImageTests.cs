@@ -28,15 +28,18 @@ namespace Drasatix.Mobil.Tests.ClientCommon
             Assert.Equal(2, std, 3);
         }
 
-        [Fact]
-        public void ROIOfSignedImageReadsNegativeSamples()
+        /// <summary>A region of negative values only (air in CT) is measured as any other.</summary>
+        [Theory]
+        [InlineData(-100, 300, 100, 200)]
+        [InlineData(-1000, -990, -995, 5)]
+        public void ROIOfSignedImageReadsNegativeSamples(short first, short second, float expectedMean, float expectedStd)
         {
-            DicomImage image = Image16(2, 1, 1, -100, 300);
+            DicomImage image = Image16(2, 1, 1, first, second);
 
             image.CalculateROI(0, 0, 2, 1, out float mean, out float std);
 
-            Assert.Equal(100, mean, 3);
-            Assert.Equal(200, std, 3);
+            Assert.Equal(expectedMean, mean, 3);
+            Assert.Equal(expectedStd, std, 3);
         }
 
         [Fact]
@@ -67,7 +70,7 @@ namespace Drasatix.Mobil.Tests.ClientCommon
         [Fact]
         public void HalfSizeImageKeepsEveryOtherPixelAndThePhysicalSize()
         {
-            DicomImage image = Image16(5, 3, 0, 0, 1, 2, 3, 4, 10, 11, 12, 13, 14, 20, 21, 22, 23, 24);
+            DicomImage image = Image16(5, 3, 1, -100, 1, 300, 3, 4, 10, 11, 12, 13, 14, 20, 21, 22, 23, 24);
 
             DicomImage half = image.DownHalfSizeImage();
 
@@ -75,9 +78,22 @@ namespace Drasatix.Mobil.Tests.ClientCommon
             Assert.Equal(2, half.Height);
             short[] samples = new short[6];
             Buffer.BlockCopy(half.Data, 0, samples, 0, 12);
-            Assert.Equal(new short[] { 0, 2, 4, 20, 22, 24 }, samples);
+            Assert.Equal(new short[] { -100, 300, 4, 20, 22, 24 }, samples);
             Assert.Equal(5 * 0.5f / 3, half.PixelSpacing.X, 4);
             Assert.Equal(3 * 0.25f / 2, half.PixelSpacing.Y, 4);
+            // The halved image's samples are still read as signed.
+            half.CalculateROI(0, 0, 3, 2, out float mean, out _);
+            Assert.Equal(45, mean, 3);
+        }
+
+        [Fact]
+        public void HalfSizeOfAnEightBitImageKeepsEveryOtherPixel()
+        {
+            var image = new DicomImage { Width = 5, Height = 3, BitsAllocated = 8, BitsStored = 8, Data = new byte[] { 0, 1, 2, 3, 4, 10, 11, 12, 13, 14, 20, 21, 22, 23, 24 }, PixelSpacing = new PointF(1, 1) };
+
+            DicomImage half = image.DownHalfSizeImage();
+
+            Assert.Equal(new byte[] { 0, 2, 4, 20, 22, 24 }, half.Data);
         }
     }
 }

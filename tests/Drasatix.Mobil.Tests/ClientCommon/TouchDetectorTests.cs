@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using Drasatix.Mobil.ClientCommon.GLES;
 using Drasatix.Mobil.ClientCommon.Touch;
+using Drasatix.Mobil.Common;
 using Xunit;
 
 namespace Drasatix.Mobil.Tests.ClientCommon
@@ -23,6 +25,17 @@ namespace Drasatix.Mobil.Tests.ClientCommon
 
             Assert.Equal(1, started);
             Assert.Equal(new List<(float, float)> { (10, -10), (30, 50) }, deltas);
+        }
+
+        [Fact]
+        public void AWindowLevelDragBeforeAnImageIsLoadedIsIgnored()
+        {
+            TouchDetector detector = new TouchDetector();
+            var renderer = new PlatformDicomRenderer(detector, new ThreadSafeIdGenerator(), null) { CanChangeWL = true };
+            detector.SetSize(1080, 1920);
+            detector.Down(100, 200);
+
+            Assert.Null(Record.Exception(() => detector.Move(110, 190)));
         }
     }
 }

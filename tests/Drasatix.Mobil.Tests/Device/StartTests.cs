@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using Xunit;
 
 namespace Drasatix.Mobil.Tests.Device
@@ -71,6 +72,14 @@ namespace Drasatix.Mobil.Tests.Device
         public void SignOnBySsoOpensTheMainScreenWithThePools()
         {
             ToSignOn(App);
+            // A navigation inside the sign-on page asks for the page once.
+            using (var pages = new PageServer(request => "<html><body>Ortak Giriş Noktası</body></html>"))
+            {
+                App.Phone.Run("navigate WebViewLoginSSO " + pages.Url + "giris");
+                App.Phone.WaitFor("WebViewLoginSSO url " + pages.Url + "giris (200)", AppFixture.Patience);
+                Thread.Sleep(200);
+                Assert.Equal(1, pages.Requests);
+            }
 
             SignOn(App, "Radyo.2024");
 

@@ -57,6 +57,14 @@ namespace Drasatix.Mobil.Tests.Server
             Assert.Equal(response.Token.AccessToken, saved.UserToken.AccessToken);
             Assert.Equal("Bearer", saved.UserToken.TokenType);
             Assert.Equal(3600, saved.UserToken.ExpiresIn);
+            Assert.DoesNotContain(Seed.RadiologistPassword, App.Resolve<PlatformStorage>().ReadAllText("user.json"));
+
+            // Reset deletes the file and puts the defaults back (Dispose signs in and saves again).
+            saved.Reset();
+
+            Assert.False(App.Resolve<PlatformStorage>().FileExists("user.json"));
+            Assert.Null(saved.Username);
+            Assert.Null(saved.UserToken);
         }
 
         [Fact]

@@ -1,6 +1,12 @@
 using System;
+using System.Net.WebSockets;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Threading.Tasks;
+using Drasatix.Mobil.ClientCommon.IO;
+using Drasatix.Mobil.ClientCommon.MVVM.ViewModels;
+using Drasatix.Mobil.ClientCommon.Network;
+using Drasatix.Mobil.ClientCommon.Platform;
 using Drasatix.Mobil.Tests.Viewer;
 using Xunit;
 
@@ -216,6 +222,57 @@ namespace Drasatix.Mobil.Tests.Telecon
             Radiologist.WaitFor("Switch status_switch off");
         }
 
+        /// <summary>A list longer than the socket's 4 KB buffer comes in parts and is read whole.</summary>
+        [Fact]
+        public async Task AUserNameLongerThanTheSocketBufferIsListedWhole()
+        {
+            OpenPanels();
+            Radiologist.Send("tap status_switch");
+            Radiologist.WaitFor("Switch status_switch on");
+            string name = new string('a', 5000) + "@drasatix.test";
+
+            using (var peer = new ClientWebSocket())
+            {
+                await peer.ConnectAsync(new Uri(DrasatixConstants.URLConstants.TeleconsultationSocketURL + name), CancellationToken.None);
+                Radiologist.WaitFor("[0] TextView \"" + name + ": -\"");
+            }
+            Radiologist.Send("tap status_switch");
+            Radiologist.WaitFor("Switch status_switch off");
+        }
+
+        /// <summary>Signing out ends the container screen and its socket: the other list loses the user.</summary>
+        [Fact]
+        public void SigningOutWhileOnlineTakesTheUserOffTheOthersList()
+        {
+            OpenPanels();
+            Consultant.Send("tap status_switch");
+            Consultant.WaitFor("Switch status_switch on");
+            Radiologist.Send("tap status_switch");
+            Radiologist.WaitFor("[0] TextView \"konsultan@drasatix.test: Kas-İskelet\"");
+
+            Consultant.Send("tap button_close_telecon", "tap fragment_main[2]", "tap RecyclerViewMenu[5]", "dialog positive");
+            Consultant.WaitFor("activity: LoginActivity");
+            Radiologist.WaitFor("ListView lst_telecon\n    SXKWebView");
+
+            Radiologist.Send("tap status_switch");
+            Radiologist.WaitFor("Switch status_switch off");
+            Consultant.Send("navigate WebViewLoginSSO " + App.ServerUrl + "/viewer/signon?username=konsultan@drasatix.test&password=Konsul.2024");
+            Consultant.WaitFor("permission request: android.permission.CAMERA");
+            Consultant.Send("deny");
+        }
+
+        /// <summary>Without a token the hub refuses the panel's connection, and the panel says so instead of connecting on.</summary>
+        [Fact]
+        public void APanelWithoutATokenTellsTheConnectionFailed()
+        {
+            var container = new ContainerViewModel(null, App.Resolve<APIHandler>(), new UserInformation(App.Resolve<PlatformStorage>()), App.Resolve<PlatformDetailsRetriever>());
+
+            container.StartTelecon();
+            container.OpenTelecon();
+
+            AppFixture.WaitUntil(() => container.TeleconMessage == "Bağlantı Kurulamadı.", "the refused connection is told");
+        }
+
         [Fact]
         public void AnAcceptedConferenceRequestLoadsTheRoomOnBothUntilClosed()
         {
@@ -234,7 +291,7 @@ namespace Drasatix.Mobil.Tests.Telecon
             Consultant.WaitFor("WebView webview_teleconsultation url " + room + " (200)", "LinearLayout layout_telecon_message gone");
 
             Radiologist.Send("tap button_closejitsi");
-            Radiologist.WaitFor("Button button_closejitsi gone", "WebView webview_teleconsultation url  ()");
+            Radiologist.WaitFor("Button button_closejitsi gone", "WebView webview_teleconsultation url about:blank ()");
             Consultant.Send("tap button_closejitsi", "tap status_switch");
             Radiologist.Send("tap status_switch");
             Consultant.WaitFor("Switch status_switch off");

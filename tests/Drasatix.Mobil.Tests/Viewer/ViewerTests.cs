@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Text.Json;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
 using Drasatix.Mobil.ClientCommon.IO;
 using Drasatix.Mobil.ClientCommon.MVVM.ViewModels;
@@ -319,6 +321,57 @@ namespace Drasatix.Mobil.Tests.Viewer
             };
             App.OnUi(() => Surface.SetStudy(study, true));
             App.Phone.WaitFor("TextViewState \"Hastane WADO sunucusunda hata oluştu.", AppFixture.Patience);
+            // A pinch with no image is declined, so the view is not left scaling.
+            App.Phone.Run("pinch SurfaceView 2");
+            Assert.False(Surface.DicomRenderer.IsScaling);
+
+            // An answer that is no image (a web page) ends the download with the same message.
+            study.RetrieveLocationUIDList[0] = App.ServerUrl + "/viewer/?";
+            App.OnUi(() => Surface.SetStudy(study, true));
+            App.Phone.WaitFor("TextViewState \"Hastane WADO sunucusunda hata oluştu.", AppFixture.Patience);
+            Assert.False(Surface.IsDownLoadingInProgress);
+            App.Phone.Run("back");
+        }
+
+        /// <summary>
+        /// The first series' image is held back until the viewer has gone on to the next series;
+        /// it then comes too late and is dropped.
+        /// </summary>
+        [Fact]
+        public void AnImageOfASeriesLeftDuringItsDownloadIsDropped()
+        {
+            OpenCT();
+            var held = new ManualResetEventSlim();
+            using (var pages = new PageServer(request =>
+            {
+                bool first = request.Url.Query.Contains("seriesuid=9.8.7.1&");
+                if (first)
+                {
+                    held.Wait(AppFixture.Patience);
+                }
+                return JsonSerializer.Serialize(Images.Json(first ? Axial : Topogram, 1));
+            }))
+            {
+                var study = new DicomStudy
+                {
+                    StudyInstanceUID = "9.8.7",
+                    RetrieveLocationUIDList = new List<string> { pages.Url + "wado?" },
+                    SeriesList = new List<DicomSeries>
+                    {
+                        new DicomSeries { SeriesIntanceUID = "9.8.7.1", Instances = new List<DicomInstance> { new DicomInstance { SOPInstanceUID = "9.8.7.1.1", InstanceNumber = 1 } } },
+                        new DicomSeries { SeriesIntanceUID = "9.8.7.2", Instances = new List<DicomInstance> { new DicomInstance { SOPInstanceUID = "9.8.7.2.1", InstanceNumber = 1 } } }
+                    }
+                };
+                App.OnUi(() => Surface.SetStudy(study, true));
+                AppFixture.WaitUntil(() => pages.Requests == 1, "the first series' image is asked for");
+
+                App.OnUi(() => Surface.NextSeriesCommand.Execute(null));
+                AppFixture.WaitUntil(() => !Surface.IsDownLoadingInProgress, "the second series is downloaded");
+                held.Set();
+                Thread.Sleep(1000);
+
+                Assert.Equal(100, Surface.DownloadingProgress);
+            }
             App.Phone.Run("back");
         }
     }

@@ -345,14 +345,14 @@ namespace Drasatix.Mobil.ClientCommon.GLES
             var di = this;
             int newHeight = di.Height / 2 + di.Height % 2; //burada çözünürlüğü yarıya yarıya düşüyor
             int newWidth = di.Width / 2 + di.Width % 2;
-            var newData = new byte[newHeight * newWidth * di.BitsAllocated / 8 * di.BitsAllocated / 8];
+            var newData = new byte[newHeight * newWidth * di.BitsAllocated / 8];
             for (int j = 0; j < newHeight * di.BitsAllocated / 8; j += di.BitsAllocated / 8)
             {
                 for (int i = 0; i < newWidth * di.BitsAllocated / 8; i += di.BitsAllocated / 8)
                 {
                     for (int n = 0; n < di.BitsAllocated / 8; n++)
 
-                        newData[j * newWidth + i + n] = di.Data[j * di.Width * di.BitsAllocated / 8 + i * di.BitsAllocated / 8 + n];
+                        newData[j * newWidth + i + n] = di.Data[j * di.Width * 2 + i * 2 + n];
                 }
             }
             // Spacing is scaled so the physical size stays the same: a width of 512 at 0.5 spacing
@@ -375,7 +375,8 @@ namespace Drasatix.Mobil.ClientCommon.GLES
                 Slope = Slope,
                 PixelSpacing = new PointF(newSpacingX, newSpacingY),
                 BitsAllocated = BitsAllocated,
-                BitsStored = BitsStored
+                BitsStored = BitsStored,
+                PixelRepresentation = PixelRepresentation
 
             };
 
@@ -478,15 +479,16 @@ namespace Drasatix.Mobil.ClientCommon.GLES
                 }
             }
 
-            // Mean and std are set only when the summed value is above zero; a zero or negative
-            // total, or an empty rectangle, leaves both at 0.
-            if (tsum > 0)
+            // Mean and std are set when the rectangle holds a pixel; an empty rectangle leaves both
+            // at 0.
+            if (count > 0)
             {
                 mean = tsum / count;
                 // Variance as mean of squares minus squared mean: values 2 and 4 give tsum2 20,
-                // 20/2 - 3*3 = 1, so std is 1.
+                // 20/2 - 3*3 = 1, so std is 1. Rounding can leave a uniform region slightly below
+                // zero, which counts as 0.
                 var stdValue = (tsum2) / count - mean * mean;
-                std = (float)Math.Sqrt(stdValue);
+                std = (float)Math.Sqrt(Math.Max(stdValue, 0));
             }
 
             sw.Stop();

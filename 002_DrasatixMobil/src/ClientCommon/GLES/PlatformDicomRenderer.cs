@@ -355,7 +355,7 @@ namespace Drasatix.Mobil.ClientCommon.GLES
 
         private void DeltaChanged(float deltaX, float deltaY)
         {
-            if (!IsScaling && CanChangeWL)
+            if (Image != null && !IsScaling && CanChangeWL)
             {
                 // A full-width horizontal drag moves the center by one ImageRange. Example: a 2048
                 // range and a half-width drag left move the center up by 1024.
@@ -462,7 +462,7 @@ namespace Drasatix.Mobil.ClientCommon.GLES
 
             if (Image.BitsAllocated == 8)
             {
-                if (Image.PhotometricInterpretation == PIType.RGB)
+                if (Image.PhotometricInterpretation == PIType.RGB || Image.PhotometricInterpretation == PIType.ARGB)
                 {
                     Shader = UnsignedByteThreeComponentShader;
                 }
@@ -474,11 +474,12 @@ namespace Drasatix.Mobil.ClientCommon.GLES
 
             // The new shader's uniform locations have to be looked up again on the next Render.
             AreLocationsLoaded = false;
-            // The old texture is freed before it is replaced. The new one is only created on the
-            // GL side on its first Use.
+            // The old texture is freed before it is replaced, and dropped, so an image no texture
+            // class takes draws none. The new one is only created on the GL side on its first Use.
             if (Texture != null)
             {
                 Texture.DeleteTexture();
+                Texture = null;
             }
 
             if (Image.BitsAllocated == 16)

@@ -55,7 +55,7 @@ namespace Drasatix.Mobil.ClientCommon.IO
         {
             Storage.DeleteFile(DataFileName);
             var type = GetType();
-            var instance = Activator.CreateInstance(type) as ClientData;
+            var instance = Activator.CreateInstance(type, Storage) as ClientData;
             CopyJsonFieldsFrom(instance);
         }
 

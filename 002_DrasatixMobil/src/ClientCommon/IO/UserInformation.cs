@@ -1,4 +1,5 @@
 using System;
+using Newtonsoft.Json;
 using Drasatix.Mobil.Common.Remote;
 using Drasatix.Mobil.ClientCommon.Platform;
 
@@ -8,6 +9,8 @@ namespace Drasatix.Mobil.ClientCommon.IO
     {
         public DrasatixToken UserToken { get; set; }
         public string Username { get; set; }
+        /// <summary>Kept in memory for AutoLogin and never written to the data file.</summary>
+        [JsonIgnore]
         public string Password { get; set; }
         public bool KeepSignin { get; set; }
         public DateTime FirstSigninTime { get; set; }

@@ -18,6 +18,7 @@ namespace Drasatix.Mobil.ClientCommon.Managers
         protected PlatformDetails PlatformDetails;
         protected APIHandler APIHandler;
         protected List<CrashLog> Crashes = new List<CrashLog>();
+        protected List<string> CrashFiles = new List<string>();
 
         public ClientCrashManager(PlatformStorage storage, PlatformDetailsRetriever platformDetailsRetriever, APIHandler apiHandler)
         {
@@ -44,6 +45,7 @@ namespace Drasatix.Mobil.ClientCommon.Managers
                     CrashLog crash = new CrashLog();
                     Storage.PopulateObjectFromJsonFile(crash, item);
                     Crashes.Add(crash);
+                    CrashFiles.Add(item);
                 }
                 catch (Exception ex)
                 {
@@ -116,12 +118,15 @@ namespace Drasatix.Mobil.ClientCommon.Managers
         }
 
         /// <summary>
-        /// Deletes the whole folder, including crash files written after Load ran, which were never
-        /// sent.
+        /// Deletes the crash files that Load read, so a file written after Load ran stays for the
+        /// next send.
         /// </summary>
         private void DeleteCrashes()
         {
-            Storage.DeleteDirectory("Logs/Crashes");
+            foreach (var file in CrashFiles)
+            {
+                Storage.DeleteFile(file);
+            }
             Storage.DeleteFile("Logs/crash.json");
         }
     }

@@ -9,6 +9,7 @@ namespace Drasatix.Mobil.ClientCommon.Models
     public class DicomDownloadItem
     {
         public string StudyInstanceUID { get; set; }
+        public string SeriesInstanceUID { get; set; }
         public string Filename { get; set; }
         public string URL { get; set; }
         public int InstanceNumber { get; set; }

@@ -261,10 +261,10 @@ namespace Drasatix.Mobil.ClientCommon.Network
             HttpClient httpClient = new HttpClient();
             httpClient.DefaultRequestHeaders.Accept.Clear();
             httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-            var response = httpClient.PostAsync(url,null).Result;
+            var response = await httpClient.PostAsync(url,null);
             if (response.IsSuccessStatusCode)
             {
-                string jsonRes = response.Content.ReadAsStringAsync().Result;
+                string jsonRes = await response.Content.ReadAsStringAsync();
                 TokenParent parent = JsonConvert.DeserializeObject<TokenParent>(jsonRes);
                 DrasatixToken drasatixToken = new DrasatixToken();
                 drasatixToken.AccessToken = parent.Token.AccessToken;
@@ -611,6 +611,10 @@ namespace Drasatix.Mobil.ClientCommon.Network
                     var response = httpClient.GetAsync("GetOrderDetailsMobile?workflowId=" + orderId).Result;
 
                     var success = response.IsSuccessStatusCode;
+                    if (!success)
+                    {
+                        return CreateExceptionResponse<GetOrderDetailsResponse>(new Exception("Geçersiz istek."));
+                    }
                     string responseString = response.Content.ReadAsStringAsync().Result;
 
                     GetOrderDetailsTeleradyolojiResponse responses = JsonConvert.DeserializeObject<GetOrderDetailsTeleradyolojiResponse>(responseString);
@@ -890,7 +894,10 @@ namespace Drasatix.Mobil.ClientCommon.Network
             }
 
             HttpClient httpClient = new HttpClient();
-            httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue(UserInformation.UserToken.TokenType, UserInformation.UserToken.AccessToken);
+            if (UserInformation.UserToken != null)
+            {
+                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue(UserInformation.UserToken.TokenType, UserInformation.UserToken.AccessToken);
+            }
 
             var response = await httpClient.GetAsync(url);
             return response;

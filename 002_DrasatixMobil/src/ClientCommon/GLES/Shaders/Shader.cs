@@ -42,6 +42,10 @@ namespace Drasatix.Mobil.ClientCommon.GLES.Shaders
         /// </summary>
         protected void Compile()
         {
+            // The objects of an earlier failed try are deleted first (GL ignores the name 0).
+            GL.DeleteProgram(GLProgram);
+            GL.DeleteShader(VertexShaderId);
+            GL.DeleteShader(FragmentShaderId);
             GLProgram = GL.CreateProgram();
 
             VertexShaderId = GL.CreateShader(ShaderType.VertexShader);

@@ -408,7 +408,8 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                 else
                 {
                     HubConnection = new HubConnection(DrasatixConstants.URLConstants.SignalingURL);
-                    HubConnection.Headers.Add("Authorization", UserInformation.UserToken.AccessToken);
+                    if (UserInformation.UserToken != null)
+                        HubConnection.Headers.Add("Authorization", UserInformation.UserToken.AccessToken);
                     HubConnection.Headers.Add("DeviceType", DeviceType);
                     HubConnection.Headers.Add("MyDevice", PlatformDetails.UniqueID);
                 }
@@ -441,6 +442,10 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                     TeleconMessage = "Bağlantı Kuruluyor";
                     HubConnection.Start().ContinueWith(task =>
                     {
+                        // A start that fails (no connection, or the sign-in refused) ends the
+                        // connecting message.
+                        if (task.IsFaulted)
+                            TeleconMessage = "Bağlantı Kurulamadı.";
                     });
                     HubConnection.Error += (Exception e) =>
                     {
@@ -540,7 +545,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                 ActiveCallId = response.CallId;
                 RTCURL = response.RoomUrl;
                 ISRTCWindowEnabled = true;
-                ViewerVM.CanShowRightSurface = false;
+                if (ViewerVM != null) ViewerVM.CanShowRightSurface = false;
             }
         }
 
@@ -722,13 +727,13 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
 
         private void SaveScreenState()
         {
-            ViewerVM.SaveState();
+            if (ViewerVM != null) ViewerVM.SaveState();
             if (SaveState != null) SaveState();
         }
 
         private void RestoreScreenState()
         {
-            ViewerVM.RestoreState();
+            if (ViewerVM != null) ViewerVM.RestoreState();
             if (RestoreState != null) RestoreState();
         }
 
@@ -824,6 +829,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                     int StackIndex = ViewerVM.GenerateStackIndexFromFromSeries(ViewerVM.ActiveSurfaceViewVM.FirstDicomSeries);
                     SendItemStack(StackIndex);
                     timer.Stop();
+                    timer.Dispose();
                 };
             }
         }

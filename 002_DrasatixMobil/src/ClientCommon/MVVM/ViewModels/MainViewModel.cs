@@ -475,10 +475,9 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
             // Spaces are stripped before splitting, so "CT, MR" becomes ["CT", "MR"]. Throws if
             // SearchParameterModality is null; Clear keeps it at an empty string.
             var modalitylist = SearchParameterModality.Replace(" ", "").Split(',').ToList();
-            // Removes only the first empty entry, so "CT,,MR," still leaves one "" in the list. An
-            // empty field gives [""], which this turns into an empty list so it counts as no
-            // criterion.
-            modalitylist.Remove("");
+            // Removes every empty entry, so "CT,,MR," gives ["CT", "MR"]. An empty field gives
+            // [""], which this turns into an empty list so it counts as no criterion.
+            modalitylist.RemoveAll(string.IsNullOrEmpty);
             DateTime? startDate = null, endDate = null;
             if (DateTime.TryParse(SearchParameterStartDate, out DateTime tempStartDate))
             {
@@ -675,12 +674,12 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                     {
                         SelectedWorkFlow.Report = response.Result.Report;
 
-                        // When the server sends no format, it is guessed from the text. The RTF
-                        // check runs second, so a text containing both markers ends up as "RTF".
-                        // Throws if ApprovedText is null.
-                        if (SelectedWorkFlow.Report.ApprovedTextFormat == null)
+                        // When the server sends no format, it is guessed from the text, the HTML
+                        // marker in any case. The RTF check runs second, so a text containing both
+                        // markers ends up as "RTF". A report without text keeps no format.
+                        if (SelectedWorkFlow.Report.ApprovedTextFormat == null && SelectedWorkFlow.Report.ApprovedText != null)
                         {
-                            if (SelectedWorkFlow.Report.ApprovedText.Contains("HTML"))
+                            if (SelectedWorkFlow.Report.ApprovedText.Contains("HTML", StringComparison.OrdinalIgnoreCase))
                                 SelectedWorkFlow.Report.ApprovedTextFormat = "HTML";
                             if (SelectedWorkFlow.Report.ApprovedText.Contains("rtf"))
                                 SelectedWorkFlow.Report.ApprovedTextFormat = "RTF";

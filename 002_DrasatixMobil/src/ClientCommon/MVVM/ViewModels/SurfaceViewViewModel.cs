@@ -554,8 +554,11 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
 
             CanShowStateText = false;
             StateText = "";
-            DownloadResults.Clear();
-            DownloadableItems.Clear();
+            lock (ThreadSafe)
+            {
+                DownloadResults.Clear();
+                DownloadableItems.Clear();
+            }
             // Loading null empties the renderer, so no image from the previous series or study
             // stays visible.
             DicomRenderer.Load(null);
@@ -679,8 +682,11 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
             CanShowStateText = false;
             StateText = "";
             DownloadingProgress = 0;
-            DownloadResults.Clear();
-            DownloadableItems.Clear();
+            lock (ThreadSafe)
+            {
+                DownloadResults.Clear();
+                DownloadableItems.Clear();
+            }
             IsDownLoadingInProgress = true;
             // The JSON variant of the retrieve endpoint is requested, because the responses are
             // parsed as DicomImage JSON.
@@ -695,7 +701,8 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                     Filename = instance.SOPInstanceUID,
                     URL = FinalDicomAddress,
                     InstanceNumber = instance.InstanceNumber.Value,
-                    StudyInstanceUID = studyUID
+                    StudyInstanceUID = studyUID,
+                    SeriesInstanceUID = seriesUID
                 };
                 DownloadableItems.Enqueue(diItem);
             }
@@ -726,10 +733,10 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                             {
                                 var CachedDicom = response.Result;
 
-                                // This skips results that belong to a study other than the one now
-                                // shown. A study switch during the async load would otherwise mix
-                                // images from two studies.
-                                if (FirstDicomStudy.StudyInstanceUID == CachedDicom.Item.StudyInstanceUID)
+                                // This skips results that belong to a study or series other than the
+                                // one now shown, and ends their chain. A switch during the async load
+                                // would otherwise mix images from two series.
+                                if (FirstDicomSeries?.SeriesIntanceUID == CachedDicom.Item.SeriesInstanceUID && FirstDicomStudy.StudyInstanceUID == CachedDicom.Item.StudyInstanceUID)
                                 {
                                     string CachedFileContent = CachedDicom.Data;
 
@@ -742,22 +749,25 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                                         }
                                         deserialized.CheckData();
 
-                                        // The study is checked again after deserializing, because
-                                        // SetStudy may have run on another thread while the JSON
-                                        // was parsed.
-                                        if (FirstDicomStudy.StudyInstanceUID == CachedDicom.Item.StudyInstanceUID)
+                                        // The study and series are checked again after
+                                        // deserializing, because SetStudy may have run on another
+                                        // thread while the JSON was parsed.
+                                        lock (ThreadSafe)
                                         {
-                                            DownloadResults.Add(new DicomDownloadResult() { InstanceNumber = CachedDicom.Item.InstanceNumber, Image = deserialized });
-                                            // Progress is the percentage of the series' instance
-                                            // count, truncated. For example, 3 of 8 results gives
-                                            // (int)37.5 = 37.
-                                            DownloadingProgress = (int)(((double)DownloadResults.Count / FirstDicomSeries.Instances.Count) * 100);
-                                            // Only the first result is shown right away, so the
-                                            // viewer has an image before the rest of the series
-                                            // arrives. Later results are only stored for stepping.
-                                            if (DownloadResults.Count == 1)
+                                            if (FirstDicomSeries?.SeriesIntanceUID == CachedDicom.Item.SeriesInstanceUID && FirstDicomStudy.StudyInstanceUID == CachedDicom.Item.StudyInstanceUID)
                                             {
-                                                SetImage(DownloadResults[0].Image);
+                                                DownloadResults.Add(new DicomDownloadResult() { InstanceNumber = CachedDicom.Item.InstanceNumber, Image = deserialized });
+                                                // Progress is the percentage of the series' instance
+                                                // count, truncated. For example, 3 of 8 results gives
+                                                // (int)37.5 = 37.
+                                                DownloadingProgress = (int)(((double)DownloadResults.Count / FirstDicomSeries.Instances.Count) * 100);
+                                                // Only the first result is shown right away, so the
+                                                // viewer has an image before the rest of the series
+                                                // arrives. Later results are only stored for stepping.
+                                                if (DownloadResults.Count == 1)
+                                                {
+                                                    SetImage(DownloadResults[0].Image);
+                                                }
                                             }
                                         }
                                         DownloadFile();
@@ -774,10 +784,10 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
 
                                 if (!string.IsNullOrEmpty(fileContent))
                                 {
-                                    // The same study guard as the cached path. A response for a
-                                    // study that is no longer loaded is dropped, and the chain
-                                    // does not continue.
-                                    if (FirstDicomStudy.StudyInstanceUID == dicomResponse.Item.StudyInstanceUID)
+                                    // The same study and series guard as the cached path. A
+                                    // response for a series that is no longer loaded is dropped,
+                                    // and the chain does not continue.
+                                    if (FirstDicomSeries?.SeriesIntanceUID == dicomResponse.Item.SeriesInstanceUID && FirstDicomStudy.StudyInstanceUID == dicomResponse.Item.StudyInstanceUID)
                                     {
                                         var deserialized = JsonConvert.DeserializeObject<DicomImage>(fileContent);
                                         if (string.IsNullOrEmpty(deserialized.ID))
@@ -786,17 +796,20 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                                         }
                                         deserialized.CheckData();
 
-                                        if (FirstDicomStudy.StudyInstanceUID == dicomResponse.Item.StudyInstanceUID)
+                                        lock (ThreadSafe)
                                         {
-                                            // The raw JSON is cached under the SOP instance UID,
-                                            // the same key CachedFileExists checks, so the next
-                                            // visit to this series loads from the cache.
-                                            CacheHandler.CacheFile(dicomResponse.Item.Filename, dicomResponse.Data);
-                                            DownloadResults.Add(new DicomDownloadResult() { InstanceNumber = dicomResponse.Item.InstanceNumber, Image = deserialized });
-                                            DownloadingProgress = (int)(((double)DownloadResults.Count / FirstDicomSeries.Instances.Count) * 100);
-                                            if (DownloadResults.Count == 1)
+                                            if (FirstDicomSeries?.SeriesIntanceUID == dicomResponse.Item.SeriesInstanceUID && FirstDicomStudy.StudyInstanceUID == dicomResponse.Item.StudyInstanceUID)
                                             {
-                                                SetImage(DownloadResults[0].Image);
+                                                // The raw JSON is cached under the SOP instance UID,
+                                                // the same key CachedFileExists checks, so the next
+                                                // visit to this series loads from the cache.
+                                                CacheHandler.CacheFile(dicomResponse.Item.Filename, dicomResponse.Data);
+                                                DownloadResults.Add(new DicomDownloadResult() { InstanceNumber = dicomResponse.Item.InstanceNumber, Image = deserialized });
+                                                DownloadingProgress = (int)(((double)DownloadResults.Count / FirstDicomSeries.Instances.Count) * 100);
+                                                if (DownloadResults.Count == 1)
+                                                {
+                                                    SetImage(DownloadResults[0].Image);
+                                                }
                                             }
                                         }
                                         DownloadFile();
@@ -807,8 +820,11 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                                     // An empty response ends the whole series download. Progress
                                     // is forced to 100, the queue and results are emptied, and the
                                     // error text is shown.
-                                    DownloadResults.Clear();
-                                    DownloadableItems.Clear();
+                                    lock (ThreadSafe)
+                                    {
+                                        DownloadResults.Clear();
+                                        DownloadableItems.Clear();
+                                    }
                                     DownloadingProgress = 100;
                                     CanShowStateText = true;
                                     StateText = "Hastane WADO sunucusunda hata oluştu. Lütfen daha sonra tekrar deneyiniz.";
@@ -822,7 +838,15 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                 {
                     IsDownLoadingInProgress = false;
                 }
-            });
+            }).ContinueWith(failed =>
+            {
+                // A step that fails (an answer or a cached file that is no image) ends the
+                // download with the error text too, so the progress does not stay on.
+                DownloadableItems.Clear();
+                CanShowStateText = true;
+                StateText = "Hastane WADO sunucusunda hata oluştu. Lütfen daha sonra tekrar deneyiniz.";
+                IsDownLoadingInProgress = false;
+            }, TaskContinuationOptions.OnlyOnFaulted);
         }
 
         /// <summary>
@@ -832,46 +856,54 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
         /// </summary>
         private void ChangeImage(bool IsTowardsNext)
         {
-            var PrevIndex = DicomImageIndex;
-            if (IsTowardsNext)
+            lock (ThreadSafe)
             {
-                DicomImageIndex++;
-                if (DicomImageIndex == DownloadResults.Count) { DicomImageIndex = 0; }
-            }
-            else
-            {
-                DicomImageIndex--;
-                if (DicomImageIndex == -1) { DicomImageIndex = DownloadResults.Count - 1; }
-            }
+                var PrevIndex = DicomImageIndex;
+                if (IsTowardsNext)
+                {
+                    DicomImageIndex++;
+                    if (DicomImageIndex == DownloadResults.Count) { DicomImageIndex = 0; }
+                }
+                else
+                {
+                    DicomImageIndex--;
+                    if (DicomImageIndex == -1) { DicomImageIndex = DownloadResults.Count - 1; }
+                }
 
-            var NewElement = DownloadResults.ElementAtOrDefault(DicomImageIndex);
+                var NewElement = DownloadResults.ElementAtOrDefault(DicomImageIndex);
 
-            if (NewElement != null)
-            {
-                SetImage(DownloadResults[DicomImageIndex].Image);
-                // The renderer is told explicitly that image data changed, in addition to the Load
-                // done inside SetImage.
-                DicomRenderer.SendUpdateImageData();
-            }
-            else
-            {
-                DicomImageIndex = PrevIndex;
+                if (NewElement != null)
+                {
+                    SetImage(DownloadResults[DicomImageIndex].Image);
+                    // The renderer is told explicitly that image data changed, in addition to the Load
+                    // done inside SetImage.
+                    DicomRenderer.SendUpdateImageData();
+                }
+                else
+                {
+                    DicomImageIndex = PrevIndex;
+                }
             }
         }
 
         /// <summary>
         /// The index is assigned before the lookup. An out-of-range index throws inside the try,
-        /// and that is swallowed, so nothing is shown but DicomImageIndex keeps the new value.
+        /// and that is swallowed, so nothing is shown and DicomImageIndex goes back to its old value.
         /// </summary>
         public void ChangeImageIndex(int imageIndex)
         {
-            try
+            lock (ThreadSafe)
             {
-                DicomImageIndex = imageIndex;
-                SetImage(DownloadResults[DicomImageIndex].Image);
-            }
-            catch (Exception)
-            {
+                var PrevIndex = DicomImageIndex;
+                try
+                {
+                    DicomImageIndex = imageIndex;
+                    SetImage(DownloadResults[DicomImageIndex].Image);
+                }
+                catch (Exception)
+                {
+                    DicomImageIndex = PrevIndex;
+                }
             }
         }
 
