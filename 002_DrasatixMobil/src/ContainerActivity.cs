@@ -563,19 +563,13 @@ namespace Drasatix.Mobil
             ViewerScreen.ConfigureScreen();
         }
 
+        /// <summary>
+        /// A page's camera or microphone request is asked of the user as in the telecon view.
+        /// </summary>
         internal class ExtendWebChromeClient : SXKWebChromeClient
         {
-            private Activity mContext;
-
             public ExtendWebChromeClient(Activity context) : base(context)
             {
-                mContext = context;
-            }
-
-            [Android.Annotation.TargetApi(Value = 21)]
-            public override void OnPermissionRequest(PermissionRequest request)
-            {
-                base.OnPermissionRequest(request);
             }
         }
 

@@ -31,7 +31,8 @@ namespace Drasatix.Mobil.Tests.ClientCommon
         public void AWindowLevelDragBeforeAnImageIsLoadedIsIgnored()
         {
             TouchDetector detector = new TouchDetector();
-            var renderer = new PlatformDicomRenderer(detector, new ThreadSafeIdGenerator(), null) { CanChangeWL = true };
+            // The renderer follows the detector's drags from its construction.
+            _ = new PlatformDicomRenderer(detector, new ThreadSafeIdGenerator(), null) { CanChangeWL = true };
             detector.SetSize(1080, 1920);
             detector.Down(100, 200);
 
