@@ -23,7 +23,7 @@ namespace Com.Teldazo.Smrv.Listener {
 #pragma warning disable 0649
 		public EventHandler<BeginMenuSwipeFractionEventArgs> BeginMenuSwipeFractionHandler;
 #pragma warning restore 0649
-		public void BeginMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout? p0, float p1)
+		public void BeginMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout p0, float p1)
 		{
 			// Copying the handler first means a handler removed on another thread between the
 			// check and the call does not cause a null call.
@@ -35,7 +35,7 @@ namespace Com.Teldazo.Smrv.Listener {
 #pragma warning disable 0649
 		public EventHandler<EndMenuSwipeFractionEventArgs> EndMenuSwipeFractionHandler;
 #pragma warning restore 0649
-		public void EndMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout? p0, float p1)
+		public void EndMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout p0, float p1)
 		{
 			var __h = EndMenuSwipeFractionHandler;
 			if (__h != null)
@@ -53,13 +53,13 @@ namespace Com.Teldazo.Smrv.Listener {
 
 	public class BeginMenuSwipeFractionEventArgs : global::System.EventArgs {
 
-		public BeginMenuSwipeFractionEventArgs (global::Com.Teldazo.Smrv.SwipeMenuLayout? p0, float p1)
+		public BeginMenuSwipeFractionEventArgs (global::Com.Teldazo.Smrv.SwipeMenuLayout p0, float p1)
 		{
 			this.p0 = p0;
 			this.p1 = p1;
 		}
-		global::Com.Teldazo.Smrv.SwipeMenuLayout? p0;
-		public global::Com.Teldazo.Smrv.SwipeMenuLayout? P0 {
+		global::Com.Teldazo.Smrv.SwipeMenuLayout p0;
+		public global::Com.Teldazo.Smrv.SwipeMenuLayout P0 {
 			get { return p0; }
 		}
 
@@ -71,13 +71,13 @@ namespace Com.Teldazo.Smrv.Listener {
 
 	public class EndMenuSwipeFractionEventArgs : global::System.EventArgs {
 
-		public EndMenuSwipeFractionEventArgs (global::Com.Teldazo.Smrv.SwipeMenuLayout? p0, float p1)
+		public EndMenuSwipeFractionEventArgs (global::Com.Teldazo.Smrv.SwipeMenuLayout p0, float p1)
 		{
 			this.p0 = p0;
 			this.p1 = p1;
 		}
-		global::Com.Teldazo.Smrv.SwipeMenuLayout? p0;
-		public global::Com.Teldazo.Smrv.SwipeMenuLayout? P0 {
+		global::Com.Teldazo.Smrv.SwipeMenuLayout p0;
+		public global::Com.Teldazo.Smrv.SwipeMenuLayout P0 {
 			get { return p0; }
 		}
 

@@ -20,7 +20,7 @@ namespace Com.Teldazo.Smrv.Listener {
 			get { return _members.JniPeerType.PeerReference.Handle; }
 		}
 
-		public static ISwipeFractionListener? GetObject (IntPtr handle, JniHandleOwnership transfer)
+		public static ISwipeFractionListener GetObject (IntPtr handle, JniHandleOwnership transfer)
 		{
 			return global::Java.Lang.Object.GetObject<ISwipeFractionListener> (handle, transfer);
 		}
@@ -70,7 +70,7 @@ namespace Com.Teldazo.Smrv.Listener {
 			JNIEnv.DeleteLocalRef (local_ref);
 		}
 
-		static Delegate? cb_beginMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F;
+		static Delegate cb_beginMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F;
 #pragma warning disable 0169
 		static Delegate GetBeginMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_FHandler ()
 		{
@@ -81,16 +81,15 @@ namespace Com.Teldazo.Smrv.Listener {
 
 		static void n_BeginMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, float p1)
 		{
-			global::Com.Teldazo.Smrv.Listener.ISwipeFractionListener __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Listener.ISwipeFractionListener> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			global::Com.Teldazo.Smrv.SwipeMenuLayout? p0 = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.SwipeMenuLayout> (native_p0, JniHandleOwnership.DoNotTransfer);
-			// The null-forgiving operator only silences the compiler; a null layout from Java
-			// still reaches the implementation as null.
-			__this.BeginMenuSwipeFraction (p0!, p1);
+			global::Com.Teldazo.Smrv.Listener.ISwipeFractionListener __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Listener.ISwipeFractionListener> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Teldazo.Smrv.SwipeMenuLayout p0 = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.SwipeMenuLayout> (native_p0, JniHandleOwnership.DoNotTransfer);
+			// A null layout from Java reaches the implementation as null.
+			__this.BeginMenuSwipeFraction (p0, p1);
 		}
 #pragma warning restore 0169
 
 		IntPtr id_beginMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F;
-		public unsafe void BeginMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout? p0, float p1)
+		public unsafe void BeginMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout p0, float p1)
 		{
 			// The method ID is looked up once against this object's concrete class and then cached
 			// per instance.
@@ -102,7 +101,7 @@ namespace Com.Teldazo.Smrv.Listener {
 			JNIEnv.CallVoidMethod  (Handle, id_beginMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F, __args);
 		}
 
-		static Delegate? cb_endMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F;
+		static Delegate cb_endMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F;
 #pragma warning disable 0169
 		static Delegate GetEndMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_FHandler ()
 		{
@@ -113,14 +112,14 @@ namespace Com.Teldazo.Smrv.Listener {
 
 		static void n_EndMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, float p1)
 		{
-			global::Com.Teldazo.Smrv.Listener.ISwipeFractionListener __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Listener.ISwipeFractionListener> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			global::Com.Teldazo.Smrv.SwipeMenuLayout? p0 = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.SwipeMenuLayout> (native_p0, JniHandleOwnership.DoNotTransfer);
-			__this.EndMenuSwipeFraction (p0!, p1);
+			global::Com.Teldazo.Smrv.Listener.ISwipeFractionListener __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Listener.ISwipeFractionListener> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Teldazo.Smrv.SwipeMenuLayout p0 = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.SwipeMenuLayout> (native_p0, JniHandleOwnership.DoNotTransfer);
+			__this.EndMenuSwipeFraction (p0, p1);
 		}
 #pragma warning restore 0169
 
 		IntPtr id_endMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F;
-		public unsafe void EndMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout? p0, float p1)
+		public unsafe void EndMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout p0, float p1)
 		{
 			if (id_endMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F == IntPtr.Zero)
 				id_endMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F = JNIEnv.GetMethodID (class_ref, "endMenuSwipeFraction", "(Lcom/teldazo/smrv/SwipeMenuLayout;F)V");

@@ -68,9 +68,9 @@ namespace Com.Teldazo.Smrv.Swiper {
 		/// </summary>
 		static void n_AutoCloseMenu_Landroid_widget_OverScroller_II (IntPtr jnienv, IntPtr native__this, IntPtr native_scroller, int scrollY, int duration)
 		{
-			global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// A null Java scroller stays null here, so overrides must accept a null scroller.
-			global::Android.Widget.OverScroller? scroller = global::Java.Lang.Object.GetObject<global::Android.Widget.OverScroller> (native_scroller, JniHandleOwnership.DoNotTransfer);
+			global::Android.Widget.OverScroller scroller = global::Java.Lang.Object.GetObject<global::Android.Widget.OverScroller> (native_scroller, JniHandleOwnership.DoNotTransfer);
 			__this.AutoCloseMenu (scroller, scrollY, duration);
 		}
 #pragma warning restore 0169
@@ -78,7 +78,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 		// C# override of Swiper.autoCloseMenu (android.widget.OverScroller scroller, int scrollY, int duration)
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv.swiper']/class[@name='TopVerticalSwiper']/method[@name='autoCloseMenu' and count(parameter)=3 and parameter[1][@type='android.widget.OverScroller'] and parameter[2][@type='int'] and parameter[3][@type='int']]"
 		[Register ("autoCloseMenu", "(Landroid/widget/OverScroller;II)V", "GetAutoCloseMenu_Landroid_widget_OverScroller_IIHandler")]
-		public override unsafe void AutoCloseMenu (global::Android.Widget.OverScroller? scroller, int scrollY, int duration)
+		public override unsafe void AutoCloseMenu (global::Android.Widget.OverScroller scroller, int scrollY, int duration)
 		{
 			// Calls the Java method virtually, so a Java subclass override still runs; a null
 			// scroller is passed as a null Java reference.
@@ -110,8 +110,8 @@ namespace Com.Teldazo.Smrv.Swiper {
 		/// </summary>
 		static void n_AutoOpenMenu_Landroid_widget_OverScroller_II (IntPtr jnienv, IntPtr native__this, IntPtr native_scroller, int scrollY, int duration)
 		{
-			global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			global::Android.Widget.OverScroller? scroller = global::Java.Lang.Object.GetObject<global::Android.Widget.OverScroller> (native_scroller, JniHandleOwnership.DoNotTransfer);
+			global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Android.Widget.OverScroller scroller = global::Java.Lang.Object.GetObject<global::Android.Widget.OverScroller> (native_scroller, JniHandleOwnership.DoNotTransfer);
 			__this.AutoOpenMenu (scroller, scrollY, duration);
 		}
 #pragma warning restore 0169
@@ -119,7 +119,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 		// C# override of Swiper.autoOpenMenu (android.widget.OverScroller scroller, int scrollY, int duration)
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv.swiper']/class[@name='TopVerticalSwiper']/method[@name='autoOpenMenu' and count(parameter)=3 and parameter[1][@type='android.widget.OverScroller'] and parameter[2][@type='int'] and parameter[3][@type='int']]"
 		[Register ("autoOpenMenu", "(Landroid/widget/OverScroller;II)V", "GetAutoOpenMenu_Landroid_widget_OverScroller_IIHandler")]
-		public override unsafe void AutoOpenMenu (global::Android.Widget.OverScroller? scroller, int scrollY, int duration)
+		public override unsafe void AutoOpenMenu (global::Android.Widget.OverScroller scroller, int scrollY, int duration)
 		{
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [3];
@@ -149,7 +149,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 		/// </summary>
 		static IntPtr n_CheckXY_II (IntPtr jnienv, IntPtr native__this, int x, int y)
 		{
-			global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return JNIEnv.ToLocalJniHandle (__this.CheckXY (x, y));
 		}
 #pragma warning restore 0169
@@ -157,7 +157,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 		// C# override of Swiper.checkXY (int x, int y)
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv.swiper']/class[@name='TopVerticalSwiper']/method[@name='checkXY' and count(parameter)=2 and parameter[1][@type='int'] and parameter[2][@type='int']]"
 		[Register ("checkXY", "(II)Lcom/teldazo/smrv/swiper/Swiper$Checker;", "GetCheckXY_IIHandler")]
-		public override unsafe global::Com.Teldazo.Smrv.Swiper.Swiper.Checker? CheckXY (int x, int y)
+		public override unsafe global::Com.Teldazo.Smrv.Swiper.Swiper.Checker CheckXY (int x, int y)
 		{
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [2];
@@ -186,8 +186,8 @@ namespace Com.Teldazo.Smrv.Swiper {
 		/// </summary>
 		static bool n_IsClickOnContentView_Landroid_view_View_F (IntPtr jnienv, IntPtr native__this, IntPtr native_contentView, float y)
 		{
-			global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			global::Android.Views.View? contentView = global::Java.Lang.Object.GetObject<global::Android.Views.View> (native_contentView, JniHandleOwnership.DoNotTransfer);
+			global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Android.Views.View contentView = global::Java.Lang.Object.GetObject<global::Android.Views.View> (native_contentView, JniHandleOwnership.DoNotTransfer);
 			bool __ret = __this.IsClickOnContentView (contentView, y);
 			return __ret;
 		}
@@ -196,7 +196,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 		// C# override of Swiper.isClickOnContentView (android.view.View contentView, float y)
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv.swiper']/class[@name='TopVerticalSwiper']/method[@name='isClickOnContentView' and count(parameter)=2 and parameter[1][@type='android.view.View'] and parameter[2][@type='float']]"
 		[Register ("isClickOnContentView", "(Landroid/view/View;F)Z", "GetIsClickOnContentView_Landroid_view_View_FHandler")]
-		public override unsafe bool IsClickOnContentView (global::Android.Views.View? contentView, float y)
+		public override unsafe bool IsClickOnContentView (global::Android.Views.View contentView, float y)
 		{
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [2];
@@ -226,7 +226,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 		/// </summary>
 		static bool n_IsMenuOpened_I (IntPtr jnienv, IntPtr native__this, int scrollY)
 		{
-			global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.IsMenuOpened (scrollY);
 		}
 #pragma warning restore 0169
@@ -256,7 +256,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 
 		static bool n_IsMenuOpenedNotEqual_I (IntPtr jnienv, IntPtr native__this, int scrollY)
 		{
-			global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.IsMenuOpenedNotEqual (scrollY);
 		}
 #pragma warning restore 0169
@@ -277,7 +277,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.teldazo.smrv.swiper']/class[@name='TopVerticalSwiper']/constructor[@name='TopVerticalSwiper' and count(parameter)=1 and parameter[1][@type='android.view.View']]"
 		[Register (".ctor", "(Landroid/view/View;)V", "")]
-		public unsafe TopVerticalSwiper (global::Android.Views.View? menuView) : base (((global::System.IntPtr) 0), global::Android.Runtime.JniHandleOwnership.DoNotTransfer)
+		public unsafe TopVerticalSwiper (global::Android.Views.View menuView) : base (((global::System.IntPtr) 0), global::Android.Runtime.JniHandleOwnership.DoNotTransfer)
 		{
 			// The Java constructor signature taking one View; it must match the Java constructor
 			// or creation fails.
