@@ -794,13 +794,13 @@ namespace Com.Teldazo.Smrv {
 
 		/// <summary>
 		/// Unlike the no-argument SmoothCloseMenu, this overload is abstract. The managed subclass
-		/// supplies it, and Java calls it through n_SmoothCloseMenu_I. p0 is passed through
+		/// supplies it, and Java calls it through n_SmoothCloseMenu_I. The duration is passed through
 		/// unchanged.
 		/// </summary>
 		static Delegate cb_smoothCloseMenu_I;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv']/class[@name='SwipeMenuLayout']/method[@name='smoothCloseMenu' and count(parameter)=1 and parameter[1][@type='int']]"
 		[Register ("smoothCloseMenu", "(I)V", "GetSmoothCloseMenu_IHandler")]
-		public abstract void SmoothCloseMenu (int p0);
+		public abstract void SmoothCloseMenu (int duration);
 
 		static Delegate cb_smoothOpenBeginMenu;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv']/class[@name='SwipeMenuLayout']/method[@name='smoothOpenBeginMenu' and count(parameter)=0]"
@@ -843,12 +843,12 @@ namespace Com.Teldazo.Smrv {
 
 		/// <summary>
 		/// This overload is abstract, as its close counterpart is. Java reaches the subclass
-		/// implementation through n_SmoothOpenMenu_I with p0 unchanged.
+		/// implementation through n_SmoothOpenMenu_I with the duration unchanged.
 		/// </summary>
 		static Delegate cb_smoothOpenMenu_I;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv']/class[@name='SwipeMenuLayout']/method[@name='smoothOpenMenu' and count(parameter)=1 and parameter[1][@type='int']]"
 		[Register ("smoothOpenMenu", "(I)V", "GetSmoothOpenMenu_IHandler")]
-		public abstract void SmoothOpenMenu (int p0);
+		public abstract void SmoothOpenMenu (int duration);
 
 #pragma warning disable 0169
 
@@ -1094,11 +1094,11 @@ namespace Com.Teldazo.Smrv {
 			return cb_smoothCloseMenu_I;
 		}
 
-		static void n_SmoothCloseMenu_I (IntPtr jnienv, IntPtr native__this, int p0)
+		static void n_SmoothCloseMenu_I (IntPtr jnienv, IntPtr native__this, int duration)
 		{
 			global::Com.Teldazo.Smrv.SwipeMenuLayout __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.SwipeMenuLayout> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			// p0 reaches the abstract overload exactly as Java passed it.
-			__this.SmoothCloseMenu (p0);
+			// The duration reaches the abstract overload exactly as Java passed it.
+			__this.SmoothCloseMenu (duration);
 		}
 
 		static Delegate GetSmoothOpenBeginMenuHandler ()
@@ -1147,10 +1147,10 @@ namespace Com.Teldazo.Smrv {
 			return cb_smoothOpenMenu_I;
 		}
 
-		static void n_SmoothOpenMenu_I (IntPtr jnienv, IntPtr native__this, int p0)
+		static void n_SmoothOpenMenu_I (IntPtr jnienv, IntPtr native__this, int duration)
 		{
 			global::Com.Teldazo.Smrv.SwipeMenuLayout __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.SwipeMenuLayout> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			__this.SmoothOpenMenu (p0);
+			__this.SmoothOpenMenu (duration);
 		}
 
 #pragma warning restore 0169

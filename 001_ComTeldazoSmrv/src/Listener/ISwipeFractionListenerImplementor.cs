@@ -23,23 +23,23 @@ namespace Com.Teldazo.Smrv.Listener {
 #pragma warning disable 0649
 		public EventHandler<BeginMenuSwipeFractionEventArgs> BeginMenuSwipeFractionHandler;
 #pragma warning restore 0649
-		public void BeginMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout p0, float p1)
+		public void BeginMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout, float fraction)
 		{
 			// Copying the handler first means a handler removed on another thread between the
 			// check and the call does not cause a null call.
 			var __h = BeginMenuSwipeFractionHandler;
 			if (__h != null)
-				__h (sender, new BeginMenuSwipeFractionEventArgs (p0, p1));
+				__h (sender, new BeginMenuSwipeFractionEventArgs (swipeMenuLayout, fraction));
 		}
 
 #pragma warning disable 0649
 		public EventHandler<EndMenuSwipeFractionEventArgs> EndMenuSwipeFractionHandler;
 #pragma warning restore 0649
-		public void EndMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout p0, float p1)
+		public void EndMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout, float fraction)
 		{
 			var __h = EndMenuSwipeFractionHandler;
 			if (__h != null)
-				__h (sender, new EndMenuSwipeFractionEventArgs (p0, p1));
+				__h (sender, new EndMenuSwipeFractionEventArgs (swipeMenuLayout, fraction));
 		}
 
 		/// <summary>

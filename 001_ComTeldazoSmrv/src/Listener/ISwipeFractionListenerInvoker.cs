@@ -79,25 +79,25 @@ namespace Com.Teldazo.Smrv.Listener {
 			return cb_beginMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F;
 		}
 
-		static void n_BeginMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, float p1)
+		static void n_BeginMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F (IntPtr jnienv, IntPtr native__this, IntPtr native_swipeMenuLayout, float fraction)
 		{
 			global::Com.Teldazo.Smrv.Listener.ISwipeFractionListener __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Listener.ISwipeFractionListener> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Teldazo.Smrv.SwipeMenuLayout p0 = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.SwipeMenuLayout> (native_p0, JniHandleOwnership.DoNotTransfer);
+			global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.SwipeMenuLayout> (native_swipeMenuLayout, JniHandleOwnership.DoNotTransfer);
 			// A null layout from Java reaches the implementation as null.
-			__this.BeginMenuSwipeFraction (p0, p1);
+			__this.BeginMenuSwipeFraction (swipeMenuLayout, fraction);
 		}
 #pragma warning restore 0169
 
 		IntPtr id_beginMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F;
-		public unsafe void BeginMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout p0, float p1)
+		public unsafe void BeginMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout, float fraction)
 		{
 			// The method ID is looked up once against this object's concrete class and then cached
 			// per instance.
 			if (id_beginMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F == IntPtr.Zero)
 				id_beginMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F = JNIEnv.GetMethodID (class_ref, "beginMenuSwipeFraction", "(Lcom/teldazo/smrv/SwipeMenuLayout;F)V");
 			JValue* __args = stackalloc JValue [2];
-			__args [0] = new JValue ((p0 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
-			__args [1] = new JValue (p1);
+			__args [0] = new JValue ((swipeMenuLayout == null) ? IntPtr.Zero : ((global::Java.Lang.Object) swipeMenuLayout).Handle);
+			__args [1] = new JValue (fraction);
 			JNIEnv.CallVoidMethod  (Handle, id_beginMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F, __args);
 		}
 
@@ -110,22 +110,22 @@ namespace Com.Teldazo.Smrv.Listener {
 			return cb_endMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F;
 		}
 
-		static void n_EndMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, float p1)
+		static void n_EndMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F (IntPtr jnienv, IntPtr native__this, IntPtr native_swipeMenuLayout, float fraction)
 		{
 			global::Com.Teldazo.Smrv.Listener.ISwipeFractionListener __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Listener.ISwipeFractionListener> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Teldazo.Smrv.SwipeMenuLayout p0 = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.SwipeMenuLayout> (native_p0, JniHandleOwnership.DoNotTransfer);
-			__this.EndMenuSwipeFraction (p0, p1);
+			global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.SwipeMenuLayout> (native_swipeMenuLayout, JniHandleOwnership.DoNotTransfer);
+			__this.EndMenuSwipeFraction (swipeMenuLayout, fraction);
 		}
 #pragma warning restore 0169
 
 		IntPtr id_endMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F;
-		public unsafe void EndMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout p0, float p1)
+		public unsafe void EndMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout, float fraction)
 		{
 			if (id_endMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F == IntPtr.Zero)
 				id_endMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F = JNIEnv.GetMethodID (class_ref, "endMenuSwipeFraction", "(Lcom/teldazo/smrv/SwipeMenuLayout;F)V");
 			JValue* __args = stackalloc JValue [2];
-			__args [0] = new JValue ((p0 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
-			__args [1] = new JValue (p1);
+			__args [0] = new JValue ((swipeMenuLayout == null) ? IntPtr.Zero : ((global::Java.Lang.Object) swipeMenuLayout).Handle);
+			__args [1] = new JValue (fraction);
 			JNIEnv.CallVoidMethod  (Handle, id_endMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_F, __args);
 		}
 

@@ -25,37 +25,37 @@ namespace Com.Teldazo.Smrv.Listener {
 		}
 
 		public global::System.EventHandler<global::Com.Teldazo.Smrv.Listener.BeginMenuClosedEventArgs> BeginMenuClosedHandler;
-		public void BeginMenuClosed (global::Com.Teldazo.Smrv.SwipeMenuLayout p0)
+		public void BeginMenuClosed (global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout)
 		{
 			// Copying the handler to a local first avoids a race where it is cleared between the
 			// null check and the call.
 			var __h = BeginMenuClosedHandler;
 			if (__h != null)
-				__h (sender, new global::Com.Teldazo.Smrv.Listener.BeginMenuClosedEventArgs (p0));
+				__h (sender, new global::Com.Teldazo.Smrv.Listener.BeginMenuClosedEventArgs (swipeMenuLayout));
 		}
 
 		public global::System.EventHandler<global::Com.Teldazo.Smrv.Listener.BeginMenuOpenedEventArgs> BeginMenuOpenedHandler;
-		public void BeginMenuOpened (global::Com.Teldazo.Smrv.SwipeMenuLayout p0)
+		public void BeginMenuOpened (global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout)
 		{
 			var __h = BeginMenuOpenedHandler;
 			if (__h != null)
-				__h (sender, new global::Com.Teldazo.Smrv.Listener.BeginMenuOpenedEventArgs (p0));
+				__h (sender, new global::Com.Teldazo.Smrv.Listener.BeginMenuOpenedEventArgs (swipeMenuLayout));
 		}
 
 		public global::System.EventHandler<global::Com.Teldazo.Smrv.Listener.EndMenuClosedEventArgs> EndMenuClosedHandler;
-		public void EndMenuClosed (global::Com.Teldazo.Smrv.SwipeMenuLayout p0)
+		public void EndMenuClosed (global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout)
 		{
 			var __h = EndMenuClosedHandler;
 			if (__h != null)
-				__h (sender, new global::Com.Teldazo.Smrv.Listener.EndMenuClosedEventArgs (p0));
+				__h (sender, new global::Com.Teldazo.Smrv.Listener.EndMenuClosedEventArgs (swipeMenuLayout));
 		}
 
 		public global::System.EventHandler<global::Com.Teldazo.Smrv.Listener.EndMenuOpenedEventArgs> EndMenuOpenedHandler;
-		public void EndMenuOpened (global::Com.Teldazo.Smrv.SwipeMenuLayout p0)
+		public void EndMenuOpened (global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout)
 		{
 			var __h = EndMenuOpenedHandler;
 			if (__h != null)
-				__h (sender, new global::Com.Teldazo.Smrv.Listener.EndMenuOpenedEventArgs (p0));
+				__h (sender, new global::Com.Teldazo.Smrv.Listener.EndMenuOpenedEventArgs (swipeMenuLayout));
 		}
 
 		/// <summary>

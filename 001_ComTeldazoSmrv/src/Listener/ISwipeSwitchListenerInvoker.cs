@@ -104,17 +104,17 @@ namespace Com.Teldazo.Smrv.Listener {
 		/// Entry point when Java calls beginMenuClosed on a managed implementation; DoNotTransfer
 		/// leaves ownership of both incoming references with the caller.
 		/// </summary>
-		static void n_BeginMenuClosed_Lcom_teldazo_smrv_SwipeMenuLayout_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
+		static void n_BeginMenuClosed_Lcom_teldazo_smrv_SwipeMenuLayout_ (IntPtr jnienv, IntPtr native__this, IntPtr native_swipeMenuLayout)
 		{
 			global::Com.Teldazo.Smrv.Listener.ISwipeSwitchListener __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Listener.ISwipeSwitchListener> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Teldazo.Smrv.SwipeMenuLayout p0 = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.SwipeMenuLayout> (native_p0, JniHandleOwnership.DoNotTransfer);
-			__this.BeginMenuClosed (p0);
+			global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.SwipeMenuLayout> (native_swipeMenuLayout, JniHandleOwnership.DoNotTransfer);
+			__this.BeginMenuClosed (swipeMenuLayout);
 		}
 #pragma warning restore 0169
 
 		IntPtr id_beginMenuClosed_Lcom_teldazo_smrv_SwipeMenuLayout_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv.listener']/interface[@name='SwipeSwitchListener']/method[@name='beginMenuClosed' and count(parameter)=1 and parameter[1][@type='com.teldazo.smrv.SwipeMenuLayout']]"
-		public unsafe void BeginMenuClosed (global::Com.Teldazo.Smrv.SwipeMenuLayout p0)
+		public unsafe void BeginMenuClosed (global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout)
 		{
 			// Method ID is looked up on first use and cached per instance; it stays valid while
 			// class_ref is held.
@@ -122,7 +122,7 @@ namespace Com.Teldazo.Smrv.Listener {
 				id_beginMenuClosed_Lcom_teldazo_smrv_SwipeMenuLayout_ = JNIEnv.GetMethodID (class_ref, "beginMenuClosed", "(Lcom/teldazo/smrv/SwipeMenuLayout;)V");
 			JValue* __args = stackalloc JValue [1];
 			// A null layout is passed to Java as a null reference.
-			__args [0] = new JValue (p0 == null ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
+			__args [0] = new JValue (swipeMenuLayout == null ? IntPtr.Zero : ((global::Java.Lang.Object) swipeMenuLayout).Handle);
 			JNIEnv.CallVoidMethod  (Handle, id_beginMenuClosed_Lcom_teldazo_smrv_SwipeMenuLayout_, __args);
 		}
 
@@ -143,23 +143,23 @@ namespace Com.Teldazo.Smrv.Listener {
 		/// Native callback for beginMenuOpened; wraps the incoming handles without taking ownership
 		/// of them.
 		/// </summary>
-		static void n_BeginMenuOpened_Lcom_teldazo_smrv_SwipeMenuLayout_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
+		static void n_BeginMenuOpened_Lcom_teldazo_smrv_SwipeMenuLayout_ (IntPtr jnienv, IntPtr native__this, IntPtr native_swipeMenuLayout)
 		{
 			global::Com.Teldazo.Smrv.Listener.ISwipeSwitchListener __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Listener.ISwipeSwitchListener> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Teldazo.Smrv.SwipeMenuLayout p0 = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.SwipeMenuLayout> (native_p0, JniHandleOwnership.DoNotTransfer);
-			__this.BeginMenuOpened (p0);
+			global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.SwipeMenuLayout> (native_swipeMenuLayout, JniHandleOwnership.DoNotTransfer);
+			__this.BeginMenuOpened (swipeMenuLayout);
 		}
 #pragma warning restore 0169
 
 		IntPtr id_beginMenuOpened_Lcom_teldazo_smrv_SwipeMenuLayout_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv.listener']/interface[@name='SwipeSwitchListener']/method[@name='beginMenuOpened' and count(parameter)=1 and parameter[1][@type='com.teldazo.smrv.SwipeMenuLayout']]"
-		public unsafe void BeginMenuOpened (global::Com.Teldazo.Smrv.SwipeMenuLayout p0)
+		public unsafe void BeginMenuOpened (global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout)
 		{
 			// Resolved lazily on the first call and cached for this instance.
 			if (id_beginMenuOpened_Lcom_teldazo_smrv_SwipeMenuLayout_ == IntPtr.Zero)
 				id_beginMenuOpened_Lcom_teldazo_smrv_SwipeMenuLayout_ = JNIEnv.GetMethodID (class_ref, "beginMenuOpened", "(Lcom/teldazo/smrv/SwipeMenuLayout;)V");
 			JValue* __args = stackalloc JValue [1];
-			__args [0] = new JValue (p0 == null ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
+			__args [0] = new JValue (swipeMenuLayout == null ? IntPtr.Zero : ((global::Java.Lang.Object) swipeMenuLayout).Handle);
 			JNIEnv.CallVoidMethod  (Handle, id_beginMenuOpened_Lcom_teldazo_smrv_SwipeMenuLayout_, __args);
 		}
 
@@ -178,23 +178,23 @@ namespace Com.Teldazo.Smrv.Listener {
 		/// <summary>
 		/// Native callback for endMenuClosed; forwards to the managed implementation.
 		/// </summary>
-		static void n_EndMenuClosed_Lcom_teldazo_smrv_SwipeMenuLayout_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
+		static void n_EndMenuClosed_Lcom_teldazo_smrv_SwipeMenuLayout_ (IntPtr jnienv, IntPtr native__this, IntPtr native_swipeMenuLayout)
 		{
 			global::Com.Teldazo.Smrv.Listener.ISwipeSwitchListener __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Listener.ISwipeSwitchListener> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Teldazo.Smrv.SwipeMenuLayout p0 = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.SwipeMenuLayout> (native_p0, JniHandleOwnership.DoNotTransfer);
-			__this.EndMenuClosed (p0);
+			global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.SwipeMenuLayout> (native_swipeMenuLayout, JniHandleOwnership.DoNotTransfer);
+			__this.EndMenuClosed (swipeMenuLayout);
 		}
 #pragma warning restore 0169
 
 		IntPtr id_endMenuClosed_Lcom_teldazo_smrv_SwipeMenuLayout_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv.listener']/interface[@name='SwipeSwitchListener']/method[@name='endMenuClosed' and count(parameter)=1 and parameter[1][@type='com.teldazo.smrv.SwipeMenuLayout']]"
-		public unsafe void EndMenuClosed (global::Com.Teldazo.Smrv.SwipeMenuLayout p0)
+		public unsafe void EndMenuClosed (global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout)
 		{
 			// Resolved lazily on the first call and cached for this instance.
 			if (id_endMenuClosed_Lcom_teldazo_smrv_SwipeMenuLayout_ == IntPtr.Zero)
 				id_endMenuClosed_Lcom_teldazo_smrv_SwipeMenuLayout_ = JNIEnv.GetMethodID (class_ref, "endMenuClosed", "(Lcom/teldazo/smrv/SwipeMenuLayout;)V");
 			JValue* __args = stackalloc JValue [1];
-			__args [0] = new JValue (p0 == null ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
+			__args [0] = new JValue (swipeMenuLayout == null ? IntPtr.Zero : ((global::Java.Lang.Object) swipeMenuLayout).Handle);
 			JNIEnv.CallVoidMethod  (Handle, id_endMenuClosed_Lcom_teldazo_smrv_SwipeMenuLayout_, __args);
 		}
 
@@ -213,23 +213,23 @@ namespace Com.Teldazo.Smrv.Listener {
 		/// <summary>
 		/// Native callback for endMenuOpened; forwards to the managed implementation.
 		/// </summary>
-		static void n_EndMenuOpened_Lcom_teldazo_smrv_SwipeMenuLayout_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
+		static void n_EndMenuOpened_Lcom_teldazo_smrv_SwipeMenuLayout_ (IntPtr jnienv, IntPtr native__this, IntPtr native_swipeMenuLayout)
 		{
 			global::Com.Teldazo.Smrv.Listener.ISwipeSwitchListener __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Listener.ISwipeSwitchListener> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Teldazo.Smrv.SwipeMenuLayout p0 = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.SwipeMenuLayout> (native_p0, JniHandleOwnership.DoNotTransfer);
-			__this.EndMenuOpened (p0);
+			global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.SwipeMenuLayout> (native_swipeMenuLayout, JniHandleOwnership.DoNotTransfer);
+			__this.EndMenuOpened (swipeMenuLayout);
 		}
 #pragma warning restore 0169
 
 		IntPtr id_endMenuOpened_Lcom_teldazo_smrv_SwipeMenuLayout_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv.listener']/interface[@name='SwipeSwitchListener']/method[@name='endMenuOpened' and count(parameter)=1 and parameter[1][@type='com.teldazo.smrv.SwipeMenuLayout']]"
-		public unsafe void EndMenuOpened (global::Com.Teldazo.Smrv.SwipeMenuLayout p0)
+		public unsafe void EndMenuOpened (global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout)
 		{
 			// Resolved lazily on the first call and cached for this instance.
 			if (id_endMenuOpened_Lcom_teldazo_smrv_SwipeMenuLayout_ == IntPtr.Zero)
 				id_endMenuOpened_Lcom_teldazo_smrv_SwipeMenuLayout_ = JNIEnv.GetMethodID (class_ref, "endMenuOpened", "(Lcom/teldazo/smrv/SwipeMenuLayout;)V");
 			JValue* __args = stackalloc JValue [1];
-			__args [0] = new JValue (p0 == null ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
+			__args [0] = new JValue (swipeMenuLayout == null ? IntPtr.Zero : ((global::Java.Lang.Object) swipeMenuLayout).Handle);
 			JNIEnv.CallVoidMethod  (Handle, id_endMenuOpened_Lcom_teldazo_smrv_SwipeMenuLayout_, __args);
 		}
 

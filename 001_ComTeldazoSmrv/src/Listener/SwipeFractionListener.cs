@@ -12,13 +12,13 @@ namespace Com.Teldazo.Smrv.Listener {
 		/// been swiped.
 		/// </summary>
 		[Register ("beginMenuSwipeFraction", "(Lcom/teldazo/smrv/SwipeMenuLayout;F)V", "GetBeginMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_FHandler:Com.Teldazo.Smrv.Listener.ISwipeFractionListenerInvoker, SwipeMenuXamarin")]
-		void BeginMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout p0, float p1);
+		void BeginMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout, float fraction);
 
 		/// <summary>
 		/// Same as BeginMenuSwipeFraction, for the menu on the end side.
 		/// </summary>
 		[Register ("endMenuSwipeFraction", "(Lcom/teldazo/smrv/SwipeMenuLayout;F)V", "GetEndMenuSwipeFraction_Lcom_teldazo_smrv_SwipeMenuLayout_FHandler:Com.Teldazo.Smrv.Listener.ISwipeFractionListenerInvoker, SwipeMenuXamarin")]
-		void EndMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout p0, float p1);
+		void EndMenuSwipeFraction (global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout, float fraction);
 
 	}
 }

@@ -12,26 +12,26 @@ namespace Com.Teldazo.Smrv.Listener {
 		/// string must match the Java method exactly.
 		/// </summary>
 		[Register ("beginMenuClosed", "(Lcom/teldazo/smrv/SwipeMenuLayout;)V", "GetBeginMenuClosed_Lcom_teldazo_smrv_SwipeMenuLayout_Handler:Com.Teldazo.Smrv.Listener.ISwipeSwitchListenerInvoker, SwipeMenuXamarin")]
-		void BeginMenuClosed (global::Com.Teldazo.Smrv.SwipeMenuLayout p0);
+		void BeginMenuClosed (global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout);
 
 		/// <summary>
 		/// Called as the begin-side menu starts opening; same handler rules as BeginMenuClosed.
 		/// </summary>
 		[Register ("beginMenuOpened", "(Lcom/teldazo/smrv/SwipeMenuLayout;)V", "GetBeginMenuOpened_Lcom_teldazo_smrv_SwipeMenuLayout_Handler:Com.Teldazo.Smrv.Listener.ISwipeSwitchListenerInvoker, SwipeMenuXamarin")]
-		void BeginMenuOpened (global::Com.Teldazo.Smrv.SwipeMenuLayout p0);
+		void BeginMenuOpened (global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout);
 
 		/// <summary>
 		/// End-side counterpart of BeginMenuClosed, with the same handler rules.
 		/// </summary>
 		[Register ("endMenuClosed", "(Lcom/teldazo/smrv/SwipeMenuLayout;)V", "GetEndMenuClosed_Lcom_teldazo_smrv_SwipeMenuLayout_Handler:Com.Teldazo.Smrv.Listener.ISwipeSwitchListenerInvoker, SwipeMenuXamarin")]
-		void EndMenuClosed (global::Com.Teldazo.Smrv.SwipeMenuLayout p0);
+		void EndMenuClosed (global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout);
 
 		/// <summary>
 		/// End-side counterpart of BeginMenuOpened; implementing all four is required, which
 		/// SimpleSwipeSwitchListener spares callers by providing overridable defaults.
 		/// </summary>
 		[Register ("endMenuOpened", "(Lcom/teldazo/smrv/SwipeMenuLayout;)V", "GetEndMenuOpened_Lcom_teldazo_smrv_SwipeMenuLayout_Handler:Com.Teldazo.Smrv.Listener.ISwipeSwitchListenerInvoker, SwipeMenuXamarin")]
-		void EndMenuOpened (global::Com.Teldazo.Smrv.SwipeMenuLayout p0);
+		void EndMenuOpened (global::Com.Teldazo.Smrv.SwipeMenuLayout swipeMenuLayout);
 
 	}
 }

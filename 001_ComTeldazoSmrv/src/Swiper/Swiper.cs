@@ -223,13 +223,13 @@ namespace Com.Teldazo.Smrv.Swiper
 			return cb_autoCloseMenu_Landroid_widget_OverScroller_II;
 		}
 
-		static void n_AutoCloseMenu_Landroid_widget_OverScroller_II (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, int p1, int p2)
+		static void n_AutoCloseMenu_Landroid_widget_OverScroller_II (IntPtr jnienv, IntPtr native__this, IntPtr native_scroller, int scrollDis, int duration)
 		{
 			global::Com.Teldazo.Smrv.Swiper.Swiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.Swiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// The OverScroller argument is borrowed from the Java caller, so it is wrapped without
 			// taking ownership.
-			global::Android.Widget.OverScroller p0 = global::Java.Lang.Object.GetObject<global::Android.Widget.OverScroller> (native_p0, JniHandleOwnership.DoNotTransfer);
-			__this.AutoCloseMenu (p0, p1, p2);
+			global::Android.Widget.OverScroller scroller = global::Java.Lang.Object.GetObject<global::Android.Widget.OverScroller> (native_scroller, JniHandleOwnership.DoNotTransfer);
+			__this.AutoCloseMenu (scroller, scrollDis, duration);
 		}
 #pragma warning restore 0169
 
@@ -238,7 +238,7 @@ namespace Com.Teldazo.Smrv.Swiper
 		/// through SwiperInvoker.
 		/// </summary>
 		[Register ("autoCloseMenu", "(Landroid/widget/OverScroller;II)V", "GetAutoCloseMenu_Landroid_widget_OverScroller_IIHandler")]
-		public abstract void AutoCloseMenu (global::Android.Widget.OverScroller p0, int p1, int p2);
+		public abstract void AutoCloseMenu (global::Android.Widget.OverScroller scroller, int scrollDis, int duration);
 
 		static Delegate cb_autoOpenMenu_Landroid_widget_OverScroller_II;
 #pragma warning disable 0169
@@ -249,16 +249,16 @@ namespace Com.Teldazo.Smrv.Swiper
 			return cb_autoOpenMenu_Landroid_widget_OverScroller_II;
 		}
 
-		static void n_AutoOpenMenu_Landroid_widget_OverScroller_II (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, int p1, int p2)
+		static void n_AutoOpenMenu_Landroid_widget_OverScroller_II (IntPtr jnienv, IntPtr native__this, IntPtr native_scroller, int scrollDis, int duration)
 		{
 			global::Com.Teldazo.Smrv.Swiper.Swiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.Swiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Android.Widget.OverScroller p0 = global::Java.Lang.Object.GetObject<global::Android.Widget.OverScroller> (native_p0, JniHandleOwnership.DoNotTransfer);
-			__this.AutoOpenMenu (p0, p1, p2);
+			global::Android.Widget.OverScroller scroller = global::Java.Lang.Object.GetObject<global::Android.Widget.OverScroller> (native_scroller, JniHandleOwnership.DoNotTransfer);
+			__this.AutoOpenMenu (scroller, scrollDis, duration);
 		}
 #pragma warning restore 0169
 
 		[Register ("autoOpenMenu", "(Landroid/widget/OverScroller;II)V", "GetAutoOpenMenu_Landroid_widget_OverScroller_IIHandler")]
-		public abstract void AutoOpenMenu (global::Android.Widget.OverScroller p0, int p1, int p2);
+		public abstract void AutoOpenMenu (global::Android.Widget.OverScroller scroller, int scrollDis, int duration);
 
 		static Delegate cb_checkXY_II;
 #pragma warning disable 0169
@@ -269,12 +269,12 @@ namespace Com.Teldazo.Smrv.Swiper
 			return cb_checkXY_II;
 		}
 
-		static IntPtr n_CheckXY_II (IntPtr jnienv, IntPtr native__this, int p0, int p1)
+		static IntPtr n_CheckXY_II (IntPtr jnienv, IntPtr native__this, int x, int y)
 		{
 			global::Com.Teldazo.Smrv.Swiper.Swiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.Swiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// The Checker result is returned as a fresh local reference for the Java caller to
 			// own.
-			return JNIEnv.ToLocalJniHandle (__this.CheckXY (p0, p1));
+			return JNIEnv.ToLocalJniHandle (__this.CheckXY (x, y));
 		}
 #pragma warning restore 0169
 
@@ -282,7 +282,7 @@ namespace Com.Teldazo.Smrv.Swiper
 		/// Returns a Checker holding the x and y checked and whether the swiper should be reset.
 		/// </summary>
 		[Register ("checkXY", "(II)Lcom/teldazo/smrv/swiper/Swiper$Checker;", "GetCheckXY_IIHandler")]
-		public abstract global::Com.Teldazo.Smrv.Swiper.Swiper.Checker CheckXY (int p0, int p1);
+		public abstract global::Com.Teldazo.Smrv.Swiper.Swiper.Checker CheckXY (int x, int y);
 
 		static Delegate cb_isClickOnContentView_Landroid_view_View_F;
 #pragma warning disable 0169
@@ -293,17 +293,17 @@ namespace Com.Teldazo.Smrv.Swiper
 			return cb_isClickOnContentView_Landroid_view_View_F;
 		}
 
-		static bool n_IsClickOnContentView_Landroid_view_View_F (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, float p1)
+		static bool n_IsClickOnContentView_Landroid_view_View_F (IntPtr jnienv, IntPtr native__this, IntPtr native_contentView, float pos)
 		{
 			global::Com.Teldazo.Smrv.Swiper.Swiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.Swiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Android.Views.View p0 = global::Java.Lang.Object.GetObject<global::Android.Views.View> (native_p0, JniHandleOwnership.DoNotTransfer);
-			bool __ret = __this.IsClickOnContentView (p0, p1);
+			global::Android.Views.View contentView = global::Java.Lang.Object.GetObject<global::Android.Views.View> (native_contentView, JniHandleOwnership.DoNotTransfer);
+			bool __ret = __this.IsClickOnContentView (contentView, pos);
 			return __ret;
 		}
 #pragma warning restore 0169
 
 		[Register ("isClickOnContentView", "(Landroid/view/View;F)Z", "GetIsClickOnContentView_Landroid_view_View_FHandler")]
-		public abstract bool IsClickOnContentView (global::Android.Views.View p0, float p1);
+		public abstract bool IsClickOnContentView (global::Android.Views.View contentView, float pos);
 
 		static Delegate cb_isMenuOpened_I;
 #pragma warning disable 0169
@@ -314,15 +314,15 @@ namespace Com.Teldazo.Smrv.Swiper
 			return cb_isMenuOpened_I;
 		}
 
-		static bool n_IsMenuOpened_I (IntPtr jnienv, IntPtr native__this, int p0)
+		static bool n_IsMenuOpened_I (IntPtr jnienv, IntPtr native__this, int scrollDis)
 		{
 			global::Com.Teldazo.Smrv.Swiper.Swiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.Swiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			return __this.IsMenuOpened (p0);
+			return __this.IsMenuOpened (scrollDis);
 		}
 #pragma warning restore 0169
 
 		[Register ("isMenuOpened", "(I)Z", "GetIsMenuOpened_IHandler")]
-		public abstract bool IsMenuOpened (int p0);
+		public abstract bool IsMenuOpened (int scrollDis);
 
 		static Delegate cb_isMenuOpenedNotEqual_I;
 #pragma warning disable 0169
@@ -333,15 +333,15 @@ namespace Com.Teldazo.Smrv.Swiper
 			return cb_isMenuOpenedNotEqual_I;
 		}
 
-		static bool n_IsMenuOpenedNotEqual_I (IntPtr jnienv, IntPtr native__this, int p0)
+		static bool n_IsMenuOpenedNotEqual_I (IntPtr jnienv, IntPtr native__this, int scrollDis)
 		{
 			global::Com.Teldazo.Smrv.Swiper.Swiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.Swiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			return __this.IsMenuOpenedNotEqual (p0);
+			return __this.IsMenuOpenedNotEqual (scrollDis);
 		}
 #pragma warning restore 0169
 
 		[Register ("isMenuOpenedNotEqual", "(I)Z", "GetIsMenuOpenedNotEqual_IHandler")]
-		public abstract bool IsMenuOpenedNotEqual (int p0);
+		public abstract bool IsMenuOpenedNotEqual (int scrollDis);
 
 		static Delegate cb_isNotInPlace_I;
 #pragma warning disable 0169
@@ -541,50 +541,50 @@ namespace Com.Teldazo.Smrv.Swiper
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv.swiper']/class[@name='Swiper']/method[@name='autoCloseMenu' and count(parameter)=3 and parameter[1][@type='android.widget.OverScroller'] and parameter[2][@type='int'] and parameter[3][@type='int']]"
 		[Register ("autoCloseMenu", "(Landroid/widget/OverScroller;II)V", "GetAutoCloseMenu_Landroid_widget_OverScroller_IIHandler")]
-		public override unsafe void AutoCloseMenu (global::Android.Widget.OverScroller p0, int p1, int p2)
+		public override unsafe void AutoCloseMenu (global::Android.Widget.OverScroller scroller, int scrollDis, int duration)
 		{
 			const string __id = "autoCloseMenu.(Landroid/widget/OverScroller;II)V";
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [3];
-				__args [0] = new JniArgumentValue (((object) p0) == null ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
-				__args [1] = new JniArgumentValue (p1);
-				__args [2] = new JniArgumentValue (p2);
+				__args [0] = new JniArgumentValue (((object) scroller) == null ? IntPtr.Zero : ((global::Java.Lang.Object) scroller).Handle);
+				__args [1] = new JniArgumentValue (scrollDis);
+				__args [2] = new JniArgumentValue (duration);
 				// InvokeAbstractVoidMethod always dispatches virtually, since the Java method has
 				// no body to call non-virtually.
 				_members.InstanceMethods.InvokeAbstractVoidMethod (__id, this, __args);
 			} finally {
-				// Keeps p0 reachable until the Java call returns; otherwise the collector could
+				// Keeps the scroller reachable until the Java call returns; otherwise the collector could
 				// finalize it and release the handle passed in the argument array while Java is
 				// still using it.
-				GC.KeepAlive (p0);
+				GC.KeepAlive (scroller);
 			}
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv.swiper']/class[@name='Swiper']/method[@name='autoOpenMenu' and count(parameter)=3 and parameter[1][@type='android.widget.OverScroller'] and parameter[2][@type='int'] and parameter[3][@type='int']]"
 		[Register ("autoOpenMenu", "(Landroid/widget/OverScroller;II)V", "GetAutoOpenMenu_Landroid_widget_OverScroller_IIHandler")]
-		public override unsafe void AutoOpenMenu (global::Android.Widget.OverScroller p0, int p1, int p2)
+		public override unsafe void AutoOpenMenu (global::Android.Widget.OverScroller scroller, int scrollDis, int duration)
 		{
 			const string __id = "autoOpenMenu.(Landroid/widget/OverScroller;II)V";
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [3];
-				__args [0] = new JniArgumentValue (((object) p0) == null ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
-				__args [1] = new JniArgumentValue (p1);
-				__args [2] = new JniArgumentValue (p2);
+				__args [0] = new JniArgumentValue (((object) scroller) == null ? IntPtr.Zero : ((global::Java.Lang.Object) scroller).Handle);
+				__args [1] = new JniArgumentValue (scrollDis);
+				__args [2] = new JniArgumentValue (duration);
 				_members.InstanceMethods.InvokeAbstractVoidMethod (__id, this, __args);
 			} finally {
-				GC.KeepAlive (p0);
+				GC.KeepAlive (scroller);
 			}
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv.swiper']/class[@name='Swiper']/method[@name='checkXY' and count(parameter)=2 and parameter[1][@type='int'] and parameter[2][@type='int']]"
 		[Register ("checkXY", "(II)Lcom/teldazo/smrv/swiper/Swiper$Checker;", "GetCheckXY_IIHandler")]
-		public override unsafe global::Com.Teldazo.Smrv.Swiper.Swiper.Checker CheckXY (int p0, int p1)
+		public override unsafe global::Com.Teldazo.Smrv.Swiper.Swiper.Checker CheckXY (int x, int y)
 		{
 			const string __id = "checkXY.(II)Lcom/teldazo/smrv/swiper/Swiper$Checker;";
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [2];
-				__args [0] = new JniArgumentValue (p0);
-				__args [1] = new JniArgumentValue (p1);
+				__args [0] = new JniArgumentValue (x);
+				__args [1] = new JniArgumentValue (y);
 				var __rm = _members.InstanceMethods.InvokeAbstractObjectMethod (__id, this, __args);
 				// A Java null result gives a zero handle, which GetObject turns into a null
 				// Checker.
@@ -595,30 +595,30 @@ namespace Com.Teldazo.Smrv.Swiper
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv.swiper']/class[@name='Swiper']/method[@name='isClickOnContentView' and count(parameter)=2 and parameter[1][@type='android.view.View'] and parameter[2][@type='float']]"
 		[Register ("isClickOnContentView", "(Landroid/view/View;F)Z", "GetIsClickOnContentView_Landroid_view_View_FHandler")]
-		public override unsafe bool IsClickOnContentView (global::Android.Views.View p0, float p1)
+		public override unsafe bool IsClickOnContentView (global::Android.Views.View contentView, float pos)
 		{
 			const string __id = "isClickOnContentView.(Landroid/view/View;F)Z";
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [2];
-				__args [0] = new JniArgumentValue (((object) p0) == null ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
-				__args [1] = new JniArgumentValue (p1);
+				__args [0] = new JniArgumentValue (((object) contentView) == null ? IntPtr.Zero : ((global::Java.Lang.Object) contentView).Handle);
+				__args [1] = new JniArgumentValue (pos);
 				var __rm = _members.InstanceMethods.InvokeAbstractBooleanMethod (__id, this, __args);
 				return __rm;
 			} finally {
 				// As above, the view must stay alive across the native call because only its raw
 				// handle was passed.
-				GC.KeepAlive (p0);
+				GC.KeepAlive (contentView);
 			}
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv.swiper']/class[@name='Swiper']/method[@name='isMenuOpened' and count(parameter)=1 and parameter[1][@type='int']]"
 		[Register ("isMenuOpened", "(I)Z", "GetIsMenuOpened_IHandler")]
-		public override unsafe bool IsMenuOpened (int p0)
+		public override unsafe bool IsMenuOpened (int scrollDis)
 		{
 			const string __id = "isMenuOpened.(I)Z";
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
-				__args [0] = new JniArgumentValue (p0);
+				__args [0] = new JniArgumentValue (scrollDis);
 				var __rm = _members.InstanceMethods.InvokeAbstractBooleanMethod (__id, this, __args);
 				return __rm;
 			} finally {
@@ -627,12 +627,12 @@ namespace Com.Teldazo.Smrv.Swiper
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv.swiper']/class[@name='Swiper']/method[@name='isMenuOpenedNotEqual' and count(parameter)=1 and parameter[1][@type='int']]"
 		[Register ("isMenuOpenedNotEqual", "(I)Z", "GetIsMenuOpenedNotEqual_IHandler")]
-		public override unsafe bool IsMenuOpenedNotEqual (int p0)
+		public override unsafe bool IsMenuOpenedNotEqual (int scrollDis)
 		{
 			const string __id = "isMenuOpenedNotEqual.(I)Z";
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
-				__args [0] = new JniArgumentValue (p0);
+				__args [0] = new JniArgumentValue (scrollDis);
 				var __rm = _members.InstanceMethods.InvokeAbstractBooleanMethod (__id, this, __args);
 				return __rm;
 			} finally {
