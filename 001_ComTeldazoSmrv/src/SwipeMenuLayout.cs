@@ -8,10 +8,10 @@ namespace Com.Teldazo.Smrv {
 	public abstract class SwipeMenuLayout : global::Android.Widget.FrameLayout {
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.teldazo.smrv']/class[@name='SwipeMenuLayout']/field[@name='DEFAULT_AUTO_OPEN_PERCENT']"
 		[Register ("DEFAULT_AUTO_OPEN_PERCENT")]
-		public const float DefaultAutoOpenPercent = (float) 0.5;
+		public const float DefaultAutoOpenPercent = 0.5f;
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.teldazo.smrv']/class[@name='SwipeMenuLayout']/field[@name='DEFAULT_SCROLLER_DURATION']"
 		[Register ("DEFAULT_SCROLLER_DURATION")]
-		public const int DefaultScrollerDuration = (int) 250;
+		public const int DefaultScrollerDuration = 250;
 
 		/// <summary>
 		/// Every method and field below is found through this table by Java name and JNI signature
@@ -78,7 +78,7 @@ namespace Com.Teldazo.Smrv {
 					// The runtime type is passed, not typeof(SwipeMenuLayout). The class is
 					// abstract, so a managed subclass is what runs here, and the Java object must
 					// be created as that subclass's Java type for Java to reach its overrides.
-					var __r = _members.InstanceMethods.StartCreateInstance ("(Landroid/content/Context;)V", ((object) this).GetType (), __args);
+					var __r = _members.InstanceMethods.StartCreateInstance ("(Landroid/content/Context;)V", GetType (), __args);
 					// SetHandle must run between StartCreateInstance and FinishCreateInstance.
 					// That way this managed object is registered as the peer before the Java
 					// constructor body runs. A virtual call made from that constructor into an
@@ -107,7 +107,7 @@ namespace Com.Teldazo.Smrv {
 					// A null attrs is likewise sent as a null Java reference. The argument order
 					// must match the JNI signature string exactly.
 					__args [1] = new JniArgumentValue ((attrs == null) ? IntPtr.Zero : ((global::Java.Lang.Object) attrs).Handle);
-					var __r = _members.InstanceMethods.StartCreateInstance ("(Landroid/content/Context;Landroid/util/AttributeSet;)V", ((object) this).GetType (), __args);
+					var __r = _members.InstanceMethods.StartCreateInstance ("(Landroid/content/Context;Landroid/util/AttributeSet;)V", GetType (), __args);
 					SetHandle (__r.Handle, JniHandleOwnership.TransferLocalRef);
 					_members.InstanceMethods.FinishCreateInstance ("(Landroid/content/Context;Landroid/util/AttributeSet;)V", this, __args);
 				}
@@ -129,7 +129,7 @@ namespace Com.Teldazo.Smrv {
 					__args [1] = new JniArgumentValue ((attrs == null) ? IntPtr.Zero : ((global::Java.Lang.Object) attrs).Handle);
 					// defStyle is passed unchanged as a Java int.
 					__args [2] = new JniArgumentValue (defStyle);
-					var __r = _members.InstanceMethods.StartCreateInstance ("(Landroid/content/Context;Landroid/util/AttributeSet;I)V", ((object) this).GetType (), __args);
+					var __r = _members.InstanceMethods.StartCreateInstance ("(Landroid/content/Context;Landroid/util/AttributeSet;I)V", GetType (), __args);
 					SetHandle (__r.Handle, JniHandleOwnership.TransferLocalRef);
 					_members.InstanceMethods.FinishCreateInstance ("(Landroid/content/Context;Landroid/util/AttributeSet;I)V", this, __args);
 				}

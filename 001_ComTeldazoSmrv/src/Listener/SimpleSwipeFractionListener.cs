@@ -48,12 +48,11 @@ namespace Com.Teldazo.Smrv.Listener
 				return;
 
 			try {
-				JniObjectReference o;
 				// Passing GetType lets a managed subclass get its own Java peer class instead of
 				// this base class.
-				o = _members.InstanceMethods.StartCreateInstance ("()V", GetType (), null);
+				var __r = _members.InstanceMethods.StartCreateInstance ("()V", GetType (), null);
 				// The new local reference is handed to this object, so it must not be freed here.
-				SetHandle (o.Handle, JniHandleOwnership.TransferLocalRef);
+				SetHandle (__r.Handle, JniHandleOwnership.TransferLocalRef);
 				_members.InstanceMethods.FinishCreateInstance ("()V", this, null);
 			} finally {
 			}

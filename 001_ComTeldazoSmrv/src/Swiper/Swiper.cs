@@ -103,10 +103,10 @@ namespace Com.Teldazo.Smrv.Swiper
 		/// so a direction can be used as a multiplier on scroll distances.
 		/// </summary>
 		[Register ("BEGIN_DIRECTION")]
-		protected const int BeginDirection = (int) 1;
+		protected const int BeginDirection = 1;
 
 		[Register ("END_DIRECTION")]
-		protected const int EndDirection = (int) -1;
+		protected const int EndDirection = -1;
 
 		public virtual unsafe int Direction {
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv.swiper']/class[@name='Swiper']/method[@name='getDirection' and count(parameter)=0]"

@@ -277,7 +277,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.teldazo.smrv.swiper']/class[@name='TopVerticalSwiper']/constructor[@name='TopVerticalSwiper' and count(parameter)=1 and parameter[1][@type='android.view.View']]"
 		[Register (".ctor", "(Landroid/view/View;)V", "")]
-		public unsafe TopVerticalSwiper (global::Android.Views.View menuView) : base (((global::System.IntPtr) 0), global::Android.Runtime.JniHandleOwnership.DoNotTransfer)
+		public unsafe TopVerticalSwiper (global::Android.Views.View menuView) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// The Java constructor signature taking one View; it must match the Java constructor
 			// or creation fails.
@@ -291,7 +291,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 				__args [0] = new JniArgumentValue ((menuView == null) ? IntPtr.Zero : ((global::Java.Lang.Object) menuView).Handle);
 				// Passing the actual runtime type lets a C# subclass get its own Java peer class
 				// instead of the base TopVerticalSwiper.
-				var __r = _members.InstanceMethods.StartCreateInstance (__id, ((object) this).GetType (), __args);
+				var __r = _members.InstanceMethods.StartCreateInstance (__id, GetType (), __args);
 				// The handle must be set before FinishCreateInstance, because the Java constructor
 				// can call back into overridden methods on this object.
 				SetHandle (__r.Handle, JniHandleOwnership.TransferLocalRef);
