@@ -194,8 +194,7 @@ namespace Com.Teldazo.Smrv {
 					// Java call. On a managed subclass, the Java implementation in this class is
 					// called without virtual dispatch. This is what stops a subclass override that
 					// calls base from being dispatched back into itself.
-					var __rm = _members.InstanceMethods.InvokeVirtualBooleanMethod (__id, this, null);
-					return __rm;
+					return _members.InstanceMethods.InvokeVirtualBooleanMethod (__id, this, null);
 				} finally {
 				}
 			}
@@ -254,8 +253,7 @@ namespace Com.Teldazo.Smrv {
 				// mv is passed through unchanged. The boolean result comes straight from the Java
 				// method.
 				__args [0] = new JniArgumentValue (mv);
-				var __rm = _members.InstanceMethods.InvokeVirtualBooleanMethod (__id, this, __args);
-				return __rm;
+				return _members.InstanceMethods.InvokeVirtualBooleanMethod (__id, this, __args);
 			} finally {
 			}
 		}
@@ -311,8 +309,7 @@ namespace Com.Teldazo.Smrv {
 			get {
 				const string __id = "mAutoOpenPercent.F";
 
-				var __v = _members.InstanceFields.GetSingleValue (__id, this);
-				return __v;
+				return _members.InstanceFields.GetSingleValue (__id, this);
 			}
 			set {
 				const string __id = "mAutoOpenPercent.F";
@@ -421,8 +418,7 @@ namespace Com.Teldazo.Smrv {
 
 				// The int fields below are plain Java field reads with no conversion. Values are
 				// whatever the Java side last stored.
-				var __v = _members.InstanceFields.GetInt32Value (__id, this);
-				return __v;
+				return _members.InstanceFields.GetInt32Value (__id, this);
 			}
 			set {
 				const string __id = "mDownX.I";
@@ -439,8 +435,7 @@ namespace Com.Teldazo.Smrv {
 			get {
 				const string __id = "mDownY.I";
 
-				var __v = _members.InstanceFields.GetInt32Value (__id, this);
-				return __v;
+				return _members.InstanceFields.GetInt32Value (__id, this);
 			}
 			set {
 				const string __id = "mDownY.I";
@@ -457,10 +452,9 @@ namespace Com.Teldazo.Smrv {
 			get {
 				const string __id = "mDragging.Z";
 
-				var __v = _members.InstanceFields.GetBooleanValue (__id, this);
 				// Writing this flag from managed code changes only the field. Java code already
 				// running in a touch sequence sees the new value on its next read.
-				return __v;
+				return _members.InstanceFields.GetBooleanValue (__id, this);
 			}
 			set {
 				const string __id = "mDragging.Z";
@@ -517,8 +511,7 @@ namespace Com.Teldazo.Smrv {
 			get {
 				const string __id = "mLastX.I";
 
-				var __v = _members.InstanceFields.GetInt32Value (__id, this);
-				return __v;
+				return _members.InstanceFields.GetInt32Value (__id, this);
 			}
 			set {
 				const string __id = "mLastX.I";
@@ -535,8 +528,7 @@ namespace Com.Teldazo.Smrv {
 			get {
 				const string __id = "mLastY.I";
 
-				var __v = _members.InstanceFields.GetInt32Value (__id, this);
-				return __v;
+				return _members.InstanceFields.GetInt32Value (__id, this);
 			}
 			set {
 				const string __id = "mLastY.I";
@@ -553,8 +545,7 @@ namespace Com.Teldazo.Smrv {
 			get {
 				const string __id = "mScaledMaximumFlingVelocity.I";
 
-				var __v = _members.InstanceFields.GetInt32Value (__id, this);
-				return __v;
+				return _members.InstanceFields.GetInt32Value (__id, this);
 			}
 			set {
 				const string __id = "mScaledMaximumFlingVelocity.I";
@@ -571,8 +562,7 @@ namespace Com.Teldazo.Smrv {
 			get {
 				const string __id = "mScaledMinimumFlingVelocity.I";
 
-				var __v = _members.InstanceFields.GetInt32Value (__id, this);
-				return __v;
+				return _members.InstanceFields.GetInt32Value (__id, this);
 			}
 			set {
 				const string __id = "mScaledMinimumFlingVelocity.I";
@@ -589,8 +579,7 @@ namespace Com.Teldazo.Smrv {
 			get {
 				const string __id = "mScaledTouchSlop.I";
 
-				var __v = _members.InstanceFields.GetInt32Value (__id, this);
-				return __v;
+				return _members.InstanceFields.GetInt32Value (__id, this);
 			}
 			set {
 				const string __id = "mScaledTouchSlop.I";
@@ -627,8 +616,7 @@ namespace Com.Teldazo.Smrv {
 			get {
 				const string __id = "mScrollerDuration.I";
 
-				var __v = _members.InstanceFields.GetInt32Value (__id, this);
-				return __v;
+				return _members.InstanceFields.GetInt32Value (__id, this);
 			}
 			set {
 				const string __id = "mScrollerDuration.I";
@@ -705,8 +693,7 @@ namespace Com.Teldazo.Smrv {
 			get {
 				const string __id = "shouldResetSwiper.Z";
 
-				var __v = _members.InstanceFields.GetBooleanValue (__id, this);
-				return __v;
+				return _members.InstanceFields.GetBooleanValue (__id, this);
 			}
 			set {
 				const string __id = "shouldResetSwiper.Z";

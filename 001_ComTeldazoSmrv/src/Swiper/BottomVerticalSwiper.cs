@@ -169,8 +169,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 			// The content view is wrapped without taking ownership of the reference Java passed
 			// in.
 			global::Android.Views.View contentView = global::Java.Lang.Object.GetObject<global::Android.Views.View> (native_contentView, JniHandleOwnership.DoNotTransfer);
-			bool __ret = __this.IsClickOnContentView (contentView, y);
-			return __ret;
+			return __this.IsClickOnContentView (contentView, y);
 		}
 #pragma warning restore 0169
 
@@ -184,8 +183,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 				__args [1] = new JniArgumentValue (y);
 				// Only y is passed along with the view, so the hit test this binding exposes is
 				// vertical only.
-				bool __rm = _members.InstanceMethods.InvokeVirtualBooleanMethod ("isClickOnContentView.(Landroid/view/View;F)Z", this, __args);
-				return __rm;
+				return _members.InstanceMethods.InvokeVirtualBooleanMethod ("isClickOnContentView.(Landroid/view/View;F)Z", this, __args);
 			} finally {
 				global::System.GC.KeepAlive (contentView);
 			}
@@ -220,8 +218,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 				__args [0] = new JniArgumentValue (scrollY);
 				// Passed through to Java's isMenuOpened(int); unlike the layout's property of the
 				// same name, this form takes the scroll position.
-				bool __rm = _members.InstanceMethods.InvokeVirtualBooleanMethod ("isMenuOpened.(I)Z", this, __args);
-				return __rm;
+				return _members.InstanceMethods.InvokeVirtualBooleanMethod ("isMenuOpened.(I)Z", this, __args);
 			} finally {
 			}
 		}
@@ -251,8 +248,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 				__args [0] = new JniArgumentValue (scrollY);
 				// A separate Java method from isMenuOpened(int); the two may disagree at the
 				// boundary position, and that depends on the Java code.
-				bool __rm = _members.InstanceMethods.InvokeVirtualBooleanMethod ("isMenuOpenedNotEqual.(I)Z", this, __args);
-				return __rm;
+				return _members.InstanceMethods.InvokeVirtualBooleanMethod ("isMenuOpenedNotEqual.(I)Z", this, __args);
 			} finally {
 			}
 		}

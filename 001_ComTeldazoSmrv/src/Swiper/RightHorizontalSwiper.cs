@@ -192,8 +192,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 		{
 			Com.Teldazo.Smrv.Swiper.RightHorizontalSwiper __this = global::Java.Lang.Object.GetObject<Com.Teldazo.Smrv.Swiper.RightHorizontalSwiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Android.Views.View contentView = global::Java.Lang.Object.GetObject<global::Android.Views.View> (native_contentView, JniHandleOwnership.DoNotTransfer);
-			bool __ret = __this.IsClickOnContentView (contentView, x);
-			return __ret;
+			return __this.IsClickOnContentView (contentView, x);
 		}
 #pragma warning restore 0169
 
@@ -205,8 +204,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [2];
 				__args [0] = new JniArgumentValue ((contentView == null) ? IntPtr.Zero : ((global::Java.Lang.Object) contentView).Handle);
 				__args [1] = new JniArgumentValue (x);
-				var __rm =  _members.InstanceMethods.InvokeVirtualBooleanMethod ("isClickOnContentView.(Landroid/view/View;F)Z", this, __args);
-				return __rm;
+				return  _members.InstanceMethods.InvokeVirtualBooleanMethod ("isClickOnContentView.(Landroid/view/View;F)Z", this, __args);
 			} finally {
 				// Keeps the view alive until Java has finished with its handle.
 				global::System.GC.KeepAlive (contentView);
@@ -236,8 +234,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (scrollX);
-				var __rm =  _members.InstanceMethods.InvokeVirtualBooleanMethod ("isMenuOpened.(I)Z", this, __args);
-				return __rm;
+				return  _members.InstanceMethods.InvokeVirtualBooleanMethod ("isMenuOpened.(I)Z", this, __args);
 			} finally {
 			}
 		}
@@ -265,8 +262,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (scrollX);
-				var __rm =  _members.InstanceMethods.InvokeVirtualBooleanMethod ("isMenuOpenedNotEqual.(I)Z", this, __args);
-				return __rm;
+				return  _members.InstanceMethods.InvokeVirtualBooleanMethod ("isMenuOpenedNotEqual.(I)Z", this, __args);
 			} finally {
 			}
 		}

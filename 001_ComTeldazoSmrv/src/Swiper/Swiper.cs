@@ -116,8 +116,7 @@ namespace Com.Teldazo.Smrv.Swiper
 				// mismatch surfaces only at call time as a missing method.
 				const string __id = "getDirection.()I";
 				try {
-					var __rm = _members.InstanceMethods.InvokeVirtualInt32Method (__id, this, null);
-					return __rm;
+					return _members.InstanceMethods.InvokeVirtualInt32Method (__id, this, null);
 				} finally {
 				}
 			}
@@ -145,8 +144,7 @@ namespace Com.Teldazo.Smrv.Swiper
 			get {
 				const string __id = "getMenuHeight.()I";
 				try {
-					var __rm = _members.InstanceMethods.InvokeVirtualInt32Method (__id, this, null);
-					return __rm;
+					return _members.InstanceMethods.InvokeVirtualInt32Method (__id, this, null);
 				} finally {
 				}
 			}
@@ -207,8 +205,7 @@ namespace Com.Teldazo.Smrv.Swiper
 			get {
 				const string __id = "getMenuWidth.()I";
 				try {
-					var __rm = _members.InstanceMethods.InvokeVirtualInt32Method (__id, this, null);
-					return __rm;
+					return _members.InstanceMethods.InvokeVirtualInt32Method (__id, this, null);
 				} finally {
 				}
 			}
@@ -297,8 +294,7 @@ namespace Com.Teldazo.Smrv.Swiper
 		{
 			global::Com.Teldazo.Smrv.Swiper.Swiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.Swiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Android.Views.View contentView = global::Java.Lang.Object.GetObject<global::Android.Views.View> (native_contentView, JniHandleOwnership.DoNotTransfer);
-			bool __ret = __this.IsClickOnContentView (contentView, pos);
-			return __ret;
+			return __this.IsClickOnContentView (contentView, pos);
 		}
 #pragma warning restore 0169
 
@@ -371,8 +367,7 @@ namespace Com.Teldazo.Smrv.Swiper
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (scrollDis);
-				var __rm = _members.InstanceMethods.InvokeVirtualBooleanMethod (__id, this, __args);
-				return __rm;
+				return _members.InstanceMethods.InvokeVirtualBooleanMethod (__id, this, __args);
 			} finally {
 			}
 		}
@@ -400,8 +395,7 @@ namespace Com.Teldazo.Smrv.Swiper
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (scrollDis);
-				var __rm = _members.InstanceMethods.InvokeVirtualBooleanMethod (__id, this, __args);
-				return __rm;
+				return _members.InstanceMethods.InvokeVirtualBooleanMethod (__id, this, __args);
 			} finally {
 			}
 		}
@@ -602,8 +596,7 @@ namespace Com.Teldazo.Smrv.Swiper
 				JniArgumentValue* __args = stackalloc JniArgumentValue [2];
 				__args [0] = new JniArgumentValue (((object) contentView) == null ? IntPtr.Zero : ((global::Java.Lang.Object) contentView).Handle);
 				__args [1] = new JniArgumentValue (pos);
-				var __rm = _members.InstanceMethods.InvokeAbstractBooleanMethod (__id, this, __args);
-				return __rm;
+				return _members.InstanceMethods.InvokeAbstractBooleanMethod (__id, this, __args);
 			} finally {
 				// As above, the view must stay alive across the native call because only its raw
 				// handle was passed.
@@ -619,8 +612,7 @@ namespace Com.Teldazo.Smrv.Swiper
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (scrollDis);
-				var __rm = _members.InstanceMethods.InvokeAbstractBooleanMethod (__id, this, __args);
-				return __rm;
+				return _members.InstanceMethods.InvokeAbstractBooleanMethod (__id, this, __args);
 			} finally {
 			}
 		}
@@ -633,8 +625,7 @@ namespace Com.Teldazo.Smrv.Swiper
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (scrollDis);
-				var __rm = _members.InstanceMethods.InvokeAbstractBooleanMethod (__id, this, __args);
-				return __rm;
+				return _members.InstanceMethods.InvokeAbstractBooleanMethod (__id, this, __args);
 			} finally {
 			}
 		}

@@ -188,8 +188,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 		{
 			global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper __this = global::Java.Lang.Object.GetObject<global::Com.Teldazo.Smrv.Swiper.TopVerticalSwiper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Android.Views.View contentView = global::Java.Lang.Object.GetObject<global::Android.Views.View> (native_contentView, JniHandleOwnership.DoNotTransfer);
-			bool __ret = __this.IsClickOnContentView (contentView, y);
-			return __ret;
+			return __this.IsClickOnContentView (contentView, y);
 		}
 #pragma warning restore 0169
 
@@ -202,8 +201,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [2];
 				__args [0] = new JniArgumentValue (contentView == null ? IntPtr.Zero : ((global::Java.Lang.Object) contentView).Handle);
 				__args [1] = new JniArgumentValue (y);
-				var __rm = _members.InstanceMethods.InvokeVirtualBooleanMethod ("isClickOnContentView.(Landroid/view/View;F)Z", this, __args);
-				return __rm;
+				return _members.InstanceMethods.InvokeVirtualBooleanMethod ("isClickOnContentView.(Landroid/view/View;F)Z", this, __args);
 			} finally {
 				// Keeps contentView reachable for the whole Java call for the same reason as the
 				// scroller above.
@@ -239,8 +237,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (scrollY);
-				var __rm = _members.InstanceMethods.InvokeVirtualBooleanMethod ("isMenuOpened.(I)Z", this, __args);
-				return __rm;
+				return _members.InstanceMethods.InvokeVirtualBooleanMethod ("isMenuOpened.(I)Z", this, __args);
 			} finally {
 			}
 		}
@@ -269,8 +266,7 @@ namespace Com.Teldazo.Smrv.Swiper {
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (scrollY);
-				var __rm = _members.InstanceMethods.InvokeVirtualBooleanMethod ("isMenuOpenedNotEqual.(I)Z", this, __args);
-				return __rm;
+				return _members.InstanceMethods.InvokeVirtualBooleanMethod ("isMenuOpenedNotEqual.(I)Z", this, __args);
 			} finally {
 			}
 		}
