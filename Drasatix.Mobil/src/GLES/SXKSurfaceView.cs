@@ -37,7 +37,7 @@ namespace Drasatix.Mobil.GLES
         public SurfaceViewViewModel SurfaceViewVM
         {
             get { return surfaceViewVM; }
-            set { if (Equals(surfaceViewVM, value)) { return; } surfaceViewVM = value; RaisePropertyChangedV2(new PropertyChangedEventArgs(nameof(SurfaceViewVM))); }
+            set { if (Equals(surfaceViewVM, value)) { return; } surfaceViewVM = value; RaisePropertyChanged(new PropertyChangedEventArgs(nameof(SurfaceViewVM))); }
         }
         private SurfaceViewViewModel surfaceViewVM;
 
@@ -495,11 +495,9 @@ namespace Drasatix.Mobil.GLES
 
         /// <summary>Raises this object's PropertyChanged event.</summary>
         /// <param name="eventArgs">A PropertyChangedEventArgs that contains the event data.</param>
-        protected void RaisePropertyChangedV2(PropertyChangedEventArgs eventArgs)
+        protected void RaisePropertyChanged(PropertyChangedEventArgs eventArgs)
         {
-            PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-
-            propertyChanged?.Invoke(this, eventArgs);
+            PropertyChanged?.Invoke(this, eventArgs);
         }
     }
 }

@@ -268,17 +268,17 @@ namespace Drasatix.Mobil.ClientCommon.GLES
             }
         }
 
-        private ROI _rroi;
+        private ROI _activeROI;
 
         public ROI ActiveROI
         {
-            get { return _rroi; }
+            get { return _activeROI; }
             set
             {
-                if (Equals(_rroi, value))
+                if (Equals(_activeROI, value))
                     return;
 
-                _rroi = value;
+                _activeROI = value;
                 OnPropertyChanged(EventArgsCache.ActiveROI);
             }
         }
@@ -487,8 +487,8 @@ namespace Drasatix.Mobil.ClientCommon.GLES
                 // Variance as mean of squares minus squared mean: values 2 and 4 give tsum2 20,
                 // 20/2 - 3*3 = 1, so std is 1. Rounding can leave a uniform region slightly below
                 // zero, which counts as 0.
-                var stdValue = (tsum2) / count - mean * mean;
-                std = (float)Math.Sqrt(Math.Max(stdValue, 0));
+                var variance = (tsum2) / count - mean * mean;
+                std = (float)Math.Sqrt(Math.Max(variance, 0));
             }
 
             sw.Stop();

@@ -407,11 +407,11 @@ namespace Drasatix.Mobil.ClientCommon.GLES
         /// </summary>
         private void InitializeNewImage()
         {
-            var guidChanged = false;
+            var seriesChanged = false;
 
             if (Image == null || NewImage.SeriesID != Image.SeriesID)
             {
-                guidChanged = true;
+                seriesChanged = true;
             }
 
             // Images over 4096 on a side are halved, probably to stay within the texture size
@@ -439,7 +439,7 @@ namespace Drasatix.Mobil.ClientCommon.GLES
             }
 
             
-            if (guidChanged)
+            if (seriesChanged)
             {
                 CurrentWindowCenter = Image.WindowCenter[0];
                 CurrentWindowWidth = Image.WindowWidth[0];
@@ -524,8 +524,8 @@ namespace Drasatix.Mobil.ClientCommon.GLES
 
         public void OnSurfaceChanged(int width, int height)
         {
-            ScreenWidth = width * 1.0f;
-            ScreenHeight = height * 1.0f;
+            ScreenWidth = width;
+            ScreenHeight = height;
             GL.Viewport(0, 0, width, height);
             // Set the clear color to black
             GL.ClearColor(0f, 0f, 0f, 1);
@@ -570,10 +570,7 @@ namespace Drasatix.Mobil.ClientCommon.GLES
         /// </summary>
         public void ScaleViewForTelecon(float scale, int clientWidth, int clientHeight)
         {
-            float imageScale = Math.Min(Image.Width, Image.Height) / (Math.Min(clientWidth, clientHeight) / scale);
-
-
-            ScaleFactor = imageScale;
+            ScaleFactor = Math.Min(Image.Width, Image.Height) / (Math.Min(clientWidth, clientHeight) / scale);
 
             ImageUpdated?.Invoke(Image);
         }
@@ -625,8 +622,8 @@ namespace Drasatix.Mobil.ClientCommon.GLES
 
             if (IsInitialized && Image != null)
             {
-                var scaleX = ScreenWidth / Image.Width * 1.0f;
-                var scaleY = ScreenHeight / Image.Height * 1.0f;
+                var scaleX = ScreenWidth / Image.Width;
+                var scaleY = ScreenHeight / Image.Height;
                 var minScaler = Math.Min(scaleX, scaleY);
                 // Fit-to-screen scale times the user zoom. Example: a 512x512 image on a 1080x1920
                 // screen gives min(2.11, 3.75) = 2.11.
