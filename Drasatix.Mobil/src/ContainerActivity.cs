@@ -119,7 +119,7 @@ namespace Drasatix.Mobil
 
                 SocketModel sendMessage = new SocketModel()
                 {
-                    From = testString.GetUserName(),
+                    From = CurrentUser.GetUserName(),
                     To = item.Username,
                     ResponseType = "onConferanceRequest"
                 };
@@ -178,7 +178,7 @@ namespace Drasatix.Mobil
         {
             socket.Dispose();
             socket = new ClientWebSocket();
-            Uri connectionUri = new Uri(DrasatixConstants.URLConstants.TeleconsultationSocketURL + testString.GetUserName());
+            Uri connectionUri = new Uri(DrasatixConstants.URLConstants.TeleconsultationSocketURL + CurrentUser.GetUserName());
             await socket.ConnectAsync(connectionUri, CancellationToken.None);
 
             Console.WriteLine(socket.State.ToString());
@@ -205,7 +205,7 @@ namespace Drasatix.Mobil
 
                           var res = JsonConvert.DeserializeObject<UserSocketLoginResponse>(response);
 
-                          LoginUsers = res.LoginUsers.Where(p => p.Username != testString.GetUserName()).ToList();
+                          LoginUsers = res.LoginUsers.Where(p => p.Username != CurrentUser.GetUserName()).ToList();
                           fillListView();
 
                       }

@@ -27,11 +27,11 @@ namespace Drasatix.Mobil.ClientCommon.IO
             Storage.PopulateObjectFromJsonFile(temp, DataFileName);
             CopyJsonFieldsFrom(temp);
 
-            testString.SetUserName(temp.Username);
+            CurrentUser.SetUserName(temp.Username);
         }
     }
 
-    public static class testString
+    public static class CurrentUser
     {
         public static string Username { get; set; }
 

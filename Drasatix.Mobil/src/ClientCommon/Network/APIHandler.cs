@@ -49,9 +49,7 @@ namespace Drasatix.Mobil.ClientCommon.Network
 
         private HttpClient GetTeleradyolojiClient()
         {
-            HttpClient client = null;
-
-            client = new HttpClient();
+            HttpClient client = new HttpClient();
 
             client.BaseAddress = new Uri(DrasatixConstants.URLConstants.ViewerAPIBaseURL);
             client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
@@ -76,10 +74,8 @@ namespace Drasatix.Mobil.ClientCommon.Network
 
         private HttpContent CreateNewHttpContent(object content)
         {
-            HttpContent httpContent = new StringContent(JsonConvert.SerializeObject(content),
+            return new StringContent(JsonConvert.SerializeObject(content),
                         Encoding.UTF8, "application/json");
-
-            return httpContent;
         }
 
         private HttpRequestMessage CreateNewHttpRequestMessage(HttpMethod method, string uriSuffix, Common.Remote.DrasatixToken token = null)
@@ -200,26 +196,26 @@ namespace Drasatix.Mobil.ClientCommon.Network
 
             if (exception.InnerException != null)
             {
-                WebException innerException = null;
-                var innerException2 = exception;
+                WebException webException = null;
+                var currentException = exception;
                 do
                 {
-                    if (innerException2 is WebException)
+                    if (currentException is WebException)
                     {
-                        innerException = innerException2 as WebException;
+                        webException = currentException as WebException;
                         break;
                     }
 
-                    innerException2 = innerException2.InnerException;
+                    currentException = currentException.InnerException;
                 }
-                while (innerException2 != null);
+                while (currentException != null);
 
 
 
-                if (innerException != null)
+                if (webException != null)
                 {
 
-                    switch (innerException.Status)
+                    switch (webException.Status)
                     {
                         case WebExceptionStatus.ConnectFailure:
                             response.Status = ResponseStatus.NoConnection;
@@ -229,7 +225,7 @@ namespace Drasatix.Mobil.ClientCommon.Network
                             break;
                     }
 
-                    response.WebExceptionStatus = innerException.Status;
+                    response.WebExceptionStatus = webException.Status;
                 }
                 else if (exception.InnerException is TaskCanceledException)
                 {
@@ -251,10 +247,10 @@ namespace Drasatix.Mobil.ClientCommon.Network
         {
             if (String.IsNullOrEmpty(code) || String.IsNullOrEmpty(state))
             {
-                LoginResponse unauthorizedRespo2nse = new LoginResponse();
-                unauthorizedRespo2nse.Status = ResponseStatus.Unauthorized;
-                unauthorizedRespo2nse.Message = "E-Posta Adresi veya Şifre yanlış. Lütfen kontrol ediniz.";
-                return unauthorizedRespo2nse;
+                LoginResponse unauthorizedResponse = new LoginResponse();
+                unauthorizedResponse.Status = ResponseStatus.Unauthorized;
+                unauthorizedResponse.Message = "E-Posta Adresi veya Şifre yanlış. Lütfen kontrol ediniz.";
+                return unauthorizedResponse;
             }
 
             string url = DrasatixConstants.URLConstants.PostAccessTokenURL + "?code=" + code + "&state=" + state + "&suffix=viewer&redirectBaseUri=" + DrasatixConstants.URLConstants.ViewerURL;
@@ -277,7 +273,7 @@ namespace Drasatix.Mobil.ClientCommon.Network
                 UserInformation.KeepSignin = false;
                 UserInformation.LastSigninTime = DateTime.UtcNow;
                 UserInformation.Save();
-                testString.SetUserName(parent.Email);
+                CurrentUser.SetUserName(parent.Email);
 
                 LoginResponse successResponse = new LoginResponse();
                 successResponse.Status = ResponseStatus.Ok;
@@ -285,10 +281,10 @@ namespace Drasatix.Mobil.ClientCommon.Network
                 return successResponse;
             }
 
-            LoginResponse respo2nse = new LoginResponse();
-            respo2nse.Status = ResponseStatus.Unauthorized;
-            respo2nse.Message = "E-Posta Adresi veya Şifre yanlış. Lütfen kontrol ediniz.";
-            return respo2nse;
+            LoginResponse failedResponse = new LoginResponse();
+            failedResponse.Status = ResponseStatus.Unauthorized;
+            failedResponse.Message = "E-Posta Adresi veya Şifre yanlış. Lütfen kontrol ediniz.";
+            return failedResponse;
         }
 
         public async Task<LoginResponse> Login(string username, string password, bool keepSignin)
@@ -314,7 +310,7 @@ namespace Drasatix.Mobil.ClientCommon.Network
             dict.Add("grant_type", "password");
             var req = new FormUrlEncodedContent(dict);
 
-            var T = await httpClient
+            return await httpClient
                                     .PostAsync("connect/token", req)
                                     .ContinueWith((response) =>
                                      {
@@ -330,8 +326,8 @@ namespace Drasatix.Mobil.ClientCommon.Network
                                                  var tokenS = handler.ReadJwtToken(t.AccessToken);
                                                  
 
-                                                 var rolenClaim = tokenS.Claims.Where(x => x.Type == "role" && x.Value == "TRUXRole").FirstOrDefault();
-                                                 if (rolenClaim != null)
+                                                 var roleClaim = tokenS.Claims.Where(x => x.Type == "role" && x.Value == "TRUXRole").FirstOrDefault();
+                                                 if (roleClaim != null)
                                                  {
                                                      UserInformation.Username = username;
                                                      UserInformation.Password = password;
@@ -341,7 +337,7 @@ namespace Drasatix.Mobil.ClientCommon.Network
                                                      UserInformation.LastSigninTime = DateTime.UtcNow;
                                                      UserInformation.Save();
 
-                                                     testString.SetUserName(username);
+                                                     CurrentUser.SetUserName(username);
 
                                                      LoginResponse successResponse = new LoginResponse();
                                                      successResponse.Status = ResponseStatus.Ok;
@@ -350,18 +346,18 @@ namespace Drasatix.Mobil.ClientCommon.Network
                                                      return successResponse;
                                                  }
 
-                                                 LoginResponse unauthorizedRespo2nse = new LoginResponse();
-                                                 unauthorizedRespo2nse.Status = ResponseStatus.Unauthorized;
-                                                 unauthorizedRespo2nse.Message = "Bu uygulamayı kullanmaya yetkiniz bulunmamaktadır.";
-                                                 return unauthorizedRespo2nse;
+                                                 LoginResponse unauthorizedResponse = new LoginResponse();
+                                                 unauthorizedResponse.Status = ResponseStatus.Unauthorized;
+                                                 unauthorizedResponse.Message = "Bu uygulamayı kullanmaya yetkiniz bulunmamaktadır.";
+                                                 return unauthorizedResponse;
                                              }
                                              else if (response.Result.StatusCode == HttpStatusCode.Unauthorized)
                                              {
 
-                                                 LoginResponse respo2nse = new LoginResponse();
-                                                 respo2nse.Status = ResponseStatus.Unauthorized;
-                                                 respo2nse.Message = "E-Posta Adresi veya Şifre yanlış. Lütfen kontrol ediniz.";
-                                                 return respo2nse;
+                                                 LoginResponse failedResponse = new LoginResponse();
+                                                 failedResponse.Status = ResponseStatus.Unauthorized;
+                                                 failedResponse.Message = "E-Posta Adresi veya Şifre yanlış. Lütfen kontrol ediniz.";
+                                                 return failedResponse;
 
                                              }
                                              else if (response.Result.StatusCode == HttpStatusCode.BadRequest)
@@ -371,24 +367,24 @@ namespace Drasatix.Mobil.ClientCommon.Network
                                                  var t = JsonConvert.DeserializeObject<DrasatixLoginErrorResponse>(stringContent);
                                                  if (t.Error == "invalid_grant")
                                                  {
-                                                     LoginResponse respo2nse = new LoginResponse();
-                                                     respo2nse.Status = ResponseStatus.Unauthorized;
-                                                     respo2nse.Message = "E-Posta Adresi veya Şifre yanlış. Lütfen kontrol ediniz.";
-                                                     return respo2nse;
+                                                     LoginResponse failedResponse = new LoginResponse();
+                                                     failedResponse.Status = ResponseStatus.Unauthorized;
+                                                     failedResponse.Message = "E-Posta Adresi veya Şifre yanlış. Lütfen kontrol ediniz.";
+                                                     return failedResponse;
                                                  }
                                                  else if (t.Error == "invalid_client")
                                                  {
-                                                     LoginResponse respo2nse = new LoginResponse();
-                                                     respo2nse.Status = ResponseStatus.Unauthorized;
-                                                     respo2nse.Message = "Uygulama Hatası. Lütfen Teleradyoloji ekibi ile görüşünüz. KOD:001";
-                                                     return respo2nse;
+                                                     LoginResponse failedResponse = new LoginResponse();
+                                                     failedResponse.Status = ResponseStatus.Unauthorized;
+                                                     failedResponse.Message = "Uygulama Hatası. Lütfen Teleradyoloji ekibi ile görüşünüz. KOD:001";
+                                                     return failedResponse;
                                                  }
                                                  else
                                                  {
-                                                     LoginResponse respo2nse = new LoginResponse();
-                                                     respo2nse.Status = ResponseStatus.Unauthorized;
-                                                     respo2nse.Message = "Sunucu Hatası. Lütfen Teleradyoloji ekibi ile görüşünüz. KOD:002 " + t.Error;
-                                                     return respo2nse;
+                                                     LoginResponse failedResponse = new LoginResponse();
+                                                     failedResponse.Status = ResponseStatus.Unauthorized;
+                                                     failedResponse.Message = "Sunucu Hatası. Lütfen Teleradyoloji ekibi ile görüşünüz. KOD:002 " + t.Error;
+                                                     return failedResponse;
 
                                                  }
 
@@ -398,32 +394,30 @@ namespace Drasatix.Mobil.ClientCommon.Network
                                              else if (response.Result.StatusCode == HttpStatusCode.InternalServerError)
                                              {
 
-                                                 LoginResponse respo2nse = new LoginResponse();
-                                                 respo2nse.Status = ResponseStatus.ServerError;
-                                                 respo2nse.Message = "Sunucu Hatası. Lütfen Teleradyoloji ekibi ile görüşünüz.";
-                                                 return respo2nse;
+                                                 LoginResponse failedResponse = new LoginResponse();
+                                                 failedResponse.Status = ResponseStatus.ServerError;
+                                                 failedResponse.Message = "Sunucu Hatası. Lütfen Teleradyoloji ekibi ile görüşünüz.";
+                                                 return failedResponse;
 
                                              }
                                              else
                                              {
 
-                                                 LoginResponse respo2nse = new LoginResponse();
-                                                 respo2nse.Status = ResponseStatus.Unknown;
-                                                 respo2nse.Message = "Bilinmeyen Hata. Lütfen daha sonra tekrar deneyiniz. KOD:003";
-                                                 return respo2nse;
+                                                 LoginResponse failedResponse = new LoginResponse();
+                                                 failedResponse.Status = ResponseStatus.Unknown;
+                                                 failedResponse.Message = "Bilinmeyen Hata. Lütfen daha sonra tekrar deneyiniz. KOD:003";
+                                                 return failedResponse;
                                              }
                                          }
                                          catch (Exception e)
                                          {
-                                             LoginResponse baseResponse2 = new LoginResponse();
-                                             baseResponse2.Status = ResponseStatus.Unknown;
-                                             baseResponse2.Message = "Bilinmeyen Hata. Lütfen daha sonra tekrar deneyiniz. KOD:005";
-                                             return baseResponse2;
+                                             LoginResponse failedResponse = new LoginResponse();
+                                             failedResponse.Status = ResponseStatus.Unknown;
+                                             failedResponse.Message = "Bilinmeyen Hata. Lütfen daha sonra tekrar deneyiniz. KOD:005";
+                                             return failedResponse;
                                          }
 
                                      });
-
-            return T;
         }
 
         public async Task<GetPoolsResponse> GetPools()
@@ -440,20 +434,18 @@ namespace Drasatix.Mobil.ClientCommon.Network
                
                 try
                 {
-                    var postTask = GetAsync("GetPool", UserInformation.UserToken);
-                    postTask.Wait();
+                    var getTask = GetAsync("GetPool", UserInformation.UserToken);
+                    getTask.Wait();
 
-                    var resp = postTask;
                     GetPoolsResponse response;
-                    var t = CreateHttpResponseMessageResponse<List<Pool>, GetPoolsResponse>(resp.Result, out response);
+                    var t = CreateHttpResponseMessageResponse<List<Pool>, GetPoolsResponse>(getTask.Result, out response);
                     response.Pools = t;
 
                     return response;
                 }
                 catch (Exception e)
                 {
-                    var response = CreateExceptionResponse<GetPoolsResponse>(e);
-                    return response;
+                    return CreateExceptionResponse<GetPoolsResponse>(e);
                 }
 
 
@@ -474,12 +466,11 @@ namespace Drasatix.Mobil.ClientCommon.Network
 
                 try
                 {
-                    var postTask = GetAsync("GetWorklist", UserInformation.UserToken);
-                    postTask.Wait();
+                    var getTask = GetAsync("GetWorklist", UserInformation.UserToken);
+                    getTask.Wait();
 
-                    var resp = postTask;
                     GetWorkListResponse response;
-                    var t = CreateHttpResponseMessageResponse<List<Worklist>, GetWorkListResponse>(resp.Result,
+                    var t = CreateHttpResponseMessageResponse<List<Worklist>, GetWorkListResponse>(getTask.Result,
                         out response);
 
                     response.Worklists = t;
@@ -488,8 +479,7 @@ namespace Drasatix.Mobil.ClientCommon.Network
                 }
                 catch (Exception e)
                 {
-                    var response = CreateExceptionResponse<GetWorkListResponse>(e);
-                    return response;
+                    return CreateExceptionResponse<GetWorkListResponse>(e);
                 }
 
 
@@ -509,17 +499,16 @@ namespace Drasatix.Mobil.ClientCommon.Network
 
                 try
                 {
-                    GetOrdersResponse response2 = new GetOrdersResponse();
+                    GetOrdersResponse result = new GetOrdersResponse();
 
-                    response2.Orders = new List<Order>();
+                    result.Orders = new List<Order>();
 
                     if (!string.IsNullOrEmpty(advancedSearch.PatientName))
                     {
                         var parts = advancedSearch.PatientName.Split(" ", StringSplitOptions.RemoveEmptyEntries);
                         if (parts.Length == 1)
                         {
-                            var responses = CreateExceptionResponse<GetOrdersResponse>(new Exception("İsim arama için soyisim zorunldur."));
-                            return responses;
+                            return CreateExceptionResponse<GetOrdersResponse>(new Exception("İsim arama için soyisim zorunldur."));
                         }
                         else if (parts.Length > 1)
                         {
@@ -539,19 +528,18 @@ namespace Drasatix.Mobil.ClientCommon.Network
                     {
                         string responseString = response.Content.ReadAsStringAsync().Result;
 
-                        GetOrderListResponse responses = JsonConvert.DeserializeObject<GetOrderListResponse>(responseString);
+                        GetOrderListResponse serverResponse = JsonConvert.DeserializeObject<GetOrderListResponse>(responseString);
 
-                        if (!responses.Status)
+                        if (!serverResponse.Status)
                         {
-                            var failedResponse = CreateExceptionResponse<GetOrdersResponse>(new Exception(responses.Message));
-                            return failedResponse;
+                            return CreateExceptionResponse<GetOrdersResponse>(new Exception(serverResponse.Message));
                         }
 
-                        foreach (GetOrderListOrderSummary order in responses.OrderList)
+                        foreach (GetOrderListOrderSummary order in serverResponse.OrderList)
                         {
                             DateTime d;
                             DateTime.TryParse(order.PerformedDate, out d);
-                            response2.Orders.Add(new Order()
+                            result.Orders.Add(new Order()
                             {
                                 ID = order.Id,
                                 InstitutionName = order.RequestingDepartment,
@@ -570,18 +558,16 @@ namespace Drasatix.Mobil.ClientCommon.Network
                     }
                     else
                     {
-                        var responses = CreateExceptionResponse<GetOrdersResponse>(new Exception("Geçersiz istek."));
-                        return responses;
+                        return CreateExceptionResponse<GetOrdersResponse>(new Exception("Geçersiz istek."));
                     }
 
                
 
-                    return response2;
+                    return result;
                 }
                 catch (Exception e)
                 {
-                    var response = CreateExceptionResponse<GetOrdersResponse>(e);
-                    return response;
+                    return CreateExceptionResponse<GetOrdersResponse>(e);
                 }
 
 
@@ -610,40 +596,38 @@ namespace Drasatix.Mobil.ClientCommon.Network
 
                     var response = httpClient.GetAsync("GetOrderDetailsMobile?workflowId=" + orderId).Result;
 
-                    var success = response.IsSuccessStatusCode;
-                    if (!success)
+                    if (!response.IsSuccessStatusCode)
                     {
                         return CreateExceptionResponse<GetOrderDetailsResponse>(new Exception("Geçersiz istek."));
                     }
                     string responseString = response.Content.ReadAsStringAsync().Result;
 
-                    GetOrderDetailsTeleradyolojiResponse responses = JsonConvert.DeserializeObject<GetOrderDetailsTeleradyolojiResponse>(responseString);
+                    GetOrderDetailsTeleradyolojiResponse serverResponse = JsonConvert.DeserializeObject<GetOrderDetailsTeleradyolojiResponse>(responseString);
 
-                    var succ = responses.Status;
                     DateTime rd, sd;
-                    DateTime.TryParse(responses.OrderDetail.RequestDate, out rd);
-                    DateTime.TryParse(responses.OrderDetail.ScheduleDate, out sd);
+                    DateTime.TryParse(serverResponse.OrderDetail.RequestDate, out rd);
+                    DateTime.TryParse(serverResponse.OrderDetail.ScheduleDate, out sd);
 
-                    var response2 = new GetOrderDetailsResponse();
-                    response2.Details = new OrderDetail()
+                    var result = new GetOrderDetailsResponse();
+                    result.Details = new OrderDetail()
                     {
-                        InstitutionName = responses.OrderDetail.AssignedUserName,
-                        PatientComplaints = responses.OrderDetail.PatientComplaints,
+                        InstitutionName = serverResponse.OrderDetail.AssignedUserName,
+                        PatientComplaints = serverResponse.OrderDetail.PatientComplaints,
                         PatientDateOfBirth = null,
-                        PatientHistory = responses.OrderDetail.PatientHistory,
-                        PatientICD10 = responses.OrderDetail.ICD10s,
+                        PatientHistory = serverResponse.OrderDetail.PatientHistory,
+                        PatientICD10 = serverResponse.OrderDetail.ICD10s,
                         Prediagnosis = "-",
                         RequestDate = rd,
-                        RequestingDepartment = responses.OrderDetail.RequestingPhysician,
+                        RequestingDepartment = serverResponse.OrderDetail.RequestingPhysician,
                         ScheduleDate = sd,
                         UpdatedDate = null,
                         PatientGender = "-"
                     };
 
-                    response2.Thumbnails = new List<OrderThumbnail>();
-                    foreach (var item in responses.OrderThumbnailList)
+                    result.Thumbnails = new List<OrderThumbnail>();
+                    foreach (var item in serverResponse.OrderThumbnailList)
                     {
-                        response2.Thumbnails.Add(new OrderThumbnail()
+                        result.Thumbnails.Add(new OrderThumbnail()
                         {
                             Image = item.Image,
                             ImageCount = item.ImageCount,
@@ -652,12 +636,11 @@ namespace Drasatix.Mobil.ClientCommon.Network
                         });
                     }
 
-                    return response2;
+                    return result;
                 }
                 catch (Exception e)
                 {
-                    var response = CreateExceptionResponse<GetOrderDetailsResponse>(e);
-                    return response;
+                    return CreateExceptionResponse<GetOrderDetailsResponse>(e);
                 }
 
 
@@ -688,27 +671,24 @@ namespace Drasatix.Mobil.ClientCommon.Network
                     }
                     var responseString = await response.Content.ReadAsStringAsync();
 
-                    GetNewReportResponse responses = JsonConvert.DeserializeObject<GetNewReportResponse>(responseString);
+                    GetNewReportResponse serverResponse = JsonConvert.DeserializeObject<GetNewReportResponse>(responseString);
 
-                    if (!responses.Status)
+                    if (!serverResponse.Status)
                     {
-                        return CreateExceptionResponse<GetReportResponse>(new Exception(responses.Message));
+                        return CreateExceptionResponse<GetReportResponse>(new Exception(serverResponse.Message));
                     }
 
-                    var response2 = new GetReportResponse()
+                    return new GetReportResponse()
                     {
                         Report = new OrderReport()
                         {
-                            ApprovedText = responses.ResponseValue
+                            ApprovedText = serverResponse.ResponseValue
                         }
                     };
-
-                    return response2;
                 }
                 catch (Exception e)
                 {
-                    var response = CreateExceptionResponse<GetReportResponse>(e);
-                    return response;
+                    return CreateExceptionResponse<GetReportResponse>(e);
                 }
             });
         }
@@ -738,23 +718,23 @@ namespace Drasatix.Mobil.ClientCommon.Network
 
                     var responseString = response.Content.ReadAsStringAsync().Result;
 
-                    LoadWorkItemResponse responses = JsonConvert.DeserializeObject<LoadWorkItemResponse>(responseString);
+                    LoadWorkItemResponse serverResponse = JsonConvert.DeserializeObject<LoadWorkItemResponse>(responseString);
 
-                    if (!responses.Status)
+                    if (!serverResponse.Status)
                     {
                         return CreateExceptionResponse<LoadStudyResponse>(new Exception("Görüntü getirilemedi."));
                     }
 
-                    var response2 = new LoadStudyResponse();
+                    var result = new LoadStudyResponse();
 
-                    response2.DicomSource = new List<DicomStudy>();
+                    result.DicomSource = new List<DicomStudy>();
 
-                    foreach (var item in responses.WorkItem.Patient.Studies)
+                    foreach (var item in serverResponse.WorkItem.Patient.Studies)
                     {
                         DateTime std;
                         DateTime.TryParse(item.StudyDate, out std);
 
-                        var mainOrder = responses.WorkItem.PrimaryOrder;
+                        var mainOrder = serverResponse.WorkItem.PrimaryOrder;
 
                         var dicomStudy = new DicomStudy()
                         {
@@ -764,9 +744,9 @@ namespace Drasatix.Mobil.ClientCommon.Network
                             AccessionNumber = item.AccessionNumber,
                             Patient = new Drasatix.Mobil.Common.Models.Patient()
                             {
-                                ID = responses.WorkItem.Patient.Id,
-                                Name = responses.WorkItem.Patient.Name,
-                                PatientTCKN = responses.WorkItem.Patient.TCKN,
+                                ID = serverResponse.WorkItem.Patient.Id,
+                                Name = serverResponse.WorkItem.Patient.Name,
+                                PatientTCKN = serverResponse.WorkItem.Patient.TCKN,
                             },
                             ModalitiesInStudy = item.ModalitiesInStudy,
                             ImageSize = 0,
@@ -780,7 +760,7 @@ namespace Drasatix.Mobil.ClientCommon.Network
                                     InstitutionName = item.HospitalName,
                                     PatientName = mainOrder.PatientName,
                                     ActiveWorkFlowTaskId = (mainOrder.ActiveWorkFlowTaskId ?? 0).ToString(),
-                                    ID = responses.WorkItem.WorkFlowId,
+                                    ID = serverResponse.WorkItem.WorkFlowId,
                                     Modality = mainOrder.Modality,
                                      PatientTCKN = mainOrder.OtherPatientId
                                 }
@@ -827,15 +807,14 @@ namespace Drasatix.Mobil.ClientCommon.Network
                             dicomStudy.SeriesList.Add(dicomSerie);
                         }
 
-                        response2.DicomSource.Add(dicomStudy);
+                        result.DicomSource.Add(dicomStudy);
                     }
 
-                    return response2;
+                    return result;
                 }
                 catch (Exception e)
                 {
-                    var response = CreateExceptionResponse<LoadStudyResponse>(e);
-                    return response;
+                    return CreateExceptionResponse<LoadStudyResponse>(e);
                 }
             });
         }
@@ -845,11 +824,10 @@ namespace Drasatix.Mobil.ClientCommon.Network
             HttpClient httpClient = GetTeleradyolojiClient();
             try
             {
-                var cult = new System.Globalization.CultureInfo("en-US");
-                var url = item.URL.ToLower(cult).Replace("getstudyinstances", "getstudyinstancesasjson").Replace("requesttype=wado","requesttype=WADO");
+                var url = item.URL.ToLower(new System.Globalization.CultureInfo("en-US")).Replace("getstudyinstances", "getstudyinstancesasjson").Replace("requesttype=wado","requesttype=WADO");
 
                 var response = await httpClient.GetAsync(url);
-                if ((int)response.StatusCode == 200)
+                if (response.StatusCode == HttpStatusCode.OK)
                 {
                     var responseString = response.Content.ReadAsStringAsync().Result;
                     return new DicomResponse()
@@ -912,16 +890,14 @@ namespace Drasatix.Mobil.ClientCommon.Network
                     var postTask = PostAsync("PostMobileCrashLog", crashes, UserInformation.UserToken);
                     postTask.Wait();
 
-                    var resp = postTask;
                     ApiResponse response;
-                    var t = CreateHttpResponseMessageResponse<bool, ApiResponse>(resp.Result, out response);
+                    var t = CreateHttpResponseMessageResponse<bool, ApiResponse>(postTask.Result, out response);
                     response.Result = t;
                     return response;
                 }
                 catch (Exception e)
                 {
-                    var response = CreateExceptionResponse<ApiResponse>(e);
-                    return response;
+                    return CreateExceptionResponse<ApiResponse>(e);
                 }
 
             });
