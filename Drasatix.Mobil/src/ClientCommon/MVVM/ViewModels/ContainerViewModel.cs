@@ -23,7 +23,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
 {
     public class ContainerViewModel : INotifyPropertyChanged
     {
-        public delegate void NavigatedToViewerHandler(string oderId, int studyId, bool reopen);
+        public delegate void NavigatedToViewerHandler(string orderId, int studyId, bool reopen);
         public delegate void NavigatedToViewerFromTeleconHandler(List<DicomStudy> studies);
         public delegate void NavigatedToMainHandler();
         public delegate void ReceivedAlertHandler(String message, bool isCall);
@@ -472,10 +472,10 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
             {
                 var activeUsers = responseItem.Value.Where(x => x.Id != UserId).ToList();
 
-                SignalingSpeciality temp = new SignalingSpeciality();
-                temp.Speciality = responseItem.Key;
-                temp.Users = activeUsers;
-                specialities.Add(temp);
+                SignalingSpeciality speciality = new SignalingSpeciality();
+                speciality.Speciality = responseItem.Key;
+                speciality.Users = activeUsers;
+                specialities.Add(speciality);
             }
             specialities.RemoveAll(x => x.Users.Count == 0);
             ClientUtilities.CopyListToObservableCollection<SignalingSpeciality>(specialities, Specialities);
@@ -742,11 +742,11 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
             message = Base64Decode(message);
             try
             {
-                JObject jsonString = JsonConvert.DeserializeObject<JObject>(message);
-                string method = jsonString["method"].ToString();
+                JObject messageJson = JsonConvert.DeserializeObject<JObject>(message);
+                string method = messageJson["method"].ToString();
                 if (method == "loadStudy")
                 {
-                    JObject jsonStudy = JsonConvert.DeserializeObject<JObject>(jsonString["data"].ToString());
+                    JObject jsonStudy = JsonConvert.DeserializeObject<JObject>(messageJson["data"].ToString());
                     string jsonStudyString = jsonStudy["StudyJson"].ToString();
                     List<DicomStudy> studies = JsonConvert.DeserializeObject<List<DicomStudy>>(jsonStudyString);
 
@@ -767,14 +767,14 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                 }
                 else if (method == "updateImage")
                 {
-                    var element = jsonString["content"];
+                    var element = messageJson["content"];
                     object temp = JsonConvert.DeserializeObject<object>(element.ToString());
                     ReceivedUpdateImage receivedUpdateImage = JsonConvert.DeserializeObject<ReceivedUpdateImage>(temp.ToString());
                     if (ViewerVM != null) ViewerVM.UpdateImage(receivedUpdateImage);
                 }
                 else if (method == "useItemStack")
                 {
-                    int StackIndex = (int)jsonString["stack"];
+                    int StackIndex = (int)messageJson["stack"];
                     if (ViewerVM != null) ViewerVM.ChangeSeries(StackIndex);
                 }
                 else if (method == "addMeasurement")
@@ -782,7 +782,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                 }
                 else if (method == "modifyMeasurement")
                 {
-                    var element = jsonString["content"];
+                    var element = messageJson["content"];
                     object temp = JsonConvert.DeserializeObject<object>(element.ToString());
                     ReceivedAddMeasurement receivedAddMeasurement = JsonConvert.DeserializeObject<ReceivedAddMeasurement>(temp.ToString());
                     if (ViewerVM != null) ViewerVM.AddMeasurement(receivedAddMeasurement);
@@ -818,15 +818,13 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                     orderid = ViewerVM.OpenedOrderID,
                     data = JsonConvert.SerializeObject(data)
                 };
-                string temp = JsonConvert.SerializeObject(sendLoadStudy);
-                string tempBase64 = Base64Encode(temp);
-                SendData(tempBase64);
+                SendData(Base64Encode(JsonConvert.SerializeObject(sendLoadStudy)));
 
                 System.Timers.Timer timer = new System.Timers.Timer(2000);
                 timer.Start();
                 timer.Elapsed += delegate
                 {
-                    int StackIndex = ViewerVM.GenerateStackIndexFromFromSeries(ViewerVM.ActiveSurfaceViewVM.FirstDicomSeries);
+                    int StackIndex = ViewerVM.GenerateStackIndexFromSeries(ViewerVM.ActiveSurfaceViewVM.FirstDicomSeries);
                     SendItemStack(StackIndex);
                     timer.Stop();
                     timer.Dispose();
@@ -838,18 +836,14 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
         {
             SendUpdateImage updateImage = new SendUpdateImage();
             updateImage.content = JsonConvert.SerializeObject(JsonConvert.SerializeObject(receivedupdateImage));
-            string temp = JsonConvert.SerializeObject(updateImage);
-            string tempBase64 = Base64Encode(temp);
-            SendData(tempBase64);
+            SendData(Base64Encode(JsonConvert.SerializeObject(updateImage)));
         }
 
         public void SendItemStack(int stackIndex)
         {
             SendItemStack itemStack = new SendItemStack();
             itemStack.stack = stackIndex;
-            string temp = JsonConvert.SerializeObject(itemStack);
-            string tempBase64 = Base64Encode(temp);
-            SendData(tempBase64);
+            SendData(Base64Encode(JsonConvert.SerializeObject(itemStack)));
         }
 
         public void SendAddMeasurement(int imageIndex, int seriesIndex, int id, float firstX, float firstY, float lastX, float lastY, string toolType)
@@ -892,9 +886,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
 
             sendAddMeasurement.method = "modifyMeasurement";
             sendAddMeasurement.content = JsonConvert.SerializeObject(data);
-            string temp = JsonConvert.SerializeObject(sendAddMeasurement);
-            string tempBase64 = Base64Encode(temp);
-            SendData(tempBase64);
+            SendData(Base64Encode(JsonConvert.SerializeObject(sendAddMeasurement)));
         }
 
         protected void RaisePropertyChanged<T>(Expression<Func<T>> propertyExpression)

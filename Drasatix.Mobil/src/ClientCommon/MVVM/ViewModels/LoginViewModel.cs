@@ -153,7 +153,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
 
             if (valuePairs.ContainsKey("code") && valuePairs.ContainsKey("state"))
             {
-                APIHandler.NewLoginSSO(((object)valuePairs["code"]).ToString(), ((object)valuePairs["state"]).ToString()).ContinueWith(task =>
+                APIHandler.NewLoginSSO(valuePairs["code"], valuePairs["state"]).ContinueWith(task =>
                 {
                     IsLoginInProgress = false;
 

@@ -658,12 +658,12 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                     DicomRenderer.CurrentSeriesIndex = DicomSeriesIndex;
                     DicomRenderer.CurrentImageIndex = 0;
 
-                    var firstDicomSeries = FirstDicomStudy.SeriesList[DicomSeriesIndex];
-                    SetSeries(firstDicomSeries);
+                    var series = FirstDicomStudy.SeriesList[DicomSeriesIndex];
+                    SetSeries(series);
 
                     // Listeners hear about the change only after SetSeries has started downloading
                     // the new series.
-                    ChangedSeries?.Invoke(firstDicomSeries);
+                    ChangedSeries?.Invoke(series);
                 }
                 else
                 {
@@ -960,7 +960,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                 var result = response.Result;
                 // Only HTTP 200 counts as success. Any other status shows an error message and
                 // yields null.
-                if ((int)result.StatusCode == 200)
+                if (result.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     return result.Content.ReadAsByteArrayAsync();
                 }

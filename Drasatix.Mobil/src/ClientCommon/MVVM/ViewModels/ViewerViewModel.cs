@@ -187,7 +187,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
             // active pane, which may be the right one at that moment.
             LeftSurfaceViewVM.ChangedSeries = (series) =>
             {
-                var foundIndex = GenerateStackIndexFromFromSeries(series);
+                var foundIndex = GenerateStackIndexFromSeries(series);
 
                 ActiveSurfaceViewVM.DicomRenderer.ContainerVM.SendItemStack(foundIndex);
             };
@@ -422,7 +422,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
         public void SetSeries(DicomSeries series)
         {
             ActiveSurfaceViewVM.SetSeries(series);
-            var foundIndex = GenerateStackIndexFromFromSeries(series);
+            var foundIndex = GenerateStackIndexFromSeries(series);
 
             ActiveSurfaceViewVM.DicomRenderer.ContainerVM.SendItemStack(foundIndex);
         }
@@ -619,7 +619,7 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
         /// SeriesInstanceUID. If none matches, the result is the total series count, one past the
         /// last valid index.
         /// </summary>
-        public int GenerateStackIndexFromFromSeries(DicomSeries series)
+        public int GenerateStackIndexFromSeries(DicomSeries series)
         {
             var foundIndex = 0;
             bool found = false;
@@ -628,9 +628,9 @@ namespace Drasatix.Mobil.ClientCommon.MVVM.ViewModels
                 if (found)
                     break;
 
-                foreach (var item2 in item.SeriesList)
+                foreach (var studySeries in item.SeriesList)
                 {
-                    if (item2.SeriesIntanceUID != series.SeriesIntanceUID)
+                    if (studySeries.SeriesIntanceUID != series.SeriesIntanceUID)
                     {
                         foundIndex++;
                         continue;
