@@ -141,8 +141,7 @@ namespace Drasatix.Mobil
                 }
                 else
                 {
-                    ArrayAdapter<string> speciality = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleListItem1, new List<string>());
-                    TeleconcultationList.Adapter = speciality;
+                    TeleconcultationList.Adapter = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleListItem1, new List<string>());
                     try
                     {
                         await socket.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, string.Empty, System.Threading.CancellationToken.None);
@@ -162,16 +161,15 @@ namespace Drasatix.Mobil
 
         private void fillListView()
         {
-            List<string> speciality = new List<string>();
+            List<string> userLines = new List<string>();
 
             foreach (var item in LoginUsers)
             {
-                speciality.Add(item.Username + ": " + (item.Expertises.Count > 0 ? string.Join(", ", item.Expertises) : "-"));
+                userLines.Add(item.Username + ": " + (item.Expertises.Count > 0 ? string.Join(", ", item.Expertises) : "-"));
 
             }
 
-            ArrayAdapter<string> expertiseList = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleListItem1, speciality);
-            TeleconcultationList.Adapter = expertiseList;
+            TeleconcultationList.Adapter = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleListItem1, userLines);
         }
 
         public async Task EchoClient()
@@ -195,17 +193,13 @@ namespace Drasatix.Mobil
                       if (routeOb.ResponseType == "onUserLogin")
                       {
 
-                          var res = JsonConvert.DeserializeObject<UserSocketLoginResponse>(response);
-
-                          LoginUsers = res.LoginUsers;
+                          LoginUsers = JsonConvert.DeserializeObject<UserSocketLoginResponse>(response).LoginUsers;
                           fillListView();
                       }
                       else if (routeOb.ResponseType == "onLogoutUser")
                       {
 
-                          var res = JsonConvert.DeserializeObject<UserSocketLoginResponse>(response);
-
-                          LoginUsers = res.LoginUsers.Where(p => p.Username != CurrentUser.GetUserName()).ToList();
+                          LoginUsers = JsonConvert.DeserializeObject<UserSocketLoginResponse>(response).LoginUsers.Where(p => p.Username != CurrentUser.GetUserName()).ToList();
                           fillListView();
 
                       }
@@ -231,8 +225,7 @@ namespace Drasatix.Mobil
                       }
                       else if (routeOb.ResponseType == "onConferanceRequest")
                       {
-                          Android.App.AlertDialog.Builder dialog = new Android.App.AlertDialog.Builder(this);
-                          var alert = dialog;
+                          Android.App.AlertDialog.Builder alert = new Android.App.AlertDialog.Builder(this);
 
                           alert.SetTitle("Dikkat");
                           alert.SetMessage(routeOb.From + " adlı kullanıcı sizinle görüşmek istiyor.");
@@ -374,21 +367,21 @@ namespace Drasatix.Mobil
                     if (isCall)
                     {
                         _alert
-                            .SetNegativeButton("Reddet", new EventHandler<DialogClickEventArgs>((s, e) =>
+                            .SetNegativeButton("Reddet", (s, e) =>
                             {
                                 ContainerVM.RejectCall();
-                            }))
-                            .SetPositiveButton("Kabul et", new EventHandler<DialogClickEventArgs>((s, e) =>
+                            })
+                            .SetPositiveButton("Kabul et", (s, e) =>
                             {
                                 ContainerVM.AcceptCall();
-                            }));
+                            });
                     }
                     else
                     {
                         _alert
-                            .SetPositiveButton("Tamam", new EventHandler<DialogClickEventArgs>((s, e) =>
+                            .SetPositiveButton("Tamam", (s, e) =>
                             {
-                            }));
+                            });
                     }
 
                     _alert.Show();

@@ -53,7 +53,7 @@ namespace Drasatix.Mobil
 
             // No lifetime is given, so each resolve builds a new context. It uses the current
             // activity when there is one and falls back to the application context otherwise.
-            builder.Register<IPlatformContext>((pi, ctx) =>
+            builder.Register<IPlatformContext>((ctx, parameters) =>
             {
                 IPlatformContext platformContext;
 

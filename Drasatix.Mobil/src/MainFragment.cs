@@ -71,12 +71,12 @@ namespace Drasatix.Mobil
             if (TabHost != null)
             {
                 TabHost.Setup();
-                var resOne = ContextCompat.GetDrawable(Activity, Resource.Drawable.pause_circle_outline);
-                resOne.SetColorFilter(Android.Graphics.Color.White, Android.Graphics.PorterDuff.Mode.SrcIn);
-                var resTwo = ContextCompat.GetDrawable(Activity, Resource.Drawable.magnify);
-                resTwo.SetColorFilter(Android.Graphics.Color.White, Android.Graphics.PorterDuff.Mode.SrcIn);
-                var resThree = ContextCompat.GetDrawable(Activity, Resource.Drawable.file_image);
-                resThree.SetColorFilter(Android.Graphics.Color.White, Android.Graphics.PorterDuff.Mode.SrcIn);
+                var menuIcon = ContextCompat.GetDrawable(Activity, Resource.Drawable.pause_circle_outline);
+                menuIcon.SetColorFilter(Android.Graphics.Color.White, Android.Graphics.PorterDuff.Mode.SrcIn);
+                var searchIcon = ContextCompat.GetDrawable(Activity, Resource.Drawable.magnify);
+                searchIcon.SetColorFilter(Android.Graphics.Color.White, Android.Graphics.PorterDuff.Mode.SrcIn);
+                var resultIcon = ContextCompat.GetDrawable(Activity, Resource.Drawable.file_image);
+                resultIcon.SetColorFilter(Android.Graphics.Color.White, Android.Graphics.PorterDuff.Mode.SrcIn);
 
                 TabHost.TabSpec spec;
 
@@ -84,29 +84,29 @@ namespace Drasatix.Mobil
                 // ClearedClicked and IsSearchFinished switch tabs by these indices.
                 spec = TabHost.NewTabSpec("SearchLayout");
                 spec.SetContent(Resource.Id.SearchLayout);
-                spec.SetIndicator("", resTwo);
+                spec.SetIndicator("", searchIcon);
                 TabHost.AddTab(spec);
 
                 spec = TabHost.NewTabSpec("ResultLayout");
                 spec.SetContent(Resource.Id.ResultLayout);
-                spec.SetIndicator("", resThree);
+                spec.SetIndicator("", resultIcon);
                 TabHost.AddTab(spec);
 
                 spec = TabHost.NewTabSpec("MenuLayout");
                 spec.SetContent(Resource.Id.MenuLayout);
-                spec.SetIndicator("", resOne);
+                spec.SetIndicator("", menuIcon);
                 TabHost.AddTab(spec);
 
-                ((ViewGroup)TabHost.TabWidget).GetChildAt(TabHost.CurrentTab).SetBackgroundColor(Android.Graphics.Color.ParseColor("#566472"));
+                TabHost.TabWidget.GetChildAt(TabHost.CurrentTab).SetBackgroundColor(Android.Graphics.Color.ParseColor("#566472"));
                 // On every change all tabs are reset to the base colour first and then the current
                 // one is highlighted, so exactly one tab stands out.
-                TabHost.TabChanged += new EventHandler<TabHost.TabChangeEventArgs>((s,e) => {
-                    for (int i = 0; i < ((ViewGroup)TabHost.TabWidget).ChildCount; i++)
+                TabHost.TabChanged += (s,e) => {
+                    for (int i = 0; i < TabHost.TabWidget.ChildCount; i++)
                     {
-                        ((ViewGroup)TabHost.TabWidget).GetChildAt(i).SetBackgroundColor(Android.Graphics.Color.ParseColor("#2c3e50"));
+                        TabHost.TabWidget.GetChildAt(i).SetBackgroundColor(Android.Graphics.Color.ParseColor("#2c3e50"));
                     }
-                    ((ViewGroup)TabHost.TabWidget).GetChildAt(TabHost.CurrentTab).SetBackgroundColor(Android.Graphics.Color.ParseColor("#566472"));
-                });
+                    TabHost.TabWidget.GetChildAt(TabHost.CurrentTab).SetBackgroundColor(Android.Graphics.Color.ParseColor("#566472"));
+                };
             }
 
             SearchLayout = view.FindViewById(Resource.Id.SearchLayout);
@@ -157,8 +157,7 @@ namespace Drasatix.Mobil
                     (s2 as AlertDialog).Dismiss();
                     MainVM.SortOrders(e2.Which);
                 });
-                AlertDialog diag = builder.Create();
-                diag.Show();
+                builder.Create().Show();
             };
 
             RecyclerViewMenu = view.FindViewById<RecyclerView>(Resource.Id.RecyclerViewMenu);
@@ -749,7 +748,7 @@ namespace Drasatix.Mobil
                                 swipeMenuLayout.SmoothCloseEndMenu();
                             }
                         }
-                        catch (Exception ex2)
+                        catch (Exception ex)
                         {
 
                         }

@@ -31,15 +31,13 @@ namespace Drasatix.Mobil.Adapters
 
         public override void OnBindViewHolder(Android.Support.V7.Widget.RecyclerView.ViewHolder holder, int position)
         {
-            // The holder is a ReportViewHolder, so this cast yields null. The cell is not bound.
-            var typedHolder = holder as ThumbnailViewHolder;
+            // The cell is not bound.
         }
 
         public override Android.Support.V7.Widget.RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             var itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.report_cell, parent, false);
-            var viewHolder = new ReportViewHolder(itemView, OnClick);
-            return viewHolder;
+            return new ReportViewHolder(itemView, OnClick);
         }
 
         void OnClick(int position)

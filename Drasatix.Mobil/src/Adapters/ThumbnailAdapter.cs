@@ -54,8 +54,7 @@ namespace Drasatix.Mobil.Adapters
         public override Android.Support.V7.Widget.RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             var itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.thumbnail_cell, parent, false);
-            var viewHolder = new ThumbnailViewHolder(itemView, OnClick);
-            return viewHolder;
+            return new ThumbnailViewHolder(itemView, OnClick);
         }
 
         void OnClick(int position)

@@ -55,8 +55,7 @@ namespace Drasatix.Mobil.Adapters
         public override Android.Support.V7.Widget.RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             var itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.user_cell, parent, false);
-            var viewHolder = new UserViewHolder(itemView, OnClick);
-            return viewHolder;
+            return new UserViewHolder(itemView, OnClick);
         }
 
         void OnClick(int position)

@@ -16,42 +16,42 @@ namespace Drasatix.Mobil.Platform
 
         public override void Default()
         {
-            (this.Context as Android.App.Activity).RunOnUiThread(new Action(() => 
+            (this.Context as Android.App.Activity).RunOnUiThread(() =>
             {
                 PolishedToast.Create(this.Context, PrivateUIMessage.Message, Android.Widget.ToastLength.Long).Show();
-            }));
+            });
         }
 
         public override void Error()
         {
-            (this.Context as Android.App.Activity).RunOnUiThread(new Action(() =>
+            (this.Context as Android.App.Activity).RunOnUiThread(() =>
             {
                 PolishedToast.Error(this.Context, PrivateUIMessage.Message, Android.Widget.ToastLength.Long).Show();
-            }));
+            });
         }
 
         public override void Info()
         {
-            (this.Context as Android.App.Activity).RunOnUiThread(new Action(() =>
+            (this.Context as Android.App.Activity).RunOnUiThread(() =>
             {
                 PolishedToast.Info(this.Context, PrivateUIMessage.Message, Android.Widget.ToastLength.Long).Show();
-            }));
+            });
         }
 
         public override void Success()
         {
-            (this.Context as Android.App.Activity).RunOnUiThread(new Action(() =>
+            (this.Context as Android.App.Activity).RunOnUiThread(() =>
             {
                 PolishedToast.Success(this.Context, PrivateUIMessage.Message, Android.Widget.ToastLength.Long).Show();
-            }));
+            });
         }
 
         public override void Warning()
         {
-            (this.Context as Android.App.Activity).RunOnUiThread(new Action(() =>
+            (this.Context as Android.App.Activity).RunOnUiThread(() =>
             {
                 PolishedToast.Warning(this.Context, PrivateUIMessage.Message, Android.Widget.ToastLength.Long).Show();
-            }));
+            });
         }
     }
 }

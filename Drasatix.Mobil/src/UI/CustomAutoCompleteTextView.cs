@@ -42,7 +42,7 @@ namespace Drasatix.Mobil.UI
             ItemClick += (s, e) =>
             {
                 InputMethodManager imm = (InputMethodManager)base.Context.GetSystemService(Context.InputMethodService);
-                imm.HideSoftInputFromWindow(e.View.ApplicationWindowToken, 0);
+                imm.HideSoftInputFromWindow(e.View.ApplicationWindowToken, HideSoftInputFlags.None);
             };
         }
 

@@ -69,7 +69,7 @@ namespace Drasatix.Mobil.UI
         {
             base.ShowDropDown();
             InputMethodManager imm = (InputMethodManager)base.Context.GetSystemService(Context.InputMethodService);
-            imm.HideSoftInputFromWindow(ApplicationWindowToken, 0);
+            imm.HideSoftInputFromWindow(ApplicationWindowToken, HideSoftInputFlags.None);
         }
 
         private void Initialize()
@@ -93,7 +93,7 @@ namespace Drasatix.Mobil.UI
                 this.Text = selectedText;
 
                 InputMethodManager imm = (InputMethodManager)base.Context.GetSystemService(Context.InputMethodService);
-                imm.HideSoftInputFromWindow(e.View.ApplicationWindowToken, 0);
+                imm.HideSoftInputFromWindow(e.View.ApplicationWindowToken, HideSoftInputFlags.None);
             };
         }
 
