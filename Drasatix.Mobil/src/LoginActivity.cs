@@ -51,7 +51,7 @@ namespace Drasatix.Mobil
             WebViewLoginSSO.Visibility = Android.Views.ViewStates.Visible;
             WebViewLoginSSO.LoadUrl(DrasatixConstants.URLConstants.LoginSSOURL);
 
-            ButtonSSO.Click += ButtonSSO_Click; ;
+            ButtonSSO.Click += ButtonSSO_Click;
 
             ProgressDisplayer = new ProgressDialogDisplayer(this, Resources.GetString(Resource.String.LogginProgress));
         }
@@ -125,13 +125,13 @@ namespace Drasatix.Mobil
 
         public override bool ShouldOverrideUrlLoading(WebView view, IWebResourceRequest request)
         {
-            var val = request.Url.ToString();
+            var url = request.Url.ToString();
 
             // Every address the embedded page navigates to is handed to the view model before it
             // loads, so the sign-on result can be read from the address.
-            LoginVM.NewLoginSSO(val);
+            LoginVM.NewLoginSSO(url);
 
-            view.LoadUrl(val);
+            view.LoadUrl(url);
 
             // Returning true tells the WebView that the load started explicitly above is the only
             // one, so the request is not sent twice.
