@@ -21,12 +21,11 @@ namespace Drasatix.Mobil.ClientCommon.IO
 
         public static void MoveFiles(string sourcePath, string destinationPath)
         {
-            DirectoryInfo d = new DirectoryInfo(sourcePath);
+            DirectoryInfo directory = new DirectoryInfo(sourcePath);
 
-            foreach (var file in d.GetFiles())
+            foreach (var file in directory.GetFiles())
             {
-                var tmp = Path.Combine(destinationPath, file.Name);
-                file.MoveTo(tmp);
+                file.MoveTo(Path.Combine(destinationPath, file.Name));
             }
         }
 
