@@ -781,8 +781,8 @@ namespace Com.Teldazo.Smrv {
 
 		/// <summary>
 		/// Unlike the no-argument SmoothCloseMenu, this overload is abstract. The managed subclass
-		/// supplies it, and Java calls it through n_SmoothCloseMenu_I. The duration is passed through
-		/// unchanged.
+		/// supplies it, and Java calls it through n_SmoothCloseMenu_I. The duration is passed
+		/// through unchanged.
 		/// </summary>
 		static Delegate cb_smoothCloseMenu_I;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.teldazo.smrv']/class[@name='SwipeMenuLayout']/method[@name='smoothCloseMenu' and count(parameter)=1 and parameter[1][@type='int']]"

@@ -547,9 +547,9 @@ namespace Com.Teldazo.Smrv.Swiper
 				// no body to call non-virtually.
 				_members.InstanceMethods.InvokeAbstractVoidMethod (__id, this, __args);
 			} finally {
-				// Keeps the scroller reachable until the Java call returns; otherwise the collector could
-				// finalize it and release the handle passed in the argument array while Java is
-				// still using it.
+				// Keeps the scroller reachable until the Java call returns; otherwise the collector
+				// could finalize it and release the handle passed in the argument array while Java
+				// is still using it.
 				GC.KeepAlive (scroller);
 			}
 		}
