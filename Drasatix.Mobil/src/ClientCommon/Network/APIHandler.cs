@@ -66,8 +66,7 @@ namespace Drasatix.Mobil.ClientCommon.Network
 
             if (HttpClient == null)
             {
-                HttpClient = new HttpClient();
-                HttpClient.BaseAddress = new Uri(BaseURL);
+                HttpClient = new HttpClient() { BaseAddress = new Uri(BaseURL) };
             }
             return HttpClient;
         }
